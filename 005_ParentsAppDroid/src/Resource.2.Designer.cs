@@ -1,0 +1,20 @@
+#pragma warning disable 1591
+
+namespace ParentsApp.Droid {
+	
+	
+	/// <summary>
+	///  Resource Designer
+	/// </summary>
+    public partial class Resource {
+        public partial class Style {
+            static Style() {
+                Android.Runtime.ResourceIdManager.UpdateIdValues();
+            }
+            
+            private Style() {
+            }
+        }
+    }
+}
+#pragma warning restore 1591

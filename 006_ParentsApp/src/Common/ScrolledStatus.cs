@@ -1,0 +1,22 @@
+namespace ParentsApp.Common;
+
+/// <summary>
+/// スクロールステータス
+/// </summary>
+public enum ScrolledStatus
+{
+	/// <summary>
+	/// Up
+	/// </summary>
+	Up = 0,
+
+	/// <summary>
+	/// Same
+	/// </summary>
+	Same = 1,
+
+	/// <summary>
+	/// Down
+	/// </summary>
+	Down = 2
+}

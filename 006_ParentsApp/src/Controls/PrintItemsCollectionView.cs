@@ -1,0 +1,11 @@
+namespace ParentsApp.Controls;
+
+/// <summary>
+/// Adds no behaviour to CollectionView; only the type itself differs.
+/// </summary>
+public class PrintItemsCollectionView : CollectionView
+{
+    public PrintItemsCollectionView()
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace ParentsApp.ViewModels;
+
+/// <summary>
+/// 印刷物検索のタブ。
+/// </summary>
+public enum PrintSearchTab
+{
+    TagSearch,
+    TitleMemoSearch,
+}

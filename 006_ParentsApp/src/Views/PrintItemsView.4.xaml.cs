@@ -1,0 +1,10 @@
+using ParentsApp.ViewModels;
+
+namespace ParentsApp.Views;
+
+public partial class PrintItemsView : ContentPage, IPrintItemsRefreshHelper
+{
+    private sealed partial class go
+    {
+    }
+}
