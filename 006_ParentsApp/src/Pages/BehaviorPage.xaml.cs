@@ -1,7 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
-using RenvaTo.Prirovo.BLL;
 using RenvaTo.Prirovo.Models;
 using Newtonsoft.Json;
 using ParentsApp.Models;

@@ -1,6 +1,5 @@
 using RenvaTo.Prirovo.Models;
 using Newtonsoft.Json;
-using ParentsApp.Controls;
 using ParentsApp.Models;
 using ParentsApp.Pages.events;
 using System;

@@ -1,6 +1,5 @@
 using RenvaTo.Prirovo.Models;
 using Newtonsoft.Json;
-using ParentsApp.Helpers;
 using ParentsApp.Models;
 using ParentsApp.Pages.notes;
 using System;

@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using ParentsApp.Services;
 using System;
 using System.Threading.Tasks;
 using Xamarin.Essentials;

@@ -1,5 +1,4 @@
 using Acr.UserDialogs;
-using ParentsApp.Helpers;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;

@@ -1,14 +1,7 @@
-using ParentsApp.Focus;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using ParentsApp.Models;
-using ParentsApp.Helpers;
-using ParentsApp.Pages.MessagesPage;
 using Newtonsoft.Json;
-using PagingExample;
-using ParentsApp.Services;
-using ImageViewing.AttachmentForHomework;
-using ImageViewing;
 
 namespace ParentsApp.Pages.homework
 {

@@ -1,7 +1,4 @@
-using ParentsApp.Helpers;
 using ParentsApp.Models;
-using ParentsApp.Services;
-using ParentsApp.Views.Student;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

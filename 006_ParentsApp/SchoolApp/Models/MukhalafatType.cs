@@ -1,0 +1,9 @@
+namespace ParentsApp.Models
+{
+    /// <summary>
+    /// The kind of a violation definition. No caller names a value.
+    /// </summary>
+    public enum MukhalafatType
+    {
+    }
+}
