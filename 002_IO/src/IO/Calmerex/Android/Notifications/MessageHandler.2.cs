@@ -308,7 +308,7 @@ namespace IO.Calmerex.Android.Notifications {
 		/// The getter makes an instance call with no arguments. The returned local reference passes
 		/// to the wrapper, and a Java null gives null.
 		/// </summary>
-		public global::Android.Content.Context? Context {
+		public unsafe global::Android.Content.Context? Context {
 			[Register ("getContext", "()Landroid/content/Context;", "")] get {
 				return global::Java.Lang.Object.GetObject<global::Android.Content.Context> (_members.InstanceMethods.InvokeNonvirtualObjectMethod ("getContext.()Landroid/content/Context;", this, null).Handle, JniHandleOwnership.TransferLocalRef);
 			}
@@ -318,7 +318,7 @@ namespace IO.Calmerex.Android.Notifications {
 		/// FromJniHandle with TransferLocalRef takes ownership of the returned Map reference, so
 		/// the caller has nothing to release. A Java null map gives null.
 		/// </summary>
-		public global::System.Collections.Generic.IDictionary<string, string>? Data {
+		public unsafe global::System.Collections.Generic.IDictionary<string, string>? Data {
 			[Register ("getData", "()Ljava/util/Map;", "")] get {
 				return global::Android.Runtime.JavaDictionary<string, string>.FromJniHandle (_members.InstanceMethods.InvokeNonvirtualObjectMethod ("getData.()Ljava/util/Map;", this, null).Handle, JniHandleOwnership.TransferLocalRef);
 			}

@@ -6,7 +6,6 @@ using Android.Content;
 
 namespace IO.Calmerex.Android.Notifications {
 	// Metadata.xml XPath class reference: path="/api/package[@name='io.calmerex.android.notifications']/class[@name='MessageHandler']"
-	[global::Android.Runtime.RegisterAttribute ("io/calmerex/android/notifications/MessageHandler", DoNotGenerateAcw = true)]
 	public sealed partial class MessageHandler : global::Java.Lang.Object {
 		// Metadata.xml XPath method reference: path="/api/package[@name='io.calmerex.android.notifications']/class[@name='MessageHandler']/method[@name='handleMessage' and count(parameter)=3 and parameter[1][@type='android.content.Context'] and parameter[2][@type='com.google.firebase.messaging.RemoteMessage'] and parameter[3][@type='android.content.Intent']]"
 		[global::Android.Runtime.Register ("handleMessage", "(Landroid/content/Context;Lcom/google/firebase/messaging/RemoteMessage;Landroid/content/Intent;)Z", "")]

@@ -1,0 +1,14 @@
+// Stand-in for Mono.Android's Android.App.Activity: an Android activity, named in binding signatures.
+using System;
+using Android.Runtime;
+
+namespace Android.App
+{
+	[Register ("android/app/Activity", DoNotGenerateAcw = true)]
+	public class Activity : Android.Content.Context
+	{
+		public Activity (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
+		{
+		}
+	}
+}

@@ -1,0 +1,10 @@
+// Stand-in for Mono.Android's Android.Runtime.IJavaObject: a managed object with a JNI handle.
+using System;
+
+namespace Android.Runtime
+{
+	public interface IJavaObject : IDisposable
+	{
+		IntPtr Handle { get; }
+	}
+}

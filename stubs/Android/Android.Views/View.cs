@@ -1,0 +1,14 @@
+// Stand-in for Mono.Android's Android.Views.View: an Android view.
+using System;
+using Android.Runtime;
+
+namespace Android.Views
+{
+	[Register ("android/view/View", DoNotGenerateAcw = true)]
+	public class View : Java.Lang.Object
+	{
+		public View (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
+		{
+		}
+	}
+}

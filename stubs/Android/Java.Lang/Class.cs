@@ -1,0 +1,14 @@
+// Stand-in for Mono.Android's Java.Lang.Class: a Java class, named in binding signatures.
+using System;
+using Android.Runtime;
+
+namespace Java.Lang
+{
+	[Register ("java/lang/Class", DoNotGenerateAcw = true)]
+	public sealed class Class : Object
+	{
+		public Class (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
+		{
+		}
+	}
+}

@@ -1,0 +1,14 @@
+// Stand-in for Mono.Android's Org.Json.JSONArray: a JSON array, named in binding signatures.
+using System;
+using Android.Runtime;
+
+namespace Org.Json
+{
+	[Register ("org/json/JSONArray", DoNotGenerateAcw = true)]
+	public class JSONArray : Java.Lang.Object
+	{
+		public JSONArray (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
+		{
+		}
+	}
+}
