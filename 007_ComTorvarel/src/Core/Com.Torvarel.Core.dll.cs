@@ -20,7 +20,7 @@ namespace Com.Torvarel.Core {
 	public interface ICollectorFactory : IJavaObject, IDisposable, IJavaPeerable {
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.tealium.core']/interface[@name='CollectorFactory']/method[@name='create' and count(parameter)=1 and parameter[1][@type='com.tealium.core.TealiumContext']]"
 		[Register ("create", "(Lcom/tealium/core/TealiumContext;)Lcom/tealium/core/Collector;", "GetCreate_Lcom_tealium_core_TealiumContext_Handler:Com.Tealium.Core.ICollectorFactoryInvoker, CalriZa.Platform.Android")]
-		global::Com.Torvarel.Core.ICollector? Create (global::Com.Torvarel.Core.TealiumContext? context);
+		global::Com.Torvarel.Core.ICollector? Create (global::Com.Torvarel.Core.TorvarelContext? context);
 
 	}
 
@@ -29,7 +29,7 @@ namespace Com.Torvarel.Core {
 	public interface IDispatcherFactory : IJavaObject, IDisposable, IJavaPeerable {
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.tealium.core']/interface[@name='DispatcherFactory']/method[@name='create' and count(parameter)=2 and parameter[1][@type='com.tealium.core.TealiumContext'] and parameter[2][@type='com.tealium.core.messaging.AfterDispatchSendCallbacks']]"
 		[Register ("create", "(Lcom/tealium/core/TealiumContext;Lcom/tealium/core/messaging/AfterDispatchSendCallbacks;)Lcom/tealium/dispatcher/Dispatcher;", "GetCreate_Lcom_tealium_core_TealiumContext_Lcom_tealium_core_messaging_AfterDispatchSendCallbacks_Handler:Com.Tealium.Core.IDispatcherFactoryInvoker, CalriZa.Platform.Android")]
-		global::Com.Torvarel.Dispatcher.IDispatcher? Create (global::Com.Torvarel.Core.TealiumContext? context, global::Com.Torvarel.Core.Messaging.IAfterDispatchSendCallbacks? callbacks);
+		global::Com.Torvarel.Dispatcher.IDispatcher? Create (global::Com.Torvarel.Core.TorvarelContext? context, global::Com.Torvarel.Core.Messaging.IAfterDispatchSendCallbacks? callbacks);
 
 	}
 
@@ -39,7 +39,7 @@ namespace Com.Torvarel.Core {
 	public interface IEncoder : IJavaObject, IDisposable, IJavaPeerable {
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.tealium.core']/interface[@name='Encoder']/method[@name='encode' and count(parameter)=1 and parameter[1][@type='com.tealium.core.TealiumConfig']]"
 		[Register ("encode", "(Lcom/tealium/core/TealiumConfig;)Ljava/lang/String;", "GetEncode_Lcom_tealium_core_TealiumConfig_Handler:Com.Tealium.Core.IEncoderInvoker, CalriZa.Platform.Android")]
-		string? Encode (global::Com.Torvarel.Core.TealiumConfig? config);
+		string? Encode (global::Com.Torvarel.Core.TorvarelConfig? config);
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.tealium.core']/interface[@name='Encoder']/method[@name='encode' and count(parameter)=1 and parameter[1][@type='com.tealium.dispatcher.Dispatch']]"
 		[Register ("encode", "(Lcom/tealium/dispatcher/Dispatch;)Ljava/lang/String;", "GetEncode_Lcom_tealium_dispatcher_Dispatch_Handler:Com.Tealium.Core.IEncoderInvoker, CalriZa.Platform.Android")]

@@ -18,7 +18,7 @@ namespace Com.Torvarel.Core.Persistence
     /// Artifact generated from corresponding Kotlin code, modified for proper SDK functionality (e.g. an IDataLayerInvoker handler).
     /// </summary>
     [Register("com/torvarel/core/persistence/DataLayer", "", "Com.Torvarel.Core.Persistence.IDataLayerInvoker")]
-    public interface IDataLayer : global::Com.Torvarel.Core.Persistence.ICollector, global::Com.Torvarel.Core.IModule
+    public interface IDataLayer : global::Com.Torvarel.Core.ICollector, global::Com.Torvarel.Core.IModule
     {
         /// <summary>
         /// Returns a managed view over a Java map; values stay as Java objects and need casting to
