@@ -7,7 +7,7 @@ namespace Android.App
 	[Register ("android/app/Activity", DoNotGenerateAcw = true)]
 	public class Activity : Android.Content.Context
 	{
-		public Activity (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
+		protected Activity (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{
 		}
 	}

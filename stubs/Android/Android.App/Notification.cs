@@ -7,7 +7,7 @@ namespace Android.App
 	[Register ("android/app/Notification", DoNotGenerateAcw = true)]
 	public class Notification : Java.Lang.Object
 	{
-		public Notification (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
+		protected Notification (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{
 		}
 	}

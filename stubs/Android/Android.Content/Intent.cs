@@ -7,7 +7,7 @@ namespace Android.Content
 	[Register ("android/content/Intent", DoNotGenerateAcw = true)]
 	public class Intent : Java.Lang.Object
 	{
-		public Intent (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
+		protected Intent (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{
 		}
 	}

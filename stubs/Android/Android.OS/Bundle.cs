@@ -7,7 +7,7 @@ namespace Android.OS
 	[Register ("android/os/Bundle", DoNotGenerateAcw = true)]
 	public sealed class Bundle : Java.Lang.Object
 	{
-		public Bundle (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
+		internal Bundle (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{
 		}
 	}

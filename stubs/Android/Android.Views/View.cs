@@ -7,7 +7,7 @@ namespace Android.Views
 	[Register ("android/view/View", DoNotGenerateAcw = true)]
 	public class View : Java.Lang.Object
 	{
-		public View (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
+		protected View (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{
 		}
 	}

@@ -7,7 +7,7 @@ namespace Android.Webkit
 	[Register ("android/webkit/WebView", DoNotGenerateAcw = true)]
 	public class WebView : Android.Views.View
 	{
-		public WebView (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
+		protected WebView (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{
 		}
 	}

@@ -7,7 +7,7 @@ namespace Android.Widget
 	[Register ("android/widget/PopupWindow", DoNotGenerateAcw = true)]
 	public class PopupWindow : Java.Lang.Object
 	{
-		public PopupWindow (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
+		protected PopupWindow (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{
 		}
 	}

@@ -7,7 +7,7 @@ namespace Firebase.Messaging
 	[Register ("com/google/firebase/messaging/RemoteMessage", DoNotGenerateAcw = true)]
 	public sealed class RemoteMessage : Java.Lang.Object
 	{
-		public RemoteMessage (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
+		internal RemoteMessage (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{
 		}
 	}

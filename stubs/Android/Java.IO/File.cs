@@ -7,7 +7,7 @@ namespace Java.IO
 	[Register ("java/io/File", DoNotGenerateAcw = true)]
 	public class File : Java.Lang.Object
 	{
-		public File (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
+		protected File (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{
 		}
 	}

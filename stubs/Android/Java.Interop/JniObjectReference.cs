@@ -16,8 +16,6 @@ namespace Java.Interop
 
 		public IntPtr Handle { get; }
 
-		public bool IsValid => Handle != IntPtr.Zero;
-
 		/// <summary>
 		/// A reference to a Java object that the stand-in holds nothing for, as a Java call that
 		/// returns or creates an object hands back.

@@ -5,11 +5,8 @@ namespace Java.Interop
 	{
 		public JniType (string name)
 		{
-			Name = name;
 			PeerReference = JniObjectReference.NewObject ();
 		}
-
-		public string Name { get; }
 
 		public JniObjectReference PeerReference { get; }
 	}

@@ -7,7 +7,7 @@ namespace Java.Lang
 	[Register ("java/lang/Boolean", DoNotGenerateAcw = true)]
 	public sealed class Boolean : Object
 	{
-		public Boolean (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
+		internal Boolean (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{
 		}
 	}

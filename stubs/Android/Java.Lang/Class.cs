@@ -7,7 +7,7 @@ namespace Java.Lang
 	[Register ("java/lang/Class", DoNotGenerateAcw = true)]
 	public sealed class Class : Object
 	{
-		public Class (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
+		internal Class (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{
 		}
 	}

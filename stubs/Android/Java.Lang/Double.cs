@@ -7,7 +7,7 @@ namespace Java.Lang
 	[Register ("java/lang/Double", DoNotGenerateAcw = true)]
 	public sealed class Double : Object
 	{
-		public Double (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
+		internal Double (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{
 		}
 	}

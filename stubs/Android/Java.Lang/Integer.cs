@@ -7,7 +7,7 @@ namespace Java.Lang
 	[Register ("java/lang/Integer", DoNotGenerateAcw = true)]
 	public sealed class Integer : Object
 	{
-		public Integer (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
+		internal Integer (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{
 		}
 	}

@@ -7,7 +7,7 @@ namespace Java.Lang
 	[Register ("java/lang/Long", DoNotGenerateAcw = true)]
 	public sealed class Long : Object
 	{
-		public Long (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
+		internal Long (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{
 		}
 	}

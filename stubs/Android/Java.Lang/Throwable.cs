@@ -11,7 +11,7 @@ namespace Java.Lang
 	{
 		static readonly JniPeerMembers _members = new XAPeerMembers ("java/lang/Throwable", typeof (Throwable));
 
-		public Throwable (IntPtr javaReference, JniHandleOwnership transfer)
+		protected Throwable (IntPtr javaReference, JniHandleOwnership transfer)
 		{
 			Handle = javaReference;
 		}

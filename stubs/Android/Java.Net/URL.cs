@@ -7,7 +7,7 @@ namespace Java.Net
 	[Register ("java/net/URL", DoNotGenerateAcw = true)]
 	public sealed class URL : Java.Lang.Object
 	{
-		public URL (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
+		internal URL (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{
 		}
 	}

@@ -7,7 +7,7 @@ namespace Org.Json
 	[Register ("org/json/JSONArray", DoNotGenerateAcw = true)]
 	public class JSONArray : Java.Lang.Object
 	{
-		public JSONArray (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
+		protected JSONArray (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{
 		}
 	}

@@ -7,7 +7,7 @@ namespace Org.Json
 	[Register ("org/json/JSONObject", DoNotGenerateAcw = true)]
 	public class JSONObject : Java.Lang.Object
 	{
-		public JSONObject (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
+		protected JSONObject (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{
 		}
 	}
