@@ -7,7 +7,6 @@ using ParentsApp.Platforms.Droid.Handlers;
 using SkiaSharp.Views.Maui.Controls.Hosting;
 using ParentsApp.Views.ListViews;
 
-#if ANDROID
 
 using CommunityToolkit.Maui;
 using Mopups.Hosting;
@@ -17,7 +16,6 @@ using Microsoft.Maui.Hosting;
 using Microsoft.Maui.Controls.Hosting;
 using Microsoft.Maui.Controls.Compatibility.Hosting;
 
-#endif
 
 namespace ParentsApp;
 

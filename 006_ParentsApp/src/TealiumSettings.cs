@@ -1,4 +1,3 @@
-using ParentsApp.ViewModels.Help;
 using Tealium;
 using Environment = Tealium.Environment;
 

@@ -5,7 +5,6 @@ using ParentsApp.Models;
 using ParentsApp.Models.Auth;
 using ParentsApp.Models.Family;
 using ParentsApp.Models.JS;
-using ParentsApp.Models.WebViewCookie;
 using ParentsApp.Services.Auth;
 using ParentsApp.Services.SingleSignOn;
 using ParentsApp.ViewModels;

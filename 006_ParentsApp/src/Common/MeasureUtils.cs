@@ -6,7 +6,6 @@ using ParentsApp.Models.Address;
 using ParentsApp.Models.Family;
 using ParentsApp.Models.Measure;
 using ParentsApp.Models.Types;
-using ParentsApp.Resources.Strings;
 using ParentsApp.Services.Address;
 using ParentsApp.Services.AppCache;
 using ParentsApp.Services.Auth;

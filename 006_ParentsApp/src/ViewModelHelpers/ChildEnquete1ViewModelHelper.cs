@@ -1,7 +1,7 @@
 using System;
 using System.Collections.ObjectModel;
 using Microsoft.Maui.Graphics;
-using ParentsApp.Common.TypeEnum;
+using static ParentsApp.Common.TypeEnum;
 
 namespace ParentsApp.ViewModelHelpers
 {

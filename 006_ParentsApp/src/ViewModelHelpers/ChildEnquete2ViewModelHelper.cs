@@ -1,6 +1,6 @@
 using System.Collections.ObjectModel;
 using Microsoft.Maui.Graphics;
-using ParentsApp.Common.TypeEnum;
+using static ParentsApp.Common.TypeEnum;
 
 namespace ParentsApp.ViewModelHelpers
 {

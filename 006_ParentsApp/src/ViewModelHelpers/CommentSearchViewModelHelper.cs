@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
-using Android.Provider;
 using CommunityToolkit.Maui.Core;
 using Microsoft.Maui.Controls;
 using ParentsApp.Common;
 using ParentsApp.Models.Comment;
-using ParentsApp.Models.Contents;
 using ParentsApp.Models.Types;
 using ParentsApp.ViewModels;
 using ParentsApp.ViewModels.Base;
@@ -15,15 +13,11 @@ namespace ParentsApp.ViewModelHelpers
     using System.Linq;
     using System.Threading.Tasks;
     using ParentsApp.Models.Family;
-    using ParentsApp.MVCExtensions.News;
-    using ParentsApp.MVCExtensions.News.Responses;
-    using ParentsApp.Netwroking.Api.Azure.Requests;
     using ParentsApp.Services.AppCache;
     using ParentsApp.Services.AppEssential;
     using ParentsApp.Services.Navigation;
     using ParentsApp.Views;
     using ParentsApp.Services.Settings;
-    using ParentsApp.MVCExtensions.ImageUpload.Responses;
     using ParentsApp.Helpers;
 
     /// <summary>

@@ -5,16 +5,14 @@ using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.Maui.ApplicationModel;
 using ParentsApp.Common;
-using ParentsApp.Models.Experience;
 using ParentsApp.Models.Family;
-using ParentsApp.MVCExtensions.News;
-using ParentsApp.MVCExtensions.News.Responses;
 using ParentsApp.Services.AppCache;
 using ParentsApp.Services.AppEssential;
 using ParentsApp.Validations;
 using ParentsApp.ViewModels;
 using ParentsApp.Views;
 using ParentsApp.Helpers;
+using ParentsApp.ViewModels.Base;
 
 
 namespace ParentsApp.ViewModelHelpers

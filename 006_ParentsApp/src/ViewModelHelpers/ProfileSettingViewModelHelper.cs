@@ -12,7 +12,7 @@ namespace ParentsApp.ViewModelHelpers
     {
         /// <summary>
         /// The length is counted with emoji as one character each by
-        /// StringLengthIncludingEmojiRule.
+        /// CommentLengthRule.
         /// </summary>
         private readonly int maxProfileNameLength = 12;
 
@@ -37,7 +37,7 @@ namespace ParentsApp.ViewModelHelpers
                 ValidationMessage = Const.PROFILE_DISPLAY_NAME_ERROR_MESSEAGE
             });
 
-            currentProfileName.Validations.Add(new StringLengthIncludingEmojiRule<string>
+            currentProfileName.Validations.Add(new CommentLengthRule<string>
             {
                 MaxLength = maxProfileNameLength,
                 ValidationMessage = Const.PROFILE_DISPLAY_NAME_DIGITS_MESSEAGE

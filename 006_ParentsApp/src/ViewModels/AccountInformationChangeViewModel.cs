@@ -1,5 +1,5 @@
 using ParentsApp.Common;
-using ParentsApp.Common.TypeEnum;
+using static ParentsApp.Common.TypeEnum;
 using ParentsApp.Models.Member;
 using ParentsApp.Services;
 using ParentsApp.Services.Auth;

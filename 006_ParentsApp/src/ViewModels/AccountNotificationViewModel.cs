@@ -5,7 +5,6 @@ using System.Windows.Input;
 using ParentsApp.ViewModelHelpers;
 using ParentsApp.ViewModels.Base;
 using System.Collections.ObjectModel;
-using static ParentsApp.Constants.ImageConstants;
 
 namespace ParentsApp.ViewModels;
 

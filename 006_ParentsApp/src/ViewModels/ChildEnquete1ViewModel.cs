@@ -2,7 +2,7 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using Microsoft.Maui.Controls;
 using Newtonsoft.Json;
 using ParentsApp.Common;
-using ParentsApp.Common.TypeEnum;
+using static ParentsApp.Common.TypeEnum;
 using ParentsApp.Models;
 using ParentsApp.Models.Types;
 using ParentsApp.Services.Calmerex;

@@ -1,6 +1,6 @@
 using ParentsApp.Common;
 using Newtonsoft.Json;
-using ParentsApp.Common.TypeEnum;
+using static ParentsApp.Common.TypeEnum;
 using ParentsApp.Models.Auth;
 using ParentsApp.Models.DeliveryInfo;
 using ParentsApp.Models.Family;

@@ -1,7 +1,6 @@
 using System.Windows.Input;
 using ParentsApp.Common;
-using ParentsApp.Common.Tealium;
-using ParentsApp.Common.TypeEnum;
+using static ParentsApp.Common.TypeEnum;
 using ParentsApp.Extensions;
 using ParentsApp.Models;
 using ParentsApp.Models.ShortMessage;

@@ -1,10 +1,7 @@
 using Microsoft.Maui.Controls;
-using CommunityToolkit.Maui.Converters;
 using Microsoft.Maui.Handlers;
 using ParentsApp.Models;
 using ParentsApp.Models.Family;
-using ParentsApp.Models.Guardian;
-using ParentsApp.Models.Menu;
 using ParentsApp.Models.Navigation;
 using ParentsApp.Models.Types;
 using ParentsApp.ViewModels.Base;

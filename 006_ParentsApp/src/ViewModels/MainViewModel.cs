@@ -1,5 +1,4 @@
 using CommunityToolkit.Mvvm.Messaging;
-using ParentsApp.Services.Dialog;
 using ParentsApp.ViewModels.Base;
 using System.Threading.Tasks;
 using ParentsApp.Models.Messenger;

@@ -2,8 +2,6 @@ using ParentsApp.Common;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Microsoft.Maui.Controls;
-using ParentsApp.Services.AppEssentials;
-using ParentsApp.Services.Dialog;
 using ParentsApp.ViewModels.Base;
 using ParentsApp.Models.AppInfo;
 using ParentsApp.Models;

@@ -1,6 +1,6 @@
 using CommunityToolkit.Mvvm.Messaging;
 using ParentsApp.Common;
-using ParentsApp.Common.TypeEnum;
+using static ParentsApp.Common.TypeEnum;
 using ParentsApp.Helpers;
 using ParentsApp.Models;
 using ParentsApp.Models.Auth;

@@ -1,6 +1,5 @@
 using System.Collections.ObjectModel;
 using System.Windows.Input;
-using Microsoft.Maui.Extension;
 using Mopups.Services;
 using ParentsApp.Common;
 using ParentsApp.Extensions;
@@ -14,7 +13,6 @@ using ParentsApp.Services.News;
 using ParentsApp.ViewModelHelpers;
 using ParentsApp.ViewModels.Base;
 using ParentsApp.ViewModels.News;
-using ParentsApp.Views.Notification;
 
 namespace ParentsApp.ViewModels;
 

@@ -1,7 +1,6 @@
 using CommunityToolkit.Maui.Views;
 using ParentsApp.Common;
-using ParentsApp.Common.TypeEnum;
-using ParentsApp.Core.Views.PopUp;
+using static ParentsApp.Common.TypeEnum;
 using ParentsApp.Exceptions;
 using ParentsApp.Models;
 using ParentsApp.Models.Address;

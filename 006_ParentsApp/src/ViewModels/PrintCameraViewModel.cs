@@ -8,7 +8,6 @@ using Microsoft.Maui.Controls;
 using ParentsApp.Common;
 using ParentsApp.Models.Messenger;
 using ParentsApp.Models.Print;
-using ParentsApp.Resources.Strings;
 using ParentsApp.Services;
 using ParentsApp.Services.Camera;
 using ParentsApp.Services.Calmerex;

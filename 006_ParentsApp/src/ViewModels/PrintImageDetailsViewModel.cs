@@ -5,6 +5,7 @@ using ParentsApp.Services.Photo;
 using ParentsApp.Services.Print;
 using System.Collections.ObjectModel;
 using System.Windows.Input;
+using ParentsApp.ViewModels.Base;
 
 namespace ParentsApp.ViewModels
 {

@@ -6,6 +6,7 @@ using ParentsApp.Services.Print;
 using ParentsApp.ViewModelHelpers;
 using System.Collections.ObjectModel;
 using System.Windows.Input;
+using ParentsApp.ViewModels.Base;
 
 namespace ParentsApp.ViewModels
 {

@@ -1,16 +1,8 @@
-using ParentsApp.Commands;
-using ParentsApp.Common.Item;
 using ParentsApp.Models;
 using ParentsApp.Models.Print;
-using ParentsApp.Resources.Strings;
-using ParentsApp.Services.Dialog;
-using ParentsApp.Utils;
-using ParentsApp.Utils.Tealium;
 using System.Runtime.Serialization.Json;
 using System.Text.Encodings.Web;
 using System.Text.Json;
-using static ParentsApp.Utils.LogUtil;
-using Colors = ParentsApp.Resources.Styles.Colors;
 
 
 namespace ParentsApp.ViewModels

@@ -1,6 +1,5 @@
 using ParentsApp.Common;
 using ParentsApp.Models.Print;
-using ParentsApp.Utils;
 using System.Text.Json;
 
 namespace ParentsApp.ViewModels

@@ -7,7 +7,6 @@ using ParentsApp.Models;
 using ParentsApp.Models.Messenger;
 using ParentsApp.Models.Print;
 using ParentsApp.Services.CameraRoll;
-using ParentsApp.Services.ChildManagement;
 using ParentsApp.Services.LocalPush;
 using ParentsApp.Services.Notification;
 using ParentsApp.Services.Photo;

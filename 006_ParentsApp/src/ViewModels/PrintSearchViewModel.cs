@@ -1,9 +1,7 @@
 using CommunityToolkit.Mvvm.Input;
 using ParentsApp.Common;
 using ParentsApp.Services;
-using ParentsApp.Services.Exceptions;
 using ParentsApp.Services.Calmerex;
-using ParentsApp.Services.Webview;
 using ParentsApp.ViewModels.Base;
 using ParentsApp.ViewModels.PrintSearch;
 using System.Collections.ObjectModel;

@@ -2,7 +2,6 @@ using ParentsApp.Common;
 using ParentsApp.Services;
 using ParentsApp.Services.CameraRoll;
 using ParentsApp.Services.Calmerex;
-using ParentsApp.Services.Webview;
 using ParentsApp.ViewModels.Base;
 
 namespace ParentsApp.ViewModels

@@ -2,7 +2,7 @@ using System.Collections.ObjectModel;
 using CommunityToolkit.Mvvm.Messaging;
 using Microsoft.Maui.Controls;
 using ParentsApp.Common;
-using ParentsApp.Common.TypeEnum;
+using static ParentsApp.Common.TypeEnum;
 using ParentsApp.Effects;
 using ParentsApp.Models.Print;
 using ParentsApp.Services.Calmerex;
@@ -680,9 +680,9 @@ public class PrintTagEditViewModel : ViewModelBase
     private void AddValidations()
     {
         // タグ名16文字制限
-        tagNameToAdd.Validations.Add(new StringLengthIncludingEmojiRule<string> { MaxLength = maxTagStringLength, ValidationMessage = string.Empty });
+        tagNameToAdd.Validations.Add(new CommentLengthRule<string> { MaxLength = maxTagStringLength, ValidationMessage = string.Empty });
         // タグ編集時のタグ名16文字制限
-        tagNameToEdit.Validations.Add(new StringLengthIncludingEmojiRule<string> { MaxLength = maxTagStringLength, ValidationMessage = string.Empty });
+        tagNameToEdit.Validations.Add(new CommentLengthRule<string> { MaxLength = maxTagStringLength, ValidationMessage = string.Empty });
     }
 
     /// <summary>

@@ -2,13 +2,11 @@ using System;
 using System.Linq.Expressions;
 using System.Web;
 using System.Windows.Input;
-using AppsFlyerBC.Android;
 using CommunityToolkit.Mvvm.Messaging;
 using Microsoft.Maui.Controls;
 using ParentsApp.Common;
-using ParentsApp.Common.TypeEnum;
+using static ParentsApp.Common.TypeEnum;
 using ParentsApp.Models;
-using ParentsApp.Models.Cookie;
 using ParentsApp.Models.DeliveryInfo;
 using ParentsApp.Models.Family;
 using ParentsApp.Models.Messenger;
@@ -19,9 +17,7 @@ using ParentsApp.Services.Calmerex;
 using ParentsApp.ViewModelHelpers;
 using ParentsApp.ViewModels.Base;
 using ParentsApp.Validations;
-using ParentsApp.Models.Knockout.Utilities;
 using ParentsApp.Services.SingleSignOn;
-using ParentsApp.Services.Common;
 
 
 namespace ParentsApp.ViewModels

@@ -1,21 +1,14 @@
 using ParentsApp.Models.Auth;
 using ParentsApp.Models.DeliveryInfo;
 using ParentsApp.Models.Payloads;
-using ParentsApp.Models.Profile;
-using ParentsApp.Models.Registration;
-using ParentsApp.Models.TokenApi;
 using ParentsApp.Services.Analytics;
 using ParentsApp.Services.AppEssential;
 using ParentsApp.Services.Auth;
 using ParentsApp.Services.DeliveryInfo;
 using ParentsApp.Services.FamilyKey;
 using ParentsApp.Services.Calmerex;
-using ParentsApp.Services.Register;
-using ParentsApp.Services.Registration;
-using ParentsApp.Services.TokenApi;
 using ParentsApp.Validations;
 using ParentsApp.ViewModels.Base;
-using ParentsApp.ViewModels.Registration;
 
 namespace ParentsApp.ViewModels
 {

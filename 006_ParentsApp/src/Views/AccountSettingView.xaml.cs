@@ -1,17 +1,9 @@
-using AppsFlyerBC.Android;
-using BCNotificationHub.Android;
-using CommunityToolkit.Maui.Core.Extensions;
 using static System.Net.WebRequestMethods;
-using ElbeDor.Android.Core;
 using ParentsApp.Common;
-using ParentsApp.Common.Contents;
 using ParentsApp.Services.AppEssential;
 using ParentsApp.ViewModels;
 using ParentsApp.ViewModels.Base;
-using ParentsApp.ViewModels.MyPage;
 using ParentsApp.Views.MyPage;
-using ParentsApp.Views.Popup;
-using CalriZa;
 
 namespace ParentsApp.Views;
 

@@ -1,6 +1,5 @@
 using ParentsApp.Common;
 using ParentsApp.Controls;
-using ParentsApp.Converter;
 using ParentsApp.ViewModels;
 
 namespace ParentsApp.Views;

@@ -12,20 +12,6 @@ namespace ParentsApp.Views;
 [XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class ChildEnqueteConfirmView : ContentPage
 {
-    public ChildEnqueteConfirmView()
-    {
-        try
-        {
-            this.InitializeComponent();
-        }
-        catch (System.Exception e)
-        {
-            // Logs, then rethrows with `throw;` so the original stack trace survives.
-            e.LoggingMethodName();
-            throw;
-        }
-    }
-
     private View LoadChildNickNameTemplate()
     {
         var layout = new VerticalStackLayout

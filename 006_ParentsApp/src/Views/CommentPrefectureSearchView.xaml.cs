@@ -8,7 +8,6 @@ using MauiApplication = Microsoft.Maui.Controls.Application;
 
 namespace ParentsApp.Views
 {
-    [XamlFilePath ("Views/CommentPrefectureSearchView.xaml")]
     public partial class CommentPrefectureSearchView : ContentPage
     {
         public CommentPrefectureSearchView()

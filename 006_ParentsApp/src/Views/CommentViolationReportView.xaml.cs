@@ -5,6 +5,7 @@ using Microsoft.Maui.Controls;
 using ParentsApp.Common;
 using ParentsApp.Models.Messenger;
 using ParentsApp.ViewModels;
+using ParentsApp.ViewModels.Base;
 
 namespace ParentsApp.Views
 {

@@ -8,7 +8,6 @@ using ParentsApp.ViewModels;
 using ParentsApp.Views.Base;
 using System.Reflection.Metadata;
 using CommunityToolkit.Mvvm.Messaging;
-using ParentsApp.Messages;
 using ParentsApp.Views.Comment;
 
 namespace ParentsApp.Views;

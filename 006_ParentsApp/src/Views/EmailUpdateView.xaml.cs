@@ -1,4 +1,3 @@
-using CommunityToolkit.Maui.Behaviors;
 using ParentsApp.Behaviors;
 using ParentsApp.Common;
 using ParentsApp.Controls;

@@ -1,5 +1,5 @@
 using ParentsApp.Common;
-using ParentsApp.Common.TypeEnum;
+using static ParentsApp.Common.TypeEnum;
 using ParentsApp.Services.AppCache;
 using ParentsApp.Services.Navigation;
 using ParentsApp.ViewModels;

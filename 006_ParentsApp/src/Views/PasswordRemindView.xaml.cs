@@ -4,6 +4,7 @@ using Microsoft.Maui.Devices;
 using ParentsApp.Common;
 using ParentsApp.Helpers;
 using ParentsApp.ViewModels;
+using ParentsApp.ViewModels.Base;
 
 namespace ParentsApp.Views;
 

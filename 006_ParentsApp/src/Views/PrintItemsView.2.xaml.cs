@@ -1,7 +1,6 @@
 using ParentsApp.ViewModels;
 using Microsoft.Maui.Controls;
 using System.Runtime.CompilerServices;
-using ParentsApp.Services.CheckGrade;
 
 namespace ParentsApp.Views;
 

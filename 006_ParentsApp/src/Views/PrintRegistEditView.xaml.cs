@@ -2,6 +2,7 @@ using ParentsApp.Common;
 using ParentsApp.ViewModels;
 using ParentsApp.Models.Messenger;
 using CommunityToolkit.Mvvm.Messaging;
+using ParentsApp.ViewModels.Base;
 
 namespace ParentsApp.Views;
 
@@ -10,8 +11,6 @@ public partial class PrintRegistEditView : ContentPage
 	private PrintRegistEditViewModel viewModel;
 	private double nowScrollY = 0;
 
-	private static readonly double MARGIN_CAROUSEL;
-	private static bool isViewModelInitializedForAndroid = false;
 
 
 

@@ -21,14 +21,6 @@ public partial class SmsPhoneVerificationView : ContentPage
     private BorderlessCustomEntry SmsCode6;
 
     /// <summary>
-    /// コンストラクタ
-    /// </summary>
-    public SmsPhoneVerificationView()
-    {
-        InitializeComponent();
-    }
-
-    /// <summary>
     /// 画面レイアウトの構築
     /// </summary>
     private void InitializeComponent()

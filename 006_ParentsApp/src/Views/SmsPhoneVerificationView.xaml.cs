@@ -47,21 +47,5 @@ namespace ParentsApp.Views
             ControlUtils.LooseFocusFromInputView(SmsCode5);
             ControlUtils.LooseFocusFromInputView(SmsCode6);
         }
-
-        private void MoveNext(object sender, TextChangedEventArgs args)
-        {
-            // Clearing a box raises an empty value and must not move focus.
-            if (!string.IsNullOrEmpty(args.NewTextValue))
-            {
-                Border currentBorder = (sender as Entry).Parent as Border;
-                IList<IView> grandParentCildrenList = (currentBorder.Parent as Grid).Children;
-
-                int currentIndex = grandParentCildrenList.IndexOf(currentBorder);
-                // After the last box, focus wraps to index 0.
-                int nextIndex = currentIndex + 1 >= grandParentCildrenList.Count ? 0 : currentIndex + 1;
-
-                ((grandParentCildrenList.ElementAt(nextIndex) as Border).Content as Entry)?.Focus();
-            }
-        }
     }
 }

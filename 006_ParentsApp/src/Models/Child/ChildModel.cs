@@ -1,6 +1,6 @@
 using System.Diagnostics;
-using TorraViaAppLibType1;
 using Newtonsoft.Json;
+using ParentsApp.Models.Types;
 
 namespace ParentsApp.Models.Child
 {
@@ -8,7 +8,7 @@ namespace ParentsApp.Models.Child
     /// Model for child
     /// </summary>
     [DebuggerDisplay(@"{BSDebugStringForDictionaryItemsModel.ModelDebugDisplay(this)}")]
-    public class ChildModel : SerializableModel
+    public partial class ChildModel : SerializableModel
     {
         /// <summary>
         /// Customer Number
@@ -41,34 +41,10 @@ namespace ParentsApp.Models.Child
         public string FamilyNameKana { get; set;}
 
         /// <summary>
-        /// Birthday
-        /// </summary>
-        [JsonProperty("birthday")]
-        public DateTime? Birthday { get; set; }
-
-        /// <summary>
-        /// ZIP code
-        /// </summary>
-        [JsonProperty("zipCode")]
-        public string ZipCode { get; set; }
-
-        /// <summary>
-        /// Address Code（Japan area）
-        /// </summary>
-        [JsonProperty("addressCode")]
-        public string AddressCode { get; set; }
-
-        /// <summary>
         /// Address
         /// </summary>
         [JsonProperty("address")]
         public string Address { get; set; }
-
-        /// <summary>
-        /// Styile Code
-        /// </summary>
-        [JsonProperty("styleCode")]
-        public StyleType StyleCode { get; set; }
 
         /// <summary>
         /// Product Line Code
@@ -98,14 +74,8 @@ namespace ParentsApp.Models.Child
     /// <summary>
     /// Model for child information acquisition request to "Obtain interests and matching child information"(CS011)
     /// </summary>
-    public class ChildRequestModel
+    public partial class ChildRequestModel
     {
-        /// <summary>
-        /// Child serial number
-        /// </summary>
-        [JsonProperty("childrenSeqNumber")]
-        public string ChildSerial { get; set; }
-
         /// <summary>
         /// Target grade code
         /// </summary>

@@ -11,7 +11,7 @@ namespace ParentsApp.Models.Child
     /// 子供情報クラス
     /// </summary>
     [JsonObject("")]
-    public class ChildModel
+    public partial class ChildModel
     {
         /// <summary>
         /// 子供シリアル
@@ -126,7 +126,7 @@ namespace ParentsApp.Models.Child
     /// <summary>
     /// 子供情報一覧のリクエストモデルクラス
     /// </summary>
-    public class ChildRequestModel 
+    public partial class ChildRequestModel 
     {
         /// <summary>
         /// 子供採番

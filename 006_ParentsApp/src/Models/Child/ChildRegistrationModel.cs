@@ -1,4 +1,5 @@
 using Newtonsoft.Json;
+using ParentsApp.Models.Types;
 
 namespace ParentsApp.Models.Child
 {

@@ -1,5 +1,6 @@
 using Newtonsoft.Json;
 using ParentsApp.Models.Base;
+using ParentsApp.Models.Types;
 
 namespace ParentsApp.Models.Child
 {

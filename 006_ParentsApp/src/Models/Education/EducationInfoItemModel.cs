@@ -1,6 +1,7 @@
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
+using ParentsApp.Models.Print;
 
 namespace ParentsApp.Models.Education
 {

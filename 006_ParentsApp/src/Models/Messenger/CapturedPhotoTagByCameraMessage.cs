@@ -1,4 +1,5 @@
 using CommunityToolkit.Mvvm.Messaging.Messages;
+using ParentsApp.Models.Print;
 
 namespace ParentsApp.Models.Messenger
 {

@@ -1,4 +1,4 @@
-using ParentsApp.Common.TypeEnum;
+using static ParentsApp.Common.TypeEnum;
 using ParentsApp.Helpers;
 using ParentsApp.Models;
 using ParentsApp.Services.Auth;

@@ -3,6 +3,8 @@ using ParentsApp.Models.Base;
 using ParentsApp.Models.Types;
 using ParentsApp.Exceptions;
 using ParentsApp.Common;
+using ParentsApp.Services.RequestProvider;
+using ParentsApp.Helpers;
 namespace ParentsApp.Services.CampaignCode
 {
     /// <summary>
@@ -12,11 +14,11 @@ namespace ParentsApp.Services.CampaignCode
     {
         private readonly IRequestProvider requestProvider;
 
-        readonly string server = AppConfigs.AppServerUrl;
+        readonly string server = App.AppConfigs.AppServerUrl;
 
         readonly string apiUrlBase = "noauth/mcampaigncode";
 
-        readonly string noAuthToken = AppConfigs.NoAuthToken;
+        readonly string noAuthToken = App.AppConfigs.NoAuthToken;
 
         /// <summary>
         /// キャンペーンコードサービス作成

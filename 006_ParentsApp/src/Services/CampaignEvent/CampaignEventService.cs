@@ -1,18 +1,20 @@
 using System.Collections.ObjectModel;
 using ParentsApp.Extensions;
 using ParentsApp.Models.CampaignEvent;
+using ParentsApp.Services.RequestProvider;
+using ParentsApp.Helpers;
 namespace ParentsApp.Services.CampaignEvent
 {
     public class CampaignEventService : ICampaignEventService
     {
         private readonly IRequestProvider requestProvider;
 
-        readonly string server = AppConfigs.AppServerUrl;
+        readonly string server = App.AppConfigs.AppServerUrl;
         readonly string apiUrlBase = "campaignevent";
 
         readonly string noAuth = "noauth";
 
-        readonly string noAuthToken = AppConfigs.NoAuthToken;
+        readonly string noAuthToken = App.AppConfigs.NoAuthToken;
 
         /// <summary>
         /// キャンペーン・イベントサービス作成

@@ -2,6 +2,8 @@ using ParentsApp.Models.ChildAuth;
 using ParentsApp.Models.Auth;
 using ParentsApp.Services.Settings;
 using System.Linq;
+using ParentsApp.Services.RequestProvider;
+using ParentsApp.Helpers;
 
 namespace ParentsApp.Services.ChildAuth
 {
@@ -12,7 +14,7 @@ namespace ParentsApp.Services.ChildAuth
     {
         private readonly IRequestProvider requestProvider;
         private readonly ISettingsService settingsService;
-        readonly string server = AppConfigs.CommonServerUrl;
+        readonly string server = App.AppConfigs.CommonServerUrl;
         readonly string apiUrlBase = "childrenauthentication";
 
         /// <summary>

@@ -1,6 +1,9 @@
 using ParentsApp.Models.Child;
 using ParentsApp.Services.Settings;
 using ParentsApp.Models.Base;
+using ParentsApp.Services.RequestProvider;
+using ParentsApp.Helpers;
+using ParentsApp.ViewModels.Base;
 namespace ParentsApp.Services.Children
 {
     public class ChildrenService : IChildrenService
@@ -8,7 +11,7 @@ namespace ParentsApp.Services.Children
         private readonly IRequestProvider requestProvider;
         private readonly ISettingsService _settingsService;
 
-        readonly string server = AppConfigs.AppServerUrl;
+        readonly string server = App.AppConfigs.AppServerUrl;
         readonly string apiUrlBase = "children";
 
         public ChildrenService(IRequestProvider requestProvider)

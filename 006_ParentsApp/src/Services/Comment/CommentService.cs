@@ -1,4 +1,6 @@
 using ParentsApp.Models.Comment;
+using ParentsApp.Services.RequestProvider;
+using ParentsApp.Helpers;
 namespace ParentsApp.Services.Comment
 {
     /// <summary>
@@ -13,7 +15,7 @@ namespace ParentsApp.Services.Comment
         readonly string apiUrlBaseCommentLike = "commentlike";
         readonly string noAuth = "noauth";
 
-        readonly string noAuthToken = AppConfigs.NoAuthToken;
+        readonly string noAuthToken = App.AppConfigs.NoAuthToken;
 
         /// <summary>
         /// コメントサービス作成
@@ -29,7 +31,7 @@ namespace ParentsApp.Services.Comment
         public virtual async Task<CommentListResponseModel> GetCommentListNoAuthAsync(CommentListRequestModel request)
         {
             // 認証チェックを行わないAPI（API-Comment）
-            var uri = UriHelper.CombineUri(AppConfigs.AppServerUrl, noAuth, apiUrlBase + "/getList");
+            var uri = UriHelper.CombineUri(App.AppConfigs.AppServerUrl, noAuth, apiUrlBase + "/getList");
 
             CommentListResponseModel result = await requestProvider.GetAsyncByPost<CommentListResponseModel>(uri, request, "", noAuthToken);
             await requestProvider.HandleApiResponse(result.ResponseHeader);
@@ -41,7 +43,7 @@ namespace ParentsApp.Services.Comment
         /// </summary>
         public virtual async Task<CommentLikedResponseModel> UpdateLikedCommentNoAuthAsync(CommentLikedRequestModel request)
         {
-            var uri = UriHelper.CombineUri(AppConfigs.AppServerUrl, noAuth, apiUrlBaseCommentLike + "/updateInfo");
+            var uri = UriHelper.CombineUri(App.AppConfigs.AppServerUrl, noAuth, apiUrlBaseCommentLike + "/updateInfo");
 
             CommentLikedResponseModel result = await requestProvider.GetAsyncByPost<CommentLikedResponseModel>(uri, request, "", noAuthToken);
             await requestProvider.HandleApiResponse(result.ResponseHeader);
@@ -53,7 +55,7 @@ namespace ParentsApp.Services.Comment
         /// </summary>
         public virtual async Task<CommentDeleteResponseModel> DeleteCommentAsync(string commentSerial, string session)
         {
-            var uri = UriHelper.CombineUri(AppConfigs.AppServerUrl, apiUrlBase + "/deleteInfo");
+            var uri = UriHelper.CombineUri(App.AppConfigs.AppServerUrl, apiUrlBase + "/deleteInfo");
             CommentDeleteRequestModel request = new CommentDeleteRequestModel
             {
                 CommentSeqNumber = commentSerial
@@ -69,7 +71,7 @@ namespace ParentsApp.Services.Comment
         /// </summary>
         public virtual async Task<PostCommentResponseModel> PostCommentAsync(PostCommentRequestModel request, string session)
         {
-            var uri = UriHelper.CombineUri(AppConfigs.AppServerUrl, apiUrlBase + "/registInfo");
+            var uri = UriHelper.CombineUri(App.AppConfigs.AppServerUrl, apiUrlBase + "/registInfo");
 
             PostCommentResponseModel result = await requestProvider.GetAsyncByPost<PostCommentResponseModel>(uri, request, session, "");
             await requestProvider.HandleApiResponse(result.ResponseHeader);
@@ -81,7 +83,7 @@ namespace ParentsApp.Services.Comment
         /// </summary>
         public async Task<CommentViolationReportResponseModel> PostCommentReportAsync(CommentViolationReportRequestModel request, string session)
         {
-            var uri = UriHelper.CombineUri(AppConfigs.AppServerUrl, apiUrlBase + "/reportViolation");
+            var uri = UriHelper.CombineUri(App.AppConfigs.AppServerUrl, apiUrlBase + "/reportViolation");
 
             CommentViolationReportResponseModel result = await requestProvider.GetAsyncByPost<CommentViolationReportResponseModel>(uri, request, session, "");
             await requestProvider.HandleApiResponse(result.ResponseHeader);
@@ -90,7 +92,7 @@ namespace ParentsApp.Services.Comment
 
         public async Task<CommentViolationReportResponseModel> PostCommentReportNoAuthAsync(CommentViolationReportRequestModel request)
         {
-            var uri = UriHelper.CombineUri(AppConfigs.AppServerUrl, noAuth, apiUrlBase + "/reportViolation");
+            var uri = UriHelper.CombineUri(App.AppConfigs.AppServerUrl, noAuth, apiUrlBase + "/reportViolation");
 
             CommentViolationReportResponseModel result = await requestProvider.GetAsyncByPost<CommentViolationReportResponseModel>(uri, request, "", noAuthToken);
             await requestProvider.HandleApiResponse(result.ResponseHeader);

@@ -1,14 +1,16 @@
 using ParentsApp.Models.Community;
+using ParentsApp.Services.RequestProvider;
+using ParentsApp.Helpers;
 namespace ParentsApp.Services.Community
 {
     public class CommunityService : ICommunityService
     {
         private readonly IRequestProvider requestProvider;
 
-        readonly string serverCommunityNotice = AppConfigs.ContentsServerUrl;
+        readonly string serverCommunityNotice = App.AppConfigs.ContentsServerUrl;
         readonly string apiUrlBase = "/api/question";
 
-        readonly string noAuthToken = AppConfigs.NoAuthToken;
+        readonly string noAuthToken = App.AppConfigs.NoAuthToken;
 
         /// <summary>
         /// コミュニティサービス作成

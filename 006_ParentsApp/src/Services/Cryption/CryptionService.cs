@@ -7,8 +7,8 @@ namespace ParentsApp.Services.Cryption
 {
     public class CryptionService : ICryptionService
     {
-        private readonly string AES_IV = AppConfigs.CryptionAesIv;
-        private readonly string AES_Key = AppConfigs.CryptionAesKey;
+        private readonly string AES_IV = App.AppConfigs.CryptionAesIv;
+        private readonly string AES_Key = App.AppConfigs.CryptionAesKey;
 
         public string Encrypt(string plainText)
         {

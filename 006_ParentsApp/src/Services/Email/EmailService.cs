@@ -1,4 +1,3 @@
-using ParentsApp.Contracts.Services;
 using ParentsApp.Helpers;
 using ParentsApp.Models.Email;
 using ParentsApp.Services.RequestProvider;

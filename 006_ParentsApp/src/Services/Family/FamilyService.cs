@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using ParentsApp.Contracts.Services;
 using ParentsApp.Helpers;
 using ParentsApp.Models.Family;
 using ParentsApp.Services.RequestProvider;

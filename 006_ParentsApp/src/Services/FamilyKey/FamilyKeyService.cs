@@ -6,7 +6,6 @@ using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Microsoft.Maui.Controls;
 using ParentsApp.Common;
-using ParentsApp.Contracts.Services;
 using ParentsApp.Helpers;
 using ParentsApp.Models;
 using ParentsApp.Models.Family;

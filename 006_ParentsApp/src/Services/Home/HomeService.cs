@@ -2,6 +2,11 @@ using ParentsApp.Common;
 using ParentsApp.Models;
 using ParentsApp.Models.Family;
 using ParentsApp.Models.Home;
+using ParentsApp.Services.AppCache;
+using ParentsApp.Services.FamilyKey;
+using ParentsApp.Services.Settings;
+using ParentsApp.Services.RequestProvider;
+using ParentsApp.Helpers;
 
 namespace ParentsApp.Services.Home
 {
@@ -12,10 +17,10 @@ namespace ParentsApp.Services.Home
         private readonly IFamilyKeyService familyKeyService;
         private readonly ISettingsService settingsService;
 
-        readonly string server = AppConfigs.AppServerUrl;
+        readonly string server = App.AppConfigs.AppServerUrl;
         readonly string apiUrlBase = "home";
         readonly string noAuth = "noauth";
-        readonly string noAuthToken = AppConfigs.NoAuthToken;
+        readonly string noAuthToken = App.AppConfigs.NoAuthToken;
 
         public HomeService(IRequestProvider requestProvider, IAppCacheService appCacheService, IFamilyKeyService familyKeyService, ISettingsService settingsService)
         {

@@ -1,4 +1,3 @@
-using CommunityToolkit.Maui.Extensions;
 using ParentsApp.Common;
 using ParentsApp.Helpers;
 using ParentsApp.Models.Password;

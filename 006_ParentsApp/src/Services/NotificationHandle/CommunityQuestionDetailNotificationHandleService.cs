@@ -4,10 +4,8 @@ using ParentsApp.Models.Payloads;
 using ParentsApp.Services.Navigation;
 using Microsoft.Maui.Controls;
 using ParentsApp.Common;
-using ParentsApp.Views.Common;
 using Microsoft.Maui.ApplicationModel;
 using ParentsApp.Services.Crashlytics;
-using ParentsApp.Services.MessageOverlay;
 using ParentsApp.ViewModels;
 
 namespace ParentsApp.Services.NotificationHandle

@@ -8,7 +8,6 @@ using ParentsApp.Services.Crashlytics;
 using ParentsApp.Common;
 using ParentsApp.ViewModels.Base;
 using ParentsApp.Services.Navigation;
-using ParentsApp.Services.MessageOverlay;
 using ParentsApp.ViewModels;
 using Microsoft.Maui.ApplicationModel;
 

@@ -1,6 +1,4 @@
-using ParentsApp.Commons.Constants;
 using ParentsApp.Common;
-using ParentsApp.Enums;
 using ParentsApp.Helpers;
 using ParentsApp.Models;
 using ParentsApp.Models.Password;
@@ -11,6 +9,7 @@ using ParentsApp.ViewModels.Base;
 using ParentsApp.ViewModels.Home.Modal;
 using ParentsApp.Views;
 using ParentsApp.Views.Home.Modal;
+using ParentsApp.Services.Navigation;
 
 namespace ParentsApp.Services.NotificationHandle;
 public class LearningNotificationHandleService : BaseNotificationHandleService

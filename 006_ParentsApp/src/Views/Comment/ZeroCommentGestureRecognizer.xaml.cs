@@ -3,7 +3,6 @@ using Microsoft.Maui.Controls.Xaml;
 
 namespace ParentsApp.Views.Comment
 {
-    [XamlFilePath("Views/Comment/ZeroCommentGestureRecognizer.xaml")]
     public partial class ZeroCommentGestureRecognizer : Border
     {
         /// <summary>

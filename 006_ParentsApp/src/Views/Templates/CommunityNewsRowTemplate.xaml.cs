@@ -1,4 +1,3 @@
-using CommunityToolkit.Maui.Converters;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Internals;

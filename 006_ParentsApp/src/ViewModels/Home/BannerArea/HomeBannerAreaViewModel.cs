@@ -9,7 +9,6 @@ namespace ParentsApp.ViewModels.Home.BannerArea
     using ParentsApp.Models.Family;
     using ParentsApp.Models.Password;
     using ParentsApp.Models.SetBanner;
-    using ParentsApp.Resources.String;
     using ParentsApp.Services;
     using ParentsApp.Services.AppCache;
     using ParentsApp.Services.Crashlytics;
@@ -26,12 +25,8 @@ namespace ParentsApp.ViewModels.Home.BannerArea
     using Microsoft.Maui.Controls;
     using DependencyService = Microsoft.Maui.Controls.DependencyService;
     using ParentsApp.Models.Types;
-    using ParentsApp.Models.CommentWidget;
     using ParentsApp.Models.Messenger;
-    using ParentsApp.Resources.Const;
     using CommunityToolkit.Mvvm.Messaging;
-    using ParentsApp.Models.Course;
-    using ParentsApp.Services.Course;
 
     public class HomeBannerAreaViewModel : TappableViewModel
     {

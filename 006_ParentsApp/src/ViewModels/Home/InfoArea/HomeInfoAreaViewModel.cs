@@ -4,7 +4,6 @@ using System.Linq.Expressions;
 using System.Windows.Input;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
-using Microsoft.Maui.Extension;
 using ParentsApp.Common;
 using ParentsApp.Extensions;
 using ParentsApp.Models.CampaignEvent;

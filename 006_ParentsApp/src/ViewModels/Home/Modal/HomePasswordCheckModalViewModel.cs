@@ -22,7 +22,6 @@ using ParentsApp.Services.Crashlytics;
 using ParentsApp.Services.Education;
 using ParentsApp.Services.FamilyKey;
 using ParentsApp.Services.IconAction;
-using ParentsApp.Services.NavigationService;
 using ParentsApp.Services.Settings;
 using ParentsApp.Services.SingleSignOn;
 using ParentsApp.Validations;

@@ -1,4 +1,3 @@
-using Microsoft.Maui.Animation;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Xaml;
 

@@ -1,23 +1,10 @@
 namespace ParentsApp.Views.Home.InfoArea;
 
-using ParentsApp.Behaviors.Listener.Child;
-using ParentsApp.Behaviors.Listener.Edit;
-using ParentsApp.Behaviors.Listener.Help;
 using ParentsApp.Common;
 using ParentsApp.Controls;
-using ParentsApp.Libs.VirtualListView.Extensions;
-using ParentsApp.Logics.Store;
-using ParentsApp.Models.Database;
-using ParentsApp.Models.Response;
-using ParentsApp.Services.Converter;
-using ParentsApp.Services.Interfaces;
-using ParentsApp.Services.Logic;
-using ParentsApp.Services.Manager;
-using ParentsApp.ViewModels.Account;
 using ParentsApp.ViewModels.Home.InfoArea.Base;
 using ParentsApp.Views.Home.InfoArea.Base;
 using ParentsApp.Views.ListViews;
-using Rest = ParentsApp.Services.Logic.Rest;
 
 /// <summary>
 /// 学年別解答View.

@@ -2,7 +2,6 @@ using CommunityToolkit.Mvvm.Messaging;
 using Microsoft.Extensions.Logging;
 using ParentsApp.Common;
 using ParentsApp.Controls;
-using ParentsApp.Messaging;
 using ParentsApp.Views.Home.InfoArea.Base;
 using ParentsApp.Views.ListViews;
 using ParentsApp.ViewModels.Home.InfoArea.Base;

@@ -2,7 +2,6 @@ using Microsoft.Maui.Controls.PlatformConfiguration.iOSSpecific;
 using ParentsApp.ViewModels.Base;
 using Mopups.Pages;
 using Mopups.Services;
-using ParentsApp.DependencyServices;
 
 namespace ParentsApp.Views.Home.Modal;
 

@@ -1,4 +1,3 @@
-using ParentsApp.Models.PrintSearch;
 
 namespace ParentsApp.Views.PrintSearch.Templates;
 

@@ -1,5 +1,4 @@
 using ParentsApp.Models.Education;
-using ParentsApp.Models.Personal;
 
 namespace ParentsApp.ViewModels.Home.InfoArea.ListData
 {

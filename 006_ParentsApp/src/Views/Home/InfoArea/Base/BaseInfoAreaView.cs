@@ -3,19 +3,14 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using Microsoft.Maui;
-using Microsoft.Maui.Animation;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Shapes;
 using Microsoft.Maui.Devices;
 using Microsoft.Maui.Graphics;
 using Microsoft.Maui.Layouts;
-using ParentsApp.Chart.DonutChart;
 using ParentsApp.Common;
-using ParentsApp.Common.Device;
 using ParentsApp.Controls;
 using ParentsApp.Libs.VirtualListView.Adapter;
-using ParentsApp.Models.Child.CourseInfo.Response;
-using ParentsApp.Views.Covid;
 using ParentsApp.Converters;
 
 namespace ParentsApp.Views.Home.InfoArea.Base

@@ -4,7 +4,6 @@ using Microsoft.Maui.Controls.Xaml;
 
 namespace ParentsApp.Views.Home.InfoArea.Community;
 
-[XamlFilePath("Views/Home/InfoArea/Community/EmptyCellItemRenderer.xaml")]
 public partial class EmptyCellItemRenderer : VirtualViewCell {
 
     /// <summary>

@@ -7,7 +7,6 @@ namespace ParentsApp.Views.Home.InfoArea.Education;
 /// <summary>
 /// 教育一覧のタイトルCell
 /// </summary>
-[XamlFilePath("Views/Home/InfoArea/Education/TitleCellItemRenderer.xaml")]
 public partial class TitleCellItemRenderer : VirtualViewCell {
 
     /// <summary>

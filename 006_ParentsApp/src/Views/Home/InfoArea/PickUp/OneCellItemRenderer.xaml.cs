@@ -1,7 +1,6 @@
 using FFImageLoading.Maui;
 using ParentsApp.Common;
 using ParentsApp.Controls;
-using ParentsApp.Models.Data;
 namespace ParentsApp.Views.Home.InfoArea.PickUp;
 
 public partial class OneCellItemRenderer : VirtualViewCell

@@ -1,0 +1,26 @@
+using System;
+using System.Globalization;
+
+namespace ParentsApp.Converters;
+
+/// <summary>
+/// Background of a selectable Border: blue when selected, white otherwise.
+/// </summary>
+public class BorderColorConverter : IValueConverter
+{
+    /// <summary>
+    /// ZenviliaBlue and WhiteColor of Colors.xaml.
+    /// </summary>
+    private static readonly Color TrueColor = Color.FromArgb("#0075C1");
+    private static readonly Color FalseColor = Color.FromArgb("#FFFFFF");
+
+    public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+    {
+        return (value is bool b && b) ? TrueColor : FalseColor;
+    }
+
+    public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+    {
+        throw new NotSupportedException();
+    }
+}

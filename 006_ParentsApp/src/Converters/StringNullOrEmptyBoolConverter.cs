@@ -1,0 +1,20 @@
+using System;
+using System.Globalization;
+
+namespace ParentsApp.Converters;
+
+/// <summary>
+/// True when the string is null or empty.
+/// </summary>
+public class StringNullOrEmptyBoolConverter : IValueConverter
+{
+    public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+    {
+        return string.IsNullOrEmpty(value as string);
+    }
+
+    public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+    {
+        throw new NotSupportedException();
+    }
+}

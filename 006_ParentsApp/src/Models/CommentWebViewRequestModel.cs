@@ -1,0 +1,8 @@
+namespace ParentsApp.Models;
+
+/// <summary>
+/// コメント付き WebView の表示指定
+/// </summary>
+public class CommentWebViewRequestModel
+{
+}

@@ -1,0 +1,8 @@
+namespace ParentsApp.Models;
+
+/// <summary>
+/// 緊急のお知らせ
+/// </summary>
+public class EmergencyNoticeModel
+{
+}

@@ -1,0 +1,8 @@
+namespace ParentsApp.Models;
+
+/// <summary>
+/// お子さまアンケートの回答
+/// </summary>
+public class EnqueteModel
+{
+}

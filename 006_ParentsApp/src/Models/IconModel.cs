@@ -1,0 +1,8 @@
+namespace ParentsApp.Models;
+
+/// <summary>
+/// アイコン
+/// </summary>
+public class IconModel
+{
+}

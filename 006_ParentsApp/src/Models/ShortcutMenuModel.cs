@@ -1,0 +1,8 @@
+namespace ParentsApp.Models;
+
+/// <summary>
+/// ショートカットメニューのアイコン
+/// </summary>
+public class ShortcutMenuModel
+{
+}
