@@ -194,7 +194,7 @@ namespace ParentsApp
                         return;
                     }
 
-                    AccountUtil.ClearShimajiroSessionIfNeeded();
+                    AccountUtil.ClearBrarerenSessionIfNeeded();
                     AccountUtil.UpdateStateTermsIfNeeded();
                     var isAuthenticated = !appCacheService.IsNoAuth;
                     var mainPage = App.Current.MainPage as CustomNavigationView;

@@ -50,7 +50,8 @@ public static class ViewUtil
     /// </summary>
     public static bool IsHomeInfoAreaSwiping()
     {
-        return GetHomeView()?.HomeInfoAreaView.MenuCarouselBody.IsHorizontalScrolling?.Invoke() ?? false;
+        var infoArea = GetHomeView()?.GetChildComponent("HomeInfoAreaView") as Element;
+        return (infoArea?.FindByName("MenuCarouselBody") as Controls.InfoAreaCarouselView)?.IsHorizontalScrolling?.Invoke() ?? false;
     }
 
     /// <summary>

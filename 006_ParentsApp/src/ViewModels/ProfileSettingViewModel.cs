@@ -18,6 +18,7 @@ using ParentsApp.ViewModelHelpers;
 using ParentsApp.ViewModels.Base;
 using ParentsApp.Validations;
 using ParentsApp.Services.SingleSignOn;
+using ParentsApp.Models.Types;
 
 
 namespace ParentsApp.ViewModels
@@ -242,7 +243,7 @@ namespace ParentsApp.ViewModels
             {
                 var request = new DeliveryInfoUpdateRequestModel
                 {
-                    Category = (int)DeliveryInfoCategoryEnum.ProfileName,
+                    Category = (int)SurveyCategoryType.ProfileName,
                     ParentSerial = ParentSerial,
                     ProfileName = CurrentProfileName.Value
                 };

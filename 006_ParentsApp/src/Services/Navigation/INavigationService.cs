@@ -46,7 +46,7 @@ public interface INavigationService
     /// <summary>
     /// ルートページを置き換え、バックスタックは新しく始まる。
     /// </summary>
-    Task<Page> ReplaceRootPage<TViewModel>(object navigationData) where TViewModel : ViewModelBase;
+    Task<Page> ReplaceRootPage<TViewModel>(object navigationData = null) where TViewModel : ViewModelBase;
 
     /// <summary>
     /// 通常スタックの最後の一件を削除する。ナビゲーションモーダル版は RemoveLastFromBackStackNavigationModalAsync を使う。

@@ -22,8 +22,10 @@ using ParentsApp.Services.Home;
 using ParentsApp.Services.HomeAllMenu;
 using ParentsApp.Services.Member;
 using ParentsApp.Services.ModalInfo;
+using ParentsApp.Services.Navigation;
 using ParentsApp.Services.NonMember;
 using ParentsApp.Services.RequestProvider;
+using ParentsApp.Services.Settings;
 
 namespace ParentsApp.ViewModels.Base;
 
@@ -87,6 +89,8 @@ public static class ViewModelLocator
         services.AddSingleton<IMemberService, MemberService>();
         services.AddSingleton<IModalInfoService, ModalInfoService>();
         services.AddSingleton<INonMemberService, NonMemberService>();
+        services.AddSingleton<INavigationService, NavigationService>();
+        services.AddSingleton<ISettingsService, SettingsService>();
 
         // View models
         foreach (var type in typeof(ViewModelLocator).Assembly.GetTypes()
