@@ -1,0 +1,281 @@
+using System.Diagnostics;
+using System.Reflection;
+using Android.Runtime;
+using Microsoft.Maui.Controls.Internals;
+using Microsoft.Maui.Dispatching;
+using ParentsApp.Models.Configs;
+
+namespace ParentsApp.Host;
+
+/// <summary>
+/// Does Android's part for the app: the main thread and dispatcher, the device services, creating
+/// MainApplication (which registers the Droid services and builds the MauiApp), the app's window
+/// and its created/activated/resumed lifecycle. Then it is the device's screen: Render prints the
+/// page on top, Tap/Type/Back act on it.
+/// </summary>
+public sealed class AppHost
+{
+    /// <summary>
+    /// The address the app's config names for its servers; the host points it at ServerUrl.
+    /// </summary>
+    private const string ConfiguredServer = "http://localhost:5080";
+
+    private readonly List<string> messages = new();
+    private int httpInFlight;
+    private Screen screen;
+    private Window window;
+
+    private AppHost(string dataDir, string serverUrl)
+    {
+        DataDir = dataDir;
+        ServerUrl = serverUrl.TrimEnd('/');
+        Ui = new UiThread();
+    }
+
+    public UiThread Ui { get; }
+
+    public string DataDir { get; }
+
+    public string ServerUrl { get; }
+
+    public MauiApp MauiApp { get; private set; }
+
+    /// <summary>
+    /// Lines the device showed outside the page (browser, toasts) since the last Render.
+    /// </summary>
+    public IReadOnlyList<string> Messages => messages;
+
+    public static AppHost Start(string dataDir, string serverUrl)
+    {
+        Directory.CreateDirectory(dataDir);
+        var host = new AppHost(dataDir, serverUrl);
+        host.Launch();
+        return host;
+    }
+
+    public void Print(string line)
+    {
+        lock (messages)
+        {
+            messages.Add(line);
+        }
+    }
+
+    private void Launch()
+    {
+        DispatcherProvider.SetCurrent(Ui);
+        Essentials.Install(DataDir, Print);
+        CountHttpRequests();
+
+        Ui.Invoke(() =>
+        {
+            PointConfigAtServer(App.AppConfigs);
+
+            // Android creates the application object, then asks it for the MauiApp.
+            var application = new MainApplication(IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
+            MauiApp = (MauiApp)typeof(MainApplication)
+                .GetMethod("CreateMauiApp", BindingFlags.NonPublic | BindingFlags.Instance)!
+                .Invoke(application, null);
+
+            var app = MauiApp.Services.GetRequiredService<IApplication>();
+            var services = new DeviceServices(MauiApp.Services, this);
+            window = (Window)app.CreateWindow(new ActivationState(new MauiContext(services)));
+            screen = new Screen(window);
+            ((Application)app).DescendantAdded += (s, e) => Screen.EnablePlatform(e.Element);
+            SubscribeAlerts(services);
+
+            ((IWindow)window).Created();
+            ((IWindow)window).Activated();
+            ((IWindow)window).Resumed();
+        });
+        WaitIdle();
+    }
+
+    /// <summary>
+    /// The page on top, printed as the device shows it.
+    /// </summary>
+    public string Render()
+    {
+        WaitIdle();
+        string page = Ui.Invoke(() => Task.FromResult(screen.Render()));
+        lock (messages)
+        {
+            var text = string.Concat(messages.Select(m => m + "\n")) + page;
+            messages.Clear();
+            return text;
+        }
+    }
+
+    public Page TopPage => Ui.Invoke(() => Task.FromResult(screen.TopPage));
+
+    public void Tap(int number) => Do(() => screen.Tap(number));
+
+    public void Type(int number, string text) => Do(() => screen.Type(number, text));
+
+    public void Back() => Do(() => screen.Back());
+
+    /// <summary>
+    /// Runs an action on the main thread, as the app's own code would run there, and waits until
+    /// the app has settled.
+    /// </summary>
+    public void Run(Func<Task> action)
+    {
+        Ui.Invoke(action);
+        WaitIdle();
+    }
+
+    private void Do(Func<string> action)
+    {
+        var result = Ui.Invoke(() => Task.FromResult(action()));
+        if (result != null)
+        {
+            Print(result);
+        }
+        WaitIdle();
+    }
+
+    /// <summary>
+    /// Waits until the main thread has had nothing to do and no HTTP request was out for a while.
+    /// </summary>
+    public void WaitIdle(int quietMilliseconds = 250, int timeoutMilliseconds = 20000)
+    {
+        var deadline = DateTime.UtcNow.AddMilliseconds(timeoutMilliseconds);
+        while (DateTime.UtcNow < deadline)
+        {
+            if (Ui.IsIdle && Volatile.Read(ref httpInFlight) == 0 && DateTime.UtcNow - Ui.LastActivity > TimeSpan.FromMilliseconds(quietMilliseconds))
+            {
+                return;
+            }
+            Thread.Sleep(20);
+        }
+    }
+
+    private void PointConfigAtServer(AppConfigModel config)
+    {
+        var server = new Uri(ServerUrl);
+        foreach (var property in typeof(AppConfigModel).GetProperties().Where(p => p.PropertyType == typeof(string) && p.CanWrite))
+        {
+            var value = (string)property.GetValue(config);
+            if (value == null)
+            {
+                continue;
+            }
+            value = value.Replace(ConfiguredServer, ServerUrl);
+            if (value == new Uri(ConfiguredServer).Authority)
+            {
+                value = server.Authority;
+            }
+            property.SetValue(config, value);
+        }
+    }
+
+    private void CountHttpRequests()
+    {
+        DiagnosticListener.AllListeners.Subscribe(new Observer<DiagnosticListener>(listener =>
+        {
+            if (listener.Name == "HttpHandlerDiagnosticListener")
+            {
+                listener.Subscribe(new Observer<KeyValuePair<string, object>>(e =>
+                {
+                    if (e.Key.EndsWith(".Start"))
+                    {
+                        Interlocked.Increment(ref httpInFlight);
+                    }
+                    else if (e.Key.EndsWith(".Stop"))
+                    {
+                        Interlocked.Decrement(ref httpInFlight);
+                    }
+                }));
+            }
+        }));
+    }
+
+    /// <summary>
+    /// The window's alerts and action sheets go to the screen, which shows them until answered.
+    /// </summary>
+    private void SubscribeAlerts(IServiceProvider services)
+    {
+        var alertManager = typeof(Window).GetProperty("AlertManager", BindingFlags.NonPublic | BindingFlags.Instance)!.GetValue(window);
+        var subscription = alertManager.GetType()
+            .GetMethod("TryCreateDelegateSubscription", BindingFlags.NonPublic | BindingFlags.Instance)!
+            .Invoke(alertManager, [new MauiContext(services)]);
+        alertManager.GetType().GetField("_subscription", BindingFlags.NonPublic | BindingFlags.Instance)!.SetValue(alertManager, subscription);
+    }
+
+    internal Task<bool> ShowAlert(Page page, AlertArguments arguments)
+    {
+        var result = new TaskCompletionSource<bool>();
+        var choices = new List<(string, object)>();
+        if (arguments.Accept != null)
+        {
+            choices.Add((arguments.Accept, true));
+        }
+        if (arguments.Cancel != null)
+        {
+            choices.Add((arguments.Cancel, false));
+        }
+        screen.Pending = new Dialog
+        {
+            Kind = "alert",
+            Title = arguments.Title,
+            Message = arguments.Message,
+            Choices = choices,
+            CancelResult = false,
+            Complete = r => result.SetResult((bool)r)
+        };
+        return result.Task;
+    }
+
+    internal Task<string> ShowActionSheet(Page page, ActionSheetArguments arguments)
+    {
+        var result = new TaskCompletionSource<string>();
+        var choices = (arguments.Buttons ?? []).Select(b => (b, (object)b)).ToList();
+        if (arguments.Destruction != null)
+        {
+            choices.Add((arguments.Destruction, arguments.Destruction));
+        }
+        if (arguments.Cancel != null)
+        {
+            choices.Add((arguments.Cancel, arguments.Cancel));
+        }
+        screen.Pending = new Dialog
+        {
+            Kind = "action sheet",
+            Title = arguments.Title,
+            Choices = choices,
+            CancelResult = arguments.Cancel,
+            Complete = r => result.SetResult((string)r)
+        };
+        return result.Task;
+    }
+
+    /// <summary>
+    /// The MauiApp's services, plus the window's alert and action sheet presenters.
+    /// </summary>
+    private sealed class DeviceServices(IServiceProvider inner, AppHost host) : IServiceProvider, IKeyedServiceProvider
+    {
+        public object GetService(Type serviceType) => inner.GetService(serviceType);
+
+        public object GetKeyedService(Type serviceType, object serviceKey)
+        {
+            return serviceKey switch
+            {
+                "Microsoft.Maui.Controls.DisplayAlert" => new Func<Page, AlertArguments, Task<bool>>(host.ShowAlert),
+                "Microsoft.Maui.Controls.DisplayActionSheet" => new Func<Page, ActionSheetArguments, Task<string>>(host.ShowActionSheet),
+                _ => (inner as IKeyedServiceProvider)?.GetKeyedService(serviceType, serviceKey)
+            };
+        }
+
+        public object GetRequiredKeyedService(Type serviceType, object serviceKey)
+        {
+            return GetKeyedService(serviceType, serviceKey) ?? throw new InvalidOperationException($"No service for {serviceType} {serviceKey}");
+        }
+    }
+
+    private sealed class Observer<T>(Action<T> next) : IObserver<T>
+    {
+        public void OnCompleted() { }
+        public void OnError(Exception error) { }
+        public void OnNext(T value) => next(value);
+    }
+}

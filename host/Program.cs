@@ -1,0 +1,43 @@
+using ParentsApp.Host;
+
+// The start: dotnet run --project host [--server http://127.0.0.1:5080] [--data <device data folder>]
+// Start the stub server first (README). Then the page on top is printed after each change, and
+// lines are read from standard input: tap N, type N text, back, quit.
+var server = Option("--server") ?? "http://127.0.0.1:5080";
+var data = Option("--data") ?? Path.Combine(Path.GetTempPath(), "parentsapp-device");
+
+var host = AppHost.Start(data, server);
+Console.WriteLine(host.Render());
+string line;
+while ((line = Console.ReadLine()) != null)
+{
+    var parts = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+    if (parts.Length == 0)
+    {
+        continue;
+    }
+    switch (parts[0])
+    {
+        case "quit":
+            return;
+        case "tap" when parts.Length >= 2 && int.TryParse(parts[1], out var tap):
+            host.Tap(tap);
+            break;
+        case "type" when parts.Length >= 2 && int.TryParse(parts[1], out var field):
+            host.Type(field, parts.Length == 3 ? parts[2] : string.Empty);
+            break;
+        case "back":
+            host.Back();
+            break;
+        default:
+            Console.WriteLine("commands: tap N | type N text | back | quit");
+            continue;
+    }
+    Console.WriteLine(host.Render());
+}
+
+string Option(string name)
+{
+    var index = Array.IndexOf(args, name);
+    return index >= 0 && index + 1 < args.Length ? args[index + 1] : null;
+}

@@ -1,0 +1,415 @@
+using System.Collections;
+using System.Reflection;
+using System.Text;
+using System.Windows.Input;
+using Microsoft.Maui.Controls.Internals;
+using Mopups.Services;
+
+namespace ParentsApp.Host;
+
+/// <summary>
+/// The device's screen and touch: prints the page on top (its type, title, and the visible texts,
+/// entries, switches and buttons or tappable items, numbered) and performs taps, typing and the
+/// back key on the numbered items. Runs on the UI thread.
+/// </summary>
+public sealed class Screen
+{
+    private static readonly PropertyInfo IsPlatformEnabled =
+        typeof(VisualElement).GetProperty("IsPlatformEnabled", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+
+    private static readonly MethodInfo SendTapped =
+        typeof(TapGestureRecognizer).GetMethod("SendTapped", BindingFlags.NonPublic | BindingFlags.Instance);
+
+    private static readonly MethodInfo NotifyRowTapped =
+        typeof(ListView).GetMethod("NotifyRowTapped", BindingFlags.NonPublic | BindingFlags.Instance, [typeof(int), typeof(Cell)]);
+
+    private readonly Window window;
+    private readonly List<Action<string>> actions = new();
+    private readonly Dictionary<(Element, object), View> itemViews = new();
+
+    public Screen(Window window)
+    {
+        this.window = window;
+    }
+
+    /// <summary>
+    /// An alert or action sheet the app is waiting on; it covers the page until answered.
+    /// </summary>
+    public Dialog Pending { get; set; }
+
+    /// <summary>
+    /// The page the user sees: the top popup, else the top modal, else the current page of the
+    /// main navigation; a tabbed page shows its selected tab.
+    /// </summary>
+    public Page TopPage
+    {
+        get
+        {
+            var popups = MopupService.Instance.PopupStack;
+            if (popups.Count > 0)
+            {
+                return popups[^1];
+            }
+            var page = window.Navigation.ModalStack.LastOrDefault() ?? window.Page;
+            return Current(page);
+        }
+    }
+
+    private static Page Current(Page page)
+    {
+        while (true)
+        {
+            switch (page)
+            {
+                case NavigationPage navigation when navigation.CurrentPage != null:
+                    page = navigation.CurrentPage;
+                    break;
+                case TabbedPage tabbed when tabbed.CurrentPage != null:
+                    return tabbed;
+                default:
+                    return page;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Marks every page as shown on a platform, so that the app's alerts and action sheets are
+    /// delivered instead of waiting for a platform view.
+    /// </summary>
+    public static void EnablePlatform(Element element)
+    {
+        if (element is Page page && !(bool)IsPlatformEnabled.GetValue(page))
+        {
+            IsPlatformEnabled.SetValue(page, true);
+        }
+    }
+
+    public string Render()
+    {
+        actions.Clear();
+        var text = new StringBuilder();
+        if (Pending != null)
+        {
+            text.AppendLine($"== {Pending.Kind}: {Pending.Title}");
+            if (!string.IsNullOrEmpty(Pending.Message))
+            {
+                text.AppendLine(Pending.Message);
+            }
+            foreach (var (label, result) in Pending.Choices)
+            {
+                text.AppendLine($"[{Add(_ => Answer(result))}] {label}");
+            }
+            return text.ToString();
+        }
+
+        var page = TopPage;
+        if (page == null)
+        {
+            return "== (no page)\n";
+        }
+        EnablePlatform(page);
+        text.AppendLine($"== {page.GetType().Name}{(string.IsNullOrEmpty(page.Title) ? "" : $" \"{page.Title}\"")}");
+        if (page is TabbedPage tabbed)
+        {
+            var tabs = tabbed.Children.Select(child =>
+                $"[{Add(_ => tabbed.CurrentPage = child)}] {child.Title}{(child == tabbed.CurrentPage ? "*" : "")}");
+            text.AppendLine("tabs: " + string.Join("  ", tabs));
+            EnablePlatform(tabbed.CurrentPage);
+            Walk(tabbed.CurrentPage, text, 0);
+        }
+        else
+        {
+            Walk(page, text, 0);
+        }
+        return text.ToString();
+    }
+
+    public string Tap(int number) => Act(number, null);
+
+    public string Type(int number, string value) => Act(number, value);
+
+    private string Act(int number, string value)
+    {
+        if (number < 1 || number > actions.Count)
+        {
+            return $"[host] no item {number}";
+        }
+        actions[number - 1](value);
+        return null;
+    }
+
+    /// <summary>
+    /// The Android back key: answers a dialog with its cancel choice, closes the top popup, or lets
+    /// the window handle it (pops the top modal or page).
+    /// </summary>
+    public string Back()
+    {
+        if (Pending != null)
+        {
+            Answer(Pending.CancelResult);
+            return null;
+        }
+        var popups = MopupService.Instance.PopupStack;
+        if (popups.Count > 0)
+        {
+            MopupService.Instance.RemovePageAsync(popups[^1]);
+            return null;
+        }
+        return ((IWindow)window).BackButtonClicked() ? null : "[host] back: the app would close";
+    }
+
+    private void Answer(object result)
+    {
+        var dialog = Pending;
+        Pending = null;
+        dialog.Complete(result);
+    }
+
+    private int Add(Action<string> action)
+    {
+        actions.Add(action);
+        return actions.Count;
+    }
+
+    private void Walk(Element element, StringBuilder text, int depth)
+    {
+        if (element is VisualElement visual && !visual.IsVisible)
+        {
+            return;
+        }
+        var indent = new string(' ', depth * 2);
+        if (element is View view && Tappable(view) is { } tap)
+        {
+            text.AppendLine($"{indent}[{Add(_ => tap())}] > {Summary(view)}");
+            depth++;
+            indent += "  ";
+        }
+
+        switch (element)
+        {
+            case Label label:
+                var labelText = label.FormattedText?.ToString() ?? label.Text;
+                if (!string.IsNullOrWhiteSpace(labelText))
+                {
+                    text.AppendLine(indent + labelText.Replace("\n", " "));
+                }
+                return;
+            case Button button:
+                text.AppendLine($"{indent}[{Add(_ => Click(button))}] (button) {button.Text}{(button.IsEnabled ? "" : " (disabled)")}");
+                return;
+            case ImageButton imageButton:
+                text.AppendLine($"{indent}[{Add(_ => ((IButton)imageButton).Clicked())}] (image button) {Source(imageButton.Source)}");
+                return;
+            case Entry entry:
+                text.AppendLine($"{indent}[{Add(v => SetText(entry, v))}] (entry) {entry.Placeholder}: \"{(entry.IsPassword ? new string('*', entry.Text?.Length ?? 0) : entry.Text)}\"");
+                return;
+            case Editor editor:
+                text.AppendLine($"{indent}[{Add(v => SetText(editor, v))}] (editor) {editor.Placeholder}: \"{editor.Text}\"");
+                return;
+            case SearchBar search:
+                text.AppendLine($"{indent}[{Add(v => { search.Text = v ?? ""; search.OnSearchButtonPressed(); })}] (search) {search.Placeholder}: \"{search.Text}\"");
+                return;
+            case Switch toggle:
+                text.AppendLine($"{indent}[{Add(_ => toggle.IsToggled = !toggle.IsToggled)}] (switch) {(toggle.IsToggled ? "on" : "off")}");
+                return;
+            case CheckBox check:
+                text.AppendLine($"{indent}[{Add(_ => check.IsChecked = !check.IsChecked)}] (checkbox) {(check.IsChecked ? "on" : "off")}");
+                return;
+            case RadioButton radio:
+                text.AppendLine($"{indent}[{Add(_ => radio.IsChecked = true)}] (radio) {(radio.IsChecked ? "(o)" : "( )")} {radio.Content}");
+                return;
+            case Picker picker:
+                var items = picker.ItemsSource?.Cast<object>().Select(picker.ItemDisplayBinding == null ? (o => o?.ToString()) : (Func<object, string>)(o => o?.ToString())).ToList() ?? picker.Items.ToList();
+                text.AppendLine($"{indent}[{Add(v => picker.SelectedIndex = PickIndex(items, v))}] (picker) \"{(picker.SelectedIndex >= 0 && picker.SelectedIndex < items.Count ? items[picker.SelectedIndex] : "")}\" of: {string.Join(" / ", items)}");
+                return;
+            case DatePicker date:
+                text.AppendLine($"{indent}[{Add(v => date.Date = DateTime.Parse(v))}] (date) {date.Date:yyyy-MM-dd}");
+                return;
+            case TimePicker time:
+                text.AppendLine($"{indent}[{Add(v => time.Time = TimeSpan.Parse(v))}] (time) {time.Time}");
+                return;
+            case WebView web:
+                text.AppendLine($"{indent}(web) {Source(web.Source)}");
+                return;
+            case ListView list:
+                WalkItems(list, list.ItemsSource, text, depth, (item, index) => Cell(list, item), (item, index) => NotifyRowTapped.Invoke(list, [index, null]));
+                return;
+            case ItemsView items:
+                var selectable = items as SelectableItemsView;
+                WalkItems(items, items.ItemsSource, text, depth, (item, index) => ItemView(items, item, index),
+                    selectable == null || selectable.SelectionMode == SelectionMode.None ? null : (item, index) => selectable.SelectedItem = item);
+                return;
+        }
+
+        foreach (var child in Children(element))
+        {
+            Walk(child, text, depth);
+        }
+    }
+
+    private void WalkItems(Element owner, IEnumerable source, StringBuilder text, int depth, Func<object, int, View> view, Action<object, int> select)
+    {
+        var index = 0;
+        foreach (var item in source?.Cast<object>() ?? [])
+        {
+            var itemView = view(item, index);
+            if (select != null)
+            {
+                var at = index;
+                text.AppendLine($"{new string(' ', depth * 2)}[{Add(_ => select(item, at))}] - item {index + 1}");
+            }
+            if (itemView != null)
+            {
+                Walk(itemView, text, depth + 1);
+            }
+            index++;
+        }
+    }
+
+    /// <summary>
+    /// Makes (once) the view of an item from the items view's template, as the platform list would.
+    /// </summary>
+    private View ItemView(ItemsView owner, object item, int index)
+    {
+        if (!itemViews.TryGetValue((owner, item), out var view))
+        {
+            var template = owner.ItemTemplate is DataTemplateSelector selector ? selector.SelectTemplate(item, owner) : owner.ItemTemplate;
+            var content = template?.CreateContent();
+            view = content as View ?? (content as ViewCell)?.View ?? new Label { Text = item?.ToString() };
+            view.BindingContext = item;
+            owner.AddLogicalChild(view);
+            itemViews[(owner, item)] = view;
+        }
+        return view;
+    }
+
+    private View Cell(ListView owner, object item)
+    {
+        if (!itemViews.TryGetValue((owner, item), out var view))
+        {
+            var template = owner.ItemTemplate is DataTemplateSelector selector ? selector.SelectTemplate(item, owner) : owner.ItemTemplate;
+            var content = template?.CreateContent();
+            view = content switch
+            {
+                ViewCell cell => cell.View,
+                TextCell cell => new Label { Text = cell.Text },
+                View v => v,
+                _ => new Label { Text = item?.ToString() }
+            };
+            if (content is BindableObject bindable)
+            {
+                bindable.BindingContext = item;
+            }
+            view.BindingContext = item;
+            if (content is Element cellElement)
+            {
+                owner.AddLogicalChild(cellElement);
+            }
+            itemViews[(owner, item)] = view;
+        }
+        return view;
+    }
+
+    private static IEnumerable<Element> Children(Element element)
+    {
+        return element switch
+        {
+            ContentPage page => page.Content == null ? [] : [page.Content],
+            ScrollView scroll => scroll.Content == null ? [] : [scroll.Content],
+            ContentView content => content.Content == null ? [] : [content.Content],
+            Border border => border.Content == null ? [] : [border.Content],
+            Layout layout => layout.Children.OfType<Element>(),
+            IVisualTreeElement tree => tree.GetVisualChildren().OfType<Element>(),
+            _ => []
+        };
+    }
+
+    /// <summary>
+    /// What a tap on a view does: its tap gestures' Tapped events and commands.
+    /// </summary>
+    private static Action Tappable(View view)
+    {
+        var taps = view.GestureRecognizers.OfType<TapGestureRecognizer>().Where(t => t.NumberOfTapsRequired <= 1).ToList();
+        if (taps.Count == 0)
+        {
+            return null;
+        }
+        return () =>
+        {
+            foreach (var tap in taps)
+            {
+                SendTapped.Invoke(tap, [view, null]);
+            }
+        };
+    }
+
+    private static string Summary(View view)
+    {
+        var texts = new List<string>();
+        void Collect(Element element)
+        {
+            if (element is VisualElement visual && !visual.IsVisible)
+            {
+                return;
+            }
+            if (element is Label label && !string.IsNullOrWhiteSpace(label.FormattedText?.ToString() ?? label.Text))
+            {
+                texts.Add((label.FormattedText?.ToString() ?? label.Text).Replace("\n", " "));
+            }
+            foreach (var child in Children(element))
+            {
+                Collect(child);
+            }
+        }
+        Collect(view);
+        return texts.Count > 0 ? texts[0] : view.AutomationId ?? view.GetType().Name;
+    }
+
+    private static void Click(Button button)
+    {
+        if (button.IsEnabled)
+        {
+            ((IButton)button).Clicked();
+        }
+    }
+
+    private static void SetText(InputView input, string value)
+    {
+        input.Text = value ?? string.Empty;
+        if (input is Entry entry)
+        {
+            ((IEntry)entry).Completed();
+        }
+    }
+
+    private static int PickIndex(List<string> items, string value)
+    {
+        var index = items.IndexOf(value);
+        return index >= 0 ? index : int.TryParse(value, out var number) ? number - 1 : -1;
+    }
+
+    private static string Source(object source)
+    {
+        return source switch
+        {
+            FileImageSource file => file.File,
+            UriImageSource uri => uri.Uri?.ToString(),
+            UrlWebViewSource url => url.Url,
+            HtmlWebViewSource html => "html: " + (html.Html?.Length > 60 ? html.Html[..60] + "..." : html.Html),
+            _ => source?.ToString()
+        };
+    }
+}
+
+/// <summary>
+/// An alert, action sheet or prompt the app waits on.
+/// </summary>
+public sealed class Dialog
+{
+    public string Kind { get; init; }
+    public string Title { get; init; }
+    public string Message { get; init; }
+    public List<(string label, object result)> Choices { get; init; } = new();
+    public object CancelResult { get; init; }
+    public Action<object> Complete { get; init; }
+}
