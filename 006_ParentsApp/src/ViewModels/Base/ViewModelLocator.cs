@@ -22,6 +22,7 @@ using ParentsApp.Services.Home;
 using ParentsApp.Services.HomeAllMenu;
 using ParentsApp.Services.Member;
 using ParentsApp.Services.ModalInfo;
+using ParentsApp.Services.News;
 using ParentsApp.Services.NonMember;
 using ParentsApp.Services.RequestProvider;
 
@@ -87,6 +88,7 @@ public static class ViewModelLocator
         services.AddSingleton<IMemberService, MemberService>();
         services.AddSingleton<IModalInfoService, ModalInfoService>();
         services.AddSingleton<INonMemberService, NonMemberService>();
+        services.AddSingleton<INewsService, NewsService>();
 
         // View models
         foreach (var type in typeof(ViewModelLocator).Assembly.GetTypes()
