@@ -1,6 +1,4 @@
 // TEMPORARY SHELLS for the News part: delete each line as its real class is written; delete the file when empty.
-using ParentsApp.ViewModels.Base;
-namespace ParentsApp.Controls {
-  public partial class RecycleElementListView : ListView { }
-  public partial class ChildrenTabbedView : ContentView { }
+namespace ParentsApp.Models.Types {
+  public class Assigned { public static readonly Assigned Yes = new Assigned { Value = "1" }; public string Value {get;set;} }
 }
