@@ -400,7 +400,7 @@ namespace ParentsApp.ViewModels
                 // Community links are handed to the navigation service and handled there. The rest
                 // of this method runs only when it reports that it did not navigate.
                 if (await NavigationService.NavigateToCommunityIfNeeded(contentUrl, "information",
-                    showWebViewModal, isFirstScreen: false)) return;
+                    showWebViewModal, isDisplayReviewDialog: false)) return;
                 if (await IsConnectionTalkAndNavigate(url)) return;
 
                 // When the screen opened from a push notification, InitializeAsync skips

@@ -53,7 +53,20 @@ public abstract class ViewModelBase : ExtendedBindableObject
         }
     }
 
-    public bool IsConnected => Connectivity.Current.NetworkAccess == NetworkAccess.Internet;
+    private bool? isConnected;
+
+    /// <summary>
+    /// Read live from Connectivity until a view model sets it; a set value is kept and notified.
+    /// </summary>
+    public bool IsConnected
+    {
+        get => isConnected ?? Connectivity.Current.NetworkAccess == NetworkAccess.Internet;
+        set
+        {
+            isConnected = value;
+            RaisePropertyChanged(() => IsConnected);
+        }
+    }
 
     public virtual Task InitializeAsync(object navigationData)
     {
