@@ -23,6 +23,7 @@ using ParentsApp.Services.HomeAllMenu;
 using ParentsApp.Services.Member;
 using ParentsApp.Services.ModalInfo;
 using ParentsApp.Services.Navigation;
+using ParentsApp.Services.News;
 using ParentsApp.Services.NonMember;
 using ParentsApp.Services.RequestProvider;
 using ParentsApp.Services.Settings;
@@ -91,6 +92,7 @@ public static class ViewModelLocator
         services.AddSingleton<INonMemberService, NonMemberService>();
         services.AddSingleton<INavigationService, NavigationService>();
         services.AddSingleton<ISettingsService, SettingsService>();
+        services.AddSingleton<INewsService, NewsService>();
 
         // View models
         foreach (var type in typeof(ViewModelLocator).Assembly.GetTypes()
