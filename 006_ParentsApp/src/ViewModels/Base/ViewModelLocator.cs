@@ -23,7 +23,10 @@ using ParentsApp.Services.HomeAllMenu;
 using ParentsApp.Services.Member;
 using ParentsApp.Services.ModalInfo;
 using ParentsApp.Services.NonMember;
+using ParentsApp.Services.Password;
+using ParentsApp.Services.Phone;
 using ParentsApp.Services.RequestProvider;
+using ParentsApp.Services.ShortMessage;
 
 namespace ParentsApp.ViewModels.Base;
 
@@ -87,6 +90,9 @@ public static class ViewModelLocator
         services.AddSingleton<IMemberService, MemberService>();
         services.AddSingleton<IModalInfoService, ModalInfoService>();
         services.AddSingleton<INonMemberService, NonMemberService>();
+        services.AddSingleton<IPasswordService, PasswordService>();
+        services.AddSingleton<IPhoneService, PhoneService>();
+        services.AddSingleton<IShortMessageService, ShortMessageService>();
 
         // View models
         foreach (var type in typeof(ViewModelLocator).Assembly.GetTypes()
