@@ -350,7 +350,7 @@ namespace ParentsApp.ViewModels
                             {
                                 // HACK: Android ではトップページがモーダルで表示され、かつ不正な URI となってしまう
                                 // -> ルートページを MainPage にしてモーダルをなくす
-                                await NavigationService.ReplaceRootPage<MainViewModel>();
+                                await NavigationService.ReplaceRootPage<MainViewModel>(null);
                             }
                             await NavigationService.NavigateToMainView(TabIndexEnum.Print);
                         }
@@ -438,7 +438,7 @@ namespace ParentsApp.ViewModels
                         }
                         // Analytics run after navigation, so a failure in them cannot stop the
                         // move to the next page.
-                        await MeasureAsync(session.Id);
+                        await MeasureAsync(sessionKey.Id);
                         DependencyService.Get<IFirebaseAnalyticsService>().LogEvent(fbAnalyticsEventName);
                         return;
                     }
@@ -533,7 +533,7 @@ namespace ParentsApp.ViewModels
                             SessionModel sessionKey = authService.PopSessionKey(true);
                             SettingsService.AuthAccessToken = sessionKey.Id;
                             DependencyService.Get<IMessageService>().ShowToast(Const.PASSWORD_UPDATE_SUCCESS_MESSAGE, true);
-                            await NavigationService.NavigateToAsync<MainViewModel>(new TabParameter { TabIndex = (int)TabIndexEnum.More });
+                            await NavigationService.NavigateToAsync<MainViewModel>(new TabParameter { TabIndex = (int)TabIndexEnum.Account });
                             await NavigationService.RemoveBackStackAsync();
                             AppCacheService.IsfromPasswordChange = false;
                         }

@@ -715,28 +715,28 @@ namespace ParentsApp.ViewModels
                 case "NewsDetail":
                     // MainViewを初期化したのち、ニュース詳細画面へ遷移する
                     await NavigationUtil.InitializeMainView();
-                    service = new NewsDetailNotificationHandleService(payload);
+                    service = new NewsDetailNotificationHandleService(payload, null);
                     break;
 
                 case "CommunityDaytimeReply":
-                    service = new CommunityQuestionDetailNotificationHandleService(payload);
+                    service = new CommunityQuestionDetailNotificationHandleService(payload, null);
                     break;
 
                 case "CommunityNightReply":
                 case "CommunityHeartReply":
-                    service = new NewsNotificationHandleService(payload);
+                    service = new NewsNotificationHandleService(payload, null);
                     break;
 
                 case "Learning":
-                    service = new LearningNotificationHandleService(payload);
+                    service = new LearningNotificationHandleService(payload, null);
                     break;
 
                 case "ConnectionTalk":
-                    service = new ConnectionTalkNotificationHandleService(payload);
+                    service = new ConnectionTalkNotificationHandleService(payload, null);
                     break;
 
                 default:
-                    service = new BaseNotificationHandleService(payload);
+                    service = new BaseNotificationHandleService(payload, null);
                     break;
             }
 

@@ -79,7 +79,7 @@ public partial class PasswordRemindView : ContentPage
         if (navigationModal.Navigation.ModalStack.Count > 0)
         {
             int indexOfTargetView = navigationModal.Navigation.ModalStack.Count - 1;
-            var nextPageChildEnquete = PageHelper.CreatePage(typeof(ChildEnquete1ViewModel));
+            var nextPageChildEnquete = PageHelper.CreatePage(typeof(ChildEnquete1ViewModel), null);
             await navigationModal.Navigation.ModalStack[indexOfTargetView].Navigation.PushAsync(nextPageChildEnquete);
 
             // Initialization runs only after the push completes, and it receives

@@ -249,7 +249,7 @@ namespace ParentsApp.ViewModels.Home.Modal
                 {
                     // ログイン認証
                     SessionResponseModel sessionModel = await _authService.Login(
-                         inputData: new Dictionary<string, string>
+                         request: new Dictionary<string, string>
                          {
                              ["user_name"] = CustomerNumber,
                              ["user_password"] = Password.Value,
