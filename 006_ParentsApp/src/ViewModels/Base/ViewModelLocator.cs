@@ -25,8 +25,11 @@ using ParentsApp.Services.ModalInfo;
 using ParentsApp.Services.Navigation;
 using ParentsApp.Services.News;
 using ParentsApp.Services.NonMember;
+using ParentsApp.Services.Password;
+using ParentsApp.Services.Phone;
 using ParentsApp.Services.RequestProvider;
 using ParentsApp.Services.Settings;
+using ParentsApp.Services.ShortMessage;
 
 namespace ParentsApp.ViewModels.Base;
 
@@ -93,6 +96,9 @@ public static class ViewModelLocator
         services.AddSingleton<INavigationService, NavigationService>();
         services.AddSingleton<ISettingsService, SettingsService>();
         services.AddSingleton<INewsService, NewsService>();
+        services.AddSingleton<IPasswordService, PasswordService>();
+        services.AddSingleton<IPhoneService, PhoneService>();
+        services.AddSingleton<IShortMessageService, ShortMessageService>();
 
         // View models
         foreach (var type in typeof(ViewModelLocator).Assembly.GetTypes()
