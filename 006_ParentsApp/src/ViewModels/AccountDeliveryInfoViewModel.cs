@@ -481,7 +481,7 @@ namespace ParentsApp.ViewModels
             // succeeded, the method only clears IsBusy.
             if (IsValid && !csrf)
             {
-                List<Children> resultChildren = new List<Children>();
+                List<Models.DeliveryInfo.Children> resultChildren = new List<Models.DeliveryInfo.Children>();
                 try
                 {
                     List<DeliveryInfoChildRequestModel> childrenData = Info.Children?.Select((v, i) => new DeliveryInfoChildRequestModel()

@@ -351,7 +351,7 @@ public class AccountInformationChangeViewModel : ViewModelBase
                 }
 
                 AppStatusService.Instance.IsShownErrorDialogAtInit = true;
-                await HandleException(e, isDisposePopup: true);
+                await HandleException(e, true);
             }
 
             // Reached after success and after the first failure alike, so the rows are enabled

@@ -23,7 +23,7 @@ namespace ParentsApp.ViewModels
             }
             catch (Exception e)
             {
-                await HandleException(e, isDisposePopup: true);
+                await HandleException(e, true);
             }
         }
         public void BackPage()

@@ -191,7 +191,7 @@ public class AccountNotificationViewModel : ViewModelBase
         }
         catch (Exception e)
         {
-            await HandleException(e, isDisposePopup: true);
+            await HandleException(e, true);
         }
         finally
         {

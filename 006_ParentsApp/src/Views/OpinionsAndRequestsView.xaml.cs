@@ -23,6 +23,30 @@ public partial class OpinionsAndRequestsView : ContentPage
     }
 
     /// <summary>
+    /// 入力欄以外をタップしたら入力フォームのフォーカスを外す
+    /// </summary>
+    private void Container_Tapped(object sender, TappedEventArgs e)
+    {
+        Common.ControlUtils.LooseFocusFromInputView(ContentsEditor);
+    }
+
+    /// <summary>
+    /// 確認ボタン押下で、入力内容を確かめて確認画面へ進む
+    /// </summary>
+    private async void ConfirmButtonTap(object sender, TappedEventArgs e)
+    {
+        if (BindingContext is not OpinionsAndRequestsViewModel viewModel || viewModel.IsTapped)
+        {
+            return;
+        }
+
+        viewModel.IsTapped = true;
+        Common.ControlUtils.LooseFocusFromInputView(ContentsEditor);
+        await viewModel.NavigateToConfirmOpinionsAndRequestsAsync();
+        viewModel.IsTapped = false;
+    }
+
+    /// <summary>
     /// Assigns every field the page reads later, so the constructor satisfies nullable analysis; a
     /// new field set here must also be listed in this attribute.
     /// </summary>

@@ -38,7 +38,7 @@ public class AccountService : IAccountService
     public virtual async Task<string> DeleteAccountAsync(string session)
     {
         var url = UriHelper.CombineUri(server, apiUrlBase + "/deleteInfo");
-        var result = await requestProvider.GetAsyncByPost<AccountResponseModel>(url, session: session);
+        var result = await requestProvider.GetAsyncByPost<AccountResponseModel>(url, null, session);
         await requestProvider.HandleApiResponse(result.ResponseHeader);
         return result.ResponseData?.ParentNumber;
     }

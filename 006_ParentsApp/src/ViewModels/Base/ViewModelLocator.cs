@@ -23,6 +23,9 @@ using ParentsApp.Services.HomeAllMenu;
 using ParentsApp.Services.Member;
 using ParentsApp.Services.ModalInfo;
 using ParentsApp.Services.NonMember;
+using ParentsApp.Services.OpinionsAndRequests;
+using ParentsApp.Services.Review;
+using ParentsApp.Services.ToplevelAlert;
 using ParentsApp.Services.RequestProvider;
 
 namespace ParentsApp.ViewModels.Base;
@@ -87,6 +90,11 @@ public static class ViewModelLocator
         services.AddSingleton<IMemberService, MemberService>();
         services.AddSingleton<IModalInfoService, ModalInfoService>();
         services.AddSingleton<INonMemberService, NonMemberService>();
+        services.AddSingleton<IOpinionsAndRequestsService, OpinionsAndRequestsService>();
+
+        // Their callers fetch these two from DependencyService.
+        DependencyService.Register<IReviewInvitationService, ReviewInvitationService>();
+        DependencyService.Register<IToplevelAlertService, ToplevelAlertService>();
 
         // View models
         foreach (var type in typeof(ViewModelLocator).Assembly.GetTypes()
