@@ -27,6 +27,9 @@ using ParentsApp.Services.News;
 using ParentsApp.Services.NonMember;
 using ParentsApp.Services.Password;
 using ParentsApp.Services.Phone;
+using ParentsApp.Services.OpinionsAndRequests;
+using ParentsApp.Services.Review;
+using ParentsApp.Services.ToplevelAlert;
 using ParentsApp.Services.RequestProvider;
 using ParentsApp.Services.Settings;
 using ParentsApp.Services.ShortMessage;
@@ -99,6 +102,11 @@ public static class ViewModelLocator
         services.AddSingleton<IPasswordService, PasswordService>();
         services.AddSingleton<IPhoneService, PhoneService>();
         services.AddSingleton<IShortMessageService, ShortMessageService>();
+        services.AddSingleton<IOpinionsAndRequestsService, OpinionsAndRequestsService>();
+
+        // Their callers fetch these two from DependencyService.
+        DependencyService.Register<IReviewInvitationService, ReviewInvitationService>();
+        DependencyService.Register<IToplevelAlertService, ToplevelAlertService>();
 
         // View models
         foreach (var type in typeof(ViewModelLocator).Assembly.GetTypes()
