@@ -133,7 +133,10 @@ public static class TypeEnum
         AccountRegist,
 
         // アカウント認証が必要な画面
-        ArticleAuthRequired
+        ArticleAuthRequired,
+
+        // アカウントからの会員連携
+        AccountArticle
     }
 
     /// <summary>

@@ -1,3 +1,5 @@
+using static ParentsApp.Common.TypeEnum;
+
 namespace ParentsApp.Models;
 
 /// <summary>
@@ -5,4 +7,28 @@ namespace ParentsApp.Models;
 /// </summary>
 public class EnqueteModel
 {
+    /// <summary>
+    /// 学校区分
+    /// </summary>
+    public School School { get; set; }
+
+    /// <summary>
+    /// 学年
+    /// </summary>
+    public Grade Grade { get; set; }
+
+    /// <summary>
+    /// 受講しているか
+    /// </summary>
+    public bool IsTaking { get; set; }
+
+    /// <summary>
+    /// 受講状況
+    /// </summary>
+    public ChallengeTaking ChallengeTaking { get; set; }
+
+    /// <summary>
+    /// 受講スタイル
+    /// </summary>
+    public ChallengeType ChallengeType { get; set; }
 }

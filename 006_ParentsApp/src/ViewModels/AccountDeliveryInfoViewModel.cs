@@ -17,6 +17,7 @@ using ParentsApp.Validations;
 using ParentsApp.ViewModels.Base;
 using System.Collections.ObjectModel;
 using System.Windows.Input;
+using Children = ParentsApp.Models.DeliveryInfo.Children;
 
 namespace ParentsApp.ViewModels
 {

@@ -667,8 +667,8 @@ namespace ParentsApp.ViewModels
             {
                 try
                 {
-                    var familyData = await _familyKeyService.GetFamilyKeyInfoAsync(Session.Id);
-                    childrenData = familyData.Children;
+                    var familyKeyData = await _familyKeyService.GetFamilyKeyInfoAsync(Session.Id);
+                    childrenData = familyKeyData.Children;
                 }
                 catch
                 {

@@ -141,7 +141,7 @@ namespace ParentsApp.ViewModels
             }
             catch (Exception ex)
             {
-                await HandleException(ex, isEnableRetry: true);
+                await HandleException(ex, true);
             }
             finally
             {
@@ -167,7 +167,7 @@ namespace ParentsApp.ViewModels
                 }
                 // This is reset on every normal back navigation, not only when _isShimajiro is
                 // set.
-                SettingsService.IsShimajiroLoginAndNotAgreed = false;
+                SettingsService.IsBrarerenLoginAndNotAgreed = false;
                 NavigationService.NavigateToPreviousPage();
                 return;
             }
@@ -189,7 +189,7 @@ namespace ParentsApp.ViewModels
             }
 
             string gradeName = _childEnqute.School.GetEnumDisplayName<School>();
-            if (_childEnqute.School == School.Nursery)
+            if (_childEnqute.School == School.Nyuyoji)
             {
                 // Nursery grades are mapped to SchoolYearType names by subtracting the helper's
                 // offset from the Grade enum value. A Grade below the offset, or past the end of
@@ -217,7 +217,7 @@ namespace ParentsApp.ViewModels
 
         private async Task InitializeAsyncAsAuth(object navigationData)
         {
-            var session = _authService.PopSessionKey(isNullable: true);
+            var session = _authService.PopSessionKey();
             var DeliveryInfoRes = await _deliveryInfoService.GetDeliveryInfoAsync(session?.Id);
 
             // Any application kubun other than "01" reads family key info from the server. A
@@ -244,7 +244,7 @@ namespace ParentsApp.ViewModels
                     // These two flags mark a signed-in parent who already has children but has not
                     // agreed to the terms. BackPage and the registration branch both read them.
                     _isShimajiro = true;
-                    SettingsService.IsShimajiroLoginAndNotAgreed = true;
+                    SettingsService.IsBrarerenLoginAndNotAgreed = true;
                 }
                 else
                 {
@@ -396,7 +396,7 @@ namespace ParentsApp.ViewModels
                 if (AppCacheService.IsFromDeferredDeepLink())
                 {
                     SettingsService.IsTermAgreed = true;
-                    SettingsService.IsShimajiroLoginAndNotAgreed = false;
+                    SettingsService.IsBrarerenLoginAndNotAgreed = false;
                     AppCacheService.ChildEnquete = null;
                     DeepLinkService.Factory(HttpUtility.ParseQueryString(AppCacheService.DeferredDeepLinkUriQuery));
                     await NavigationService.RemoveAllBackStackAsync();
@@ -422,7 +422,7 @@ namespace ParentsApp.ViewModels
             }
             catch (Exception ex)
             {
-                await HandleException(ex, isEnableRetry: true);
+                await HandleException(ex, true);
             }
             finally
             {
@@ -464,7 +464,7 @@ namespace ParentsApp.ViewModels
         {
             SettingsService.IsTermAgreed = true;
 
-            SettingsService.IsShimajiroLoginAndNotAgreed = false;
+            SettingsService.IsBrarerenLoginAndNotAgreed = false;
             AppCacheService.ChildEnquete = null;
             // A pending deep link query takes priority over home. Without one, the password
             // reminder path replaces the root page, while the normal path pushes Main and then
@@ -523,7 +523,7 @@ namespace ParentsApp.ViewModels
             {
                 ContentUrl = Const.URL_PRIVACY_POLICY
             };
-            await NavigationService.NavigateToWebViewAsync(requestModel, isShowHeader: false);
+            await NavigationService.NavigateToWebViewAsync(requestModel);
         }
 
         private async Task<bool> RegisterChildAsync(List<ChildKeyInfoModel> childrenData)
@@ -561,7 +561,7 @@ namespace ParentsApp.ViewModels
             }
             catch (Exception ex)
             {
-                await HandleException(ex, isEnableRetry: true);
+                await HandleException(ex, true);
                 return false;
             }
 
@@ -587,7 +587,7 @@ namespace ParentsApp.ViewModels
             {
                 // Registration on the server has already succeeded by this point. A false result
                 // here only means the local family key store could not be refreshed.
-                await HandleException(ex, isEnableRetry: true);
+                await HandleException(ex, true);
                 return false;
             }
             return true;

@@ -5,4 +5,13 @@ namespace ParentsApp.ViewModels;
 /// </summary>
 public class TransferAccountSetting
 {
+    /// <summary>
+    /// 遷移元のアカウント設定画面
+    /// </summary>
+    public AccountSettingViewModel AccountSetting { get; set; }
+
+    /// <summary>
+    /// 編集する子どもの ChildData 上の位置
+    /// </summary>
+    public int Index { get; set; }
 }

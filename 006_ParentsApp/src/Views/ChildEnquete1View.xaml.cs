@@ -66,11 +66,11 @@ public partial class ChildEnquete1View : ContentPage
             if (currentPage.Navigation.ModalStack.Count > 0)
             {
                 int index = currentPage.Navigation.ModalStack.Count - 1;
-                Page nextPage = Helpers.PageHelper.CreatePage(typeof(ChildEnquete2ViewModel));
+                Page nextPage = Helpers.PageHelper.CreatePage(typeof(ChildEnquete2ViewModel), null);
                 await currentPage.Navigation.ModalStack[index].Navigation.PushAsync(nextPage);
                 // A page pushed directly skips the navigation service, so its view model is
                 // initialized here after the push.
-                await (nextPage.BindingContext as ViewModelBase).InitializeAsync();
+                await (nextPage.BindingContext as ViewModelBase).InitializeAsync(null);
             }
         }
     }

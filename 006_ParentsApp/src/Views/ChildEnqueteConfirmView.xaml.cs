@@ -17,6 +17,7 @@ public partial class ChildEnqueteConfirmView : ContentPage
     public ChildEnqueteConfirmView()
     {
         InitializeComponent();
+        BindableLayout.SetItemTemplate(InputLayout, new DataTemplate(LoadChildNickNameTemplate));
         // The view model comes from the binding context set in XAML, so it must be set before
         // these callbacks are attached.
         viewModel = BindingContext as ChildEnqueteConfirmViewModel;

@@ -48,7 +48,7 @@ namespace ParentsApp.Services.DeliveryInfo
             try
             {
                 var uri = UriHelper.CombineUri(server, $"{apiUrlBase}/getInfo");
-                var result = await requestProvider.PostAsync<DeliveryInfoResponseModel>(uri, null, session);
+                var result = await requestProvider.PostAsync<DeliveryInfoResponseModel>(uri, (DeliveryInfoResponseModel)null, session);
 
                 return result.ResponseHeader.ReturnCode == ResponseType.Success.Value;
             }
