@@ -18,5 +18,10 @@ public enum ScrolledStatus
 	/// <summary>
 	/// Down
 	/// </summary>
-	Down = 2
+	Down = 2,
+
+	/// <summary>
+	/// TopEnd（ページの最上部まで戻った）
+	/// </summary>
+	TopEnd = 3
 }

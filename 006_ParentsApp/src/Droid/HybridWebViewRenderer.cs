@@ -14,6 +14,7 @@ using static Microsoft.Maui.ApplicationModel.Permissions;
 using WebView = Microsoft.Maui.Controls.WebView;
 using Java.Interop;
 using Java.Lang;
+using HybridWebView = ParentsApp.Controls.HybridWebView;
 
 [assembly: ExportRenderer(typeof(HybridWebView), typeof(HybridWebViewRenderer))]
 namespace ParentsApp.Droid

@@ -1,3 +1,5 @@
+using ParentsApp.Common;
+
 namespace ParentsApp.Models;
 
 /// <summary>
@@ -5,4 +7,13 @@ namespace ParentsApp.Models;
 /// </summary>
 public class CommentWebViewRequestModel
 {
+    /// <summary>
+    /// コメントのモーダルシートの表示状態
+    /// </summary>
+    public CommentModalDisplayStatusEnum DisplayStatus { get; set; }
+
+    /// <summary>
+    /// コメントの並び順
+    /// </summary>
+    public CommentSortStatusEnum SortStatus { get; set; }
 }

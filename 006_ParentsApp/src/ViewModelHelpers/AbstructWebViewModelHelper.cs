@@ -311,7 +311,7 @@ namespace ParentsApp.ViewModelHelpers
             string appliTransIt = Const.QUERY_PARAM_KEY_TRANS_IT + "=app";
             if (!contentUrl.Contains(appliTransIt))
             {
-                contentUrl = contentUrl.CombineQuery(appliTransIt);
+                contentUrl = UriHelper.CombineQuery(contentUrl, appliTransIt);
             }
 
             if (sessionExists && !isIgnoreSession)
@@ -324,7 +324,7 @@ namespace ParentsApp.ViewModelHelpers
                     var parentSerial = Const.QUERY_PARAM_KEY_APP_ID + "=" + familyKeyInfoResponseDataModel.ParentSerial;
                     if (!contentUrl.Contains(parentSerial))
                     {
-                        contentUrl = contentUrl.CombineQuery(parentSerial);
+                        contentUrl = UriHelper.CombineQuery(contentUrl, parentSerial);
                     }
                 }
             }

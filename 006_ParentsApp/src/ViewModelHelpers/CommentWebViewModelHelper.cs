@@ -125,7 +125,7 @@ namespace ParentsApp.ViewModelHelpers
             }
 
             // The child info label is built from the API's prefecture and grade codes.
-            var childInfo = ChildManagementUtil.CodeToNameForCommentView(commentListModel.PrefCode, commentListModel.GradeCodeList);
+            var childInfo = ChildManagementUtil.CodeToNameForCommentView(commentListModel.PrefCode, commentListModel.GradeCodeList?.ToList());
             var model = new CommentInfoModel
             {
                 CommentSerial = commentListModel.CommentSerial,

@@ -845,7 +845,7 @@ public class CommentWebViewModel : AbstructWebViewModel
     /// Returns true when nothing needs fetching or the page was applied, and false only when the
     /// request threw.
     /// </summary>
-    public async Task<bool> GetComment(CommentModalDisplayStatusEnum displayStatus, bool isCalledToAddComment)
+    public async Task<bool> GetComment(CommentModalDisplayStatusEnum displayStatus, bool isCalledToAddComment = false)
     {
         // Zero means the first page. Later pages are numbered from how many rows CommentList
         // already holds.

@@ -115,7 +115,7 @@ public interface INavigationService
     /// <summary>
     /// url と referer からコミュニティへの遷移が必要か判断し、必要なら遷移する。遷移したかどうかを返す。
     /// </summary>
-    Task<bool> NavigateToCommunityIfNeeded(string url, string referer, bool isModal = false, bool isDisplayReviewDialog = false);
+    Task<bool> NavigateToCommunityIfNeeded(string url, string referer = null, bool isModal = false, bool isDisplayReviewDialog = false);
 
     /// <summary>
     /// 指定した画面名の画面までバックスタックを戻す。

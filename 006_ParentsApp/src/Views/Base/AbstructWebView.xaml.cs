@@ -11,6 +11,7 @@ using ParentsApp.ViewModels;
 using ParentsApp.ViewModels.Base;
 using ParentsApp.Views;
 using CommonConst = ParentsApp.Common.Const;
+using Application = Microsoft.Maui.Controls.Application;
 
 namespace ParentsApp.Views.Base;
 
