@@ -130,7 +130,7 @@ namespace ParentsApp.Common
         }
 
         //家族つながるトーク起動
-        public static async Task OpenConnectionTalk(bool isIOSModal)
+        public static async Task OpenConnectionTalk(bool isIOSModal = false)
         {
             var keyInfo = await AccountUtil.PopFamilyKeyInfoAsync();
             // The chat URL carries the guardian serial as s_app_id and is passed through single
