@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Reflection;
 using System.Windows.Input;
 using ParentsApp.Behaviors.Base;
@@ -5,14 +6,14 @@ using ParentsApp.Behaviors.Base;
 namespace ParentsApp.Behaviors;
 
 /// <summary>
-/// Runs Command when the attached view raises the event named EventName. The command gets
-/// CommandParameter when one is set, else the event args passed through EventArgsConverter, else
-/// the event args themselves; it runs only when it can execute.
+/// Runs Command when the attached view raises the event named by EventName. The parameter is
+/// CommandParameter when set; otherwise the event args, passed through EventArgsConverter when one
+/// is given. EventName must be set before the behavior is attached.
 /// </summary>
 public class EventToCommandBehavior : BindableBehavior<View>
 {
     public static readonly BindableProperty EventNameProperty =
-        BindableProperty.Create(nameof(EventName), typeof(string), typeof(EventToCommandBehavior), null, propertyChanged: OnEventNameChanged);
+        BindableProperty.Create(nameof(EventName), typeof(string), typeof(EventToCommandBehavior));
 
     public static readonly BindableProperty CommandProperty =
         BindableProperty.Create(nameof(Command), typeof(ICommand), typeof(EventToCommandBehavior));
@@ -23,8 +24,8 @@ public class EventToCommandBehavior : BindableBehavior<View>
     public static readonly BindableProperty EventArgsConverterProperty =
         BindableProperty.Create(nameof(EventArgsConverter), typeof(IValueConverter), typeof(EventToCommandBehavior));
 
-    private Delegate eventHandler;
     private EventInfo eventInfo;
+    private Delegate eventHandler;
 
     public string EventName
     {
@@ -53,76 +54,44 @@ public class EventToCommandBehavior : BindableBehavior<View>
     protected override void OnAttachedTo(View visualElement)
     {
         base.OnAttachedTo(visualElement);
-        RegisterEvent(EventName);
+
+        eventInfo = visualElement.GetType().GetRuntimeEvent(EventName)
+            ?? throw new ArgumentException($"EventToCommandBehavior: the event '{EventName}' was not found on {visualElement.GetType().Name}.");
+
+        var method = typeof(EventToCommandBehavior).GetTypeInfo().GetDeclaredMethod(nameof(OnEventRaised));
+        eventHandler = method.CreateDelegate(eventInfo.EventHandlerType, this);
+        eventInfo.AddEventHandler(visualElement, eventHandler);
     }
 
     protected override void OnDetachingFrom(View view)
     {
-        DeregisterEvent();
-        base.OnDetachingFrom(view);
-    }
-
-    private static void OnEventNameChanged(BindableObject bindable, object oldValue, object newValue)
-    {
-        var behavior = (EventToCommandBehavior)bindable;
-        if (behavior.AssociatedObject == null)
+        if (eventInfo != null && eventHandler != null)
         {
-            return;
-        }
-
-        behavior.DeregisterEvent();
-        behavior.RegisterEvent((string)newValue);
-    }
-
-    private void RegisterEvent(string name)
-    {
-        if (string.IsNullOrEmpty(name) || AssociatedObject == null)
-        {
-            return;
-        }
-
-        eventInfo = AssociatedObject.GetType().GetRuntimeEvent(name)
-            ?? throw new ArgumentException($"EventToCommandBehavior: Can't register the '{name}' event.");
-        var methodInfo = typeof(EventToCommandBehavior).GetTypeInfo().GetDeclaredMethod(nameof(OnEvent));
-        eventHandler = methodInfo.CreateDelegate(eventInfo.EventHandlerType, this);
-        eventInfo.AddEventHandler(AssociatedObject, eventHandler);
-    }
-
-    private void DeregisterEvent()
-    {
-        if (eventInfo != null && eventHandler != null && AssociatedObject != null)
-        {
-            eventInfo.RemoveEventHandler(AssociatedObject, eventHandler);
+            eventInfo.RemoveEventHandler(view, eventHandler);
         }
 
         eventInfo = null;
         eventHandler = null;
+        base.OnDetachingFrom(view);
     }
 
-    private void OnEvent(object sender, object eventArgs)
+    private void OnEventRaised(object sender, EventArgs eventArgs)
     {
-        if (Command == null)
+        var command = Command;
+        if (command == null)
         {
             return;
         }
 
-        object resolvedParameter;
-        if (CommandParameter != null)
+        var parameter = CommandParameter;
+        if (parameter == null && EventArgsConverter != null)
         {
-            resolvedParameter = CommandParameter;
-        }
-        else if (EventArgsConverter != null)
-        {
-            resolvedParameter = EventArgsConverter.Convert(eventArgs, typeof(object), null, null);
-        }
-        else
-        {
-            resolvedParameter = eventArgs;
+            parameter = EventArgsConverter.Convert(eventArgs, typeof(object), null, CultureInfo.CurrentUICulture);
         }
 
-        if (Command.CanExecute(resolvedParameter))
+        if (command.CanExecute(parameter))
         {
-            Command.Execute(resolvedParameter);
+            command.Execute(parameter);
         }
     }
 }
