@@ -15,6 +15,11 @@ namespace Mopups.Pages
             set => SetValue(HasKeyboardOffsetProperty, value);
         }
 
+        /// <summary>
+        /// How the popup comes in and goes out; there is no screen here, so it is only kept.
+        /// </summary>
+        public Mopups.Interfaces.IPopupAnimation Animation { get; set; }
+
         internal void SendAppearingToPopup() => OnAppearing();
 
         internal void SendDisappearingToPopup() => OnDisappearing();
@@ -23,6 +28,10 @@ namespace Mopups.Pages
 
 namespace Mopups.Interfaces
 {
+    public interface IPopupAnimation
+    {
+    }
+
     public interface IPopupNavigation
     {
         IReadOnlyList<PopupPage> PopupStack { get; }
@@ -34,6 +43,16 @@ namespace Mopups.Interfaces
         Task PopAllAsync(bool animate = true);
 
         Task RemovePageAsync(PopupPage page, bool animate = true);
+    }
+}
+
+namespace Mopups.Animations
+{
+    public class FadeAnimation : Mopups.Interfaces.IPopupAnimation
+    {
+        public uint DurationIn { get; set; }
+
+        public uint DurationOut { get; set; }
     }
 }
 

@@ -9,7 +9,7 @@ public class InfoAreaScrollView : VirtualListView, IDisposable
     BaseInfoAreaViewModel currentBindingContext = null;
     public InfoAreaScrollView() : base()
     {
-        SelectionMode = SelectionMode.None;
+        SelectionMode = Microsoft.Maui.SelectionMode.None;
     }
 
     /// <summary>
