@@ -18,5 +18,10 @@ public enum ScrolledStatus
 	/// <summary>
 	/// Down
 	/// </summary>
-	Down = 2
+	Down = 2,
+
+	/// <summary>
+	/// TopEnd（上端までスクロールした）
+	/// </summary>
+	TopEnd = 3
 }

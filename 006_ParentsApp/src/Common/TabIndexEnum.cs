@@ -58,5 +58,10 @@ public enum TabIndexEnum
 	/// <summary>
 	/// プッシュ通知から開く場合の教育タブ
 	/// </summary>
-	LearningFromPush = 10
+	LearningFromPush = 10,
+
+	/// <summary>
+	/// その他（アカウント画面のタブ）
+	/// </summary>
+	More = Account
 }

@@ -133,7 +133,10 @@ public static class TypeEnum
         AccountRegist,
 
         // アカウント認証が必要な画面
-        ArticleAuthRequired
+        ArticleAuthRequired,
+
+        // アカウント画面からの記事
+        AccountArticle
     }
 
     /// <summary>

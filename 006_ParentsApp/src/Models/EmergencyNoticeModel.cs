@@ -1,3 +1,5 @@
+using Newtonsoft.Json;
+
 namespace ParentsApp.Models;
 
 /// <summary>
@@ -5,4 +7,15 @@ namespace ParentsApp.Models;
 /// </summary>
 public class EmergencyNoticeModel
 {
+    /// <summary>
+    /// お知らせのコンテンツシリアル
+    /// </summary>
+    [JsonProperty("serial")]
+    public string Serial { get; set; }
+
+    /// <summary>
+    /// お知らせのタイトル
+    /// </summary>
+    [JsonProperty("title")]
+    public string Title { get; set; }
 }

@@ -1,3 +1,5 @@
+using Newtonsoft.Json;
+
 namespace ParentsApp.Models;
 
 /// <summary>
@@ -5,4 +7,15 @@ namespace ParentsApp.Models;
 /// </summary>
 public class IconModel
 {
+    /// <summary>
+    /// アイコン番号
+    /// </summary>
+    [JsonProperty("iconNo")]
+    public int Id { get; set; }
+
+    /// <summary>
+    /// アイコンURL（遷移先）
+    /// </summary>
+    [JsonProperty("iconURL")]
+    public string Url { get; set; }
 }
