@@ -14,7 +14,7 @@ public class CampaignTemplateSelector : VirtualListViewItemTemplateSelector
     /// without changing this class.
     /// </summary>
     public DataTemplate TitleCellTemplate { get; set; } = new(typeof(TitleCellItemRenderer));
-    public DataTemplate OneCellTemplate { get; set; } = new(typeof(OneCellItemRenderer));
+    public DataTemplate OneCellTemplate { get; set; } = new(typeof(Education.OneCellItemRenderer));
     public DataTemplate TwoCellTemplate { get; set; } = new(typeof(TwoCellItemRenderer));
     public DataTemplate EmptyCellTemplate { get; set; } = new(typeof(EmptyCellItemRenderer));
 

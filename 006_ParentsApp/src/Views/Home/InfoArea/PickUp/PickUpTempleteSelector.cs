@@ -17,11 +17,11 @@ namespace ParentsApp.Views.Home.InfoArea.PickUp
         // 1カラムレンダラ
         public DataTemplate OneCellTemplate { get; set; } = new DataTemplate(typeof(OneCellItemRenderer));
         // 2カラムレンダラ
-        public DataTemplate TwoCellTemplate { get; set; } = new DataTemplate(typeof(TwoCellItemRenderer));
+        public DataTemplate TwoCellTemplate { get; set; } = new DataTemplate(typeof(Campaign.TwoCellItemRenderer));
         // バナーレンダラ
         public DataTemplate BannerTemplate { get; set; } = new DataTemplate(typeof(BannerCellItemRenderer));
         // 空セルレンダラ
-        public DataTemplate EmptyTemplate { get; set; } = new DataTemplate(typeof(EmptyCellItemRenderer));
+        public DataTemplate EmptyTemplate { get; set; } = new DataTemplate(typeof(Education.EmptyCellItemRenderer));
 
         /// <summary>
         /// Matched by exact runtime type of the item; the data and section indices are not used.
