@@ -162,7 +162,7 @@ namespace ParentsApp.Common
         /// Sends the webview URL with the parent serial and transit=app added to its query. Nothing
         /// is sent without family info or a parent serial, and errors are dropped without logging.
         /// </summary>
-        public static async Task MeasureEvent(string uri, string webviewEventName)
+        public static async Task MeasureEvent(this string uri, string webviewEventName)
         {
             try
             {
@@ -393,7 +393,7 @@ namespace ParentsApp.Common
             }
         }
 
-        public static async Task MeasureWebContentWithChild(string eventName, MeasureContentModel content)
+        public static async Task MeasureWebContentWithChild(this string eventName, MeasureContentModel content)
         {
             try
             {

@@ -5,14 +5,14 @@ namespace ParentsApp.Helpers;
 /// <summary>
 /// Thin Newtonsoft wrappers that write a debug line and rethrow.
 /// </summary>
-public class JsonHelper
+public static class JsonHelper
 {
     /// <summary>
     /// serialize from object to string
     /// </summary>
     /// <param name="obj"></param>
     /// <returns></returns>
-    public static string SerializeToJson(object obj)
+    public static string SerializeToJson<T>(this T obj)
     {
         try
         {
@@ -32,7 +32,7 @@ public class JsonHelper
     /// </summary>
     /// <param name="jsonObj"></param>
     /// <returns></returns>
-    public static T DeserializeFromJson<T>(string jsonObj)
+    public static T DeserializeFromJson<T>(this string jsonObj)
     {
         try
         {

@@ -7,7 +7,7 @@ using System.Text.RegularExpressions;
 
 namespace ParentsApp.Helpers
 {
-    public class UriHelper
+    public static class UriHelper
     {
         /// <summary>
         /// Joins parts with a single '/', trimming slashes and backslashes at each join; for
@@ -33,7 +33,7 @@ namespace ParentsApp.Helpers
         /// Appends a query, keeping any existing one first; for example "x?a=1" plus "b=2" gives
         /// "x?a=1&amp;b=2".
         /// </summary>
-        public static string CombineQuery(string uri, string additonalQuery = null)
+        public static string CombineQuery(this string uri, string additonalQuery = null)
         {
             if (string.IsNullOrEmpty(uri)) return string.Empty;
             if (!string.IsNullOrEmpty(additonalQuery))
