@@ -300,7 +300,7 @@ public class HomeAllMenuViewModel : ViewModelBase
                     break;
                 // ライブラリ
                 case (int)IconNumber.PrivitiaLibrary:
-                    await iconFacade.IconActionService.OpenAllevoLibrary(iconUrl.IconUrl, int.Parse(iconUrl.IconNo), TabIndexEnum.HomeAllMenu);
+                    await iconFacade.IconActionService.OpenManabiLibrary(iconUrl.IconUrl, int.Parse(iconUrl.IconNo), TabIndexEnum.HomeAllMenu);
                     break;
                 // アンケート
                 case (int)IconNumber.Survey:

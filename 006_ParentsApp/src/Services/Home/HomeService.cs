@@ -40,7 +40,7 @@ namespace ParentsApp.Services.Home
 
             var response = await requestProvider.GetAsyncByPost<HomeInfoResponseModel>(uri, request, "", noAuthToken);
 
-            return response?.ResponseData.ChildrenList ?? Array.Empty<HomeInfoChildrenResponseModel>();
+            return response?.ResponseData.ChildrenList ?? new List<HomeInfoChildrenResponseModel>();
         }
 
         public virtual async Task<IReadOnlyList<HomeInfoChildrenResponseModel>> PopHomeInfoNoAuthAsync(HomeRequestModel request)

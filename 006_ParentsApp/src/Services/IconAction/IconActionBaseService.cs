@@ -356,7 +356,7 @@ namespace ParentsApp.Services.IconAction
         {
             IModalInfoService modalService = ViewModelLocator.Resolve<IModalInfoService>();
             // Takes the session key with isValueUpdate set before the request is built.
-            var session = ViewModelLocator.Resolve<IAuthService>().PopSessionKey(isValueUpdate: true);
+            var session = ViewModelLocator.Resolve<IAuthService>().PopSessionKey(true);
 
             // 共通顧客番号（アイコン２２のみ必要な情報）
             string commonLoyalCustomerNumber = iconNo == 22 ? Request.Child.CustomerNumber : "";

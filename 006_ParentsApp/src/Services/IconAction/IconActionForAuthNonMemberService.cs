@@ -271,7 +271,7 @@ public sealed class IconActionForAuthNonMemberService : IconActionBaseService
             }
         }
 
-        await CommonWebViewUtil.OpenConnectionTalk();
+        await CommonWebViewUtil.OpenConnectionTalk(false);
     }
 
     public override async Task OpenLearningStateTouch(string url, TabIndexEnum origin)

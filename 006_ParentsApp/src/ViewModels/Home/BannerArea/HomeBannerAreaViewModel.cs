@@ -324,7 +324,7 @@ namespace ParentsApp.ViewModels.Home.BannerArea
                 // ナビゲーション開始
                 if (!await this.NavigationService.NavigateToCommunityIfNeeded(communityUrl,
                         "home",
-                        isViewed: false))
+                        isModal: false))
                 {
                     var contentUrl = UriHelper.CombineQuery(model.LinkURL,
                         $"{Const.QUERY_PARAM_KEY_VIEWER}={model.WindowType}&gnn={_child.SchoolYear}&s_app_id={parentSerial}&transit=app");
@@ -360,7 +360,7 @@ namespace ParentsApp.ViewModels.Home.BannerArea
                             }
                         };
 
-                        hierarchy = await AppEssentialService.OpenBrowserOrCommentWebViewAsync(request, _child.CustomerNumber, _child.RegistrationStatus, NavigationService, isViewed: false);
+                        hierarchy = await AppEssentialService.OpenBrowserOrCommentWebViewAsync(request, _child.CustomerNumber, _child.RegistrationStatus, NavigationService);
                     }
                     else
                     {
@@ -385,7 +385,7 @@ namespace ParentsApp.ViewModels.Home.BannerArea
                         };
 
                         hierarchy = await AppEssentialService.OpenBrowserOrWebViewAsync(request,
-                            _child.CustomerNumber, _child.RegistrationStatus, NavigationService, isViewed: false);
+                            _child.CustomerNumber, _child.RegistrationStatus, NavigationService);
                     }
 
                     // Codes 3 and 6 ask for a password and, once it is entered, retry this banner.

@@ -196,7 +196,7 @@ namespace ParentsApp.ViewModels.Home.InfoArea
             if (responseData == null)
             {
                 loadingInfo.Initialize();
-                var sessionKey = this.AuthService.PopSessionKey(force: true);
+                var sessionKey = this.AuthService.PopSessionKey(true);
 
                 var guradianId = await GetChildData();
                 var gradeList = new List<string>() { guradianId };
@@ -232,7 +232,7 @@ namespace ParentsApp.ViewModels.Home.InfoArea
             try
             {
                 // 遷移
-                await this.NavigationService.NavigateToCommunity(CommunityPageEnum.QuestionDetail, "other", model.QuestionId, false, false, inheritHeader: false);
+                await this.NavigationService.NavigateToCommunity(CommunityPageEnum.QuestionDetail, "other", model.QuestionId, false, false);
 
                 var url = CommunityUtil.GetCommunityUrl(CommunityPageEnum.QuestionDetail, model.QuestionId, false);
 
@@ -381,7 +381,7 @@ namespace ParentsApp.ViewModels.Home.InfoArea
             }
             else {
                 var gradeId = await GetChildData();
-                IList<string> gradeList = new List<string> { gradeId };
+                var gradeList = new List<string> { gradeId };
                 var requestData = new CommunityListRequestModel()
                 {
                     KeywordList = nullList,
@@ -475,7 +475,7 @@ namespace ParentsApp.ViewModels.Home.InfoArea
         /// </summary>
         public async Task OpenCommunityTOP()
         {
-            await this.NavigationService.NavigateToCommunity(CommunityPageEnum.Top, "other", null, false, false, inheritHeader: false);
+            await this.NavigationService.NavigateToCommunity(CommunityPageEnum.Top, "other", null, false, false);
         }
 
         /// <summary>

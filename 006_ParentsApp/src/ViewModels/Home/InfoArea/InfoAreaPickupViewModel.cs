@@ -138,9 +138,9 @@ public class InfoAreaPickupViewModel : BaseInfoAreaViewModel
                     {
                         // Both the cached response and the displayed cells are updated, so a
                         // rebuild from the cache also shows the new favourite state.
-                        foreach (var model in responseData.Educations.Where(x => x.ContentSerial == m.Value.contentId))
+                        foreach (var model in responseData.Educations.Where(x => x.ContentSerial == m.Value.ContentId))
                         {
-                            model.IsFavorite = m.Value.isFavorite;
+                            model.IsFavorite = m.Value.IsMyfavorite;
                         }
                     }
 
@@ -150,9 +150,9 @@ public class InfoAreaPickupViewModel : BaseInfoAreaViewModel
                         {
                             if (item is PickUpOneCellData oneCellData)
                             {
-                                if (oneCellData.CellData1.ContentSerial == m.Value.contentId)
+                                if (oneCellData.CellData1.ContentSerial == m.Value.ContentId)
                                 {
-                                    oneCellData.CellData1.IsFavorite = m.Value.isFavorite;
+                                    oneCellData.CellData1.IsFavorite = m.Value.IsMyfavorite;
                                 }
                             }
                             else if (item is PickUpTwoCellData twoCellData)
@@ -160,13 +160,13 @@ public class InfoAreaPickupViewModel : BaseInfoAreaViewModel
                                 // A two-column cell is checked left side first. Only one side is
                                 // changed per cell, which is enough as long as one cell never
                                 // holds the same article twice.
-                                if (twoCellData.CellData1.ContentSerial == m.Value.contentId)
+                                if (twoCellData.CellData1.ContentSerial == m.Value.ContentId)
                                 {
-                                    twoCellData.CellData1.IsFavorite = m.Value.isFavorite;
+                                    twoCellData.CellData1.IsFavorite = m.Value.IsMyfavorite;
                                 }
-                                else if (twoCellData.CellData2?.ContentSerial == m.Value.contentId)
+                                else if (twoCellData.CellData2?.ContentSerial == m.Value.ContentId)
                                 {
-                                    twoCellData.CellData2.IsFavorite = m.Value.isFavorite;
+                                    twoCellData.CellData2.IsFavorite = m.Value.IsMyfavorite;
                                 }
                             }
                         }

@@ -91,9 +91,9 @@ namespace ParentsApp.ViewModels.Home.InfoArea
                         // the new favourite mark.
                         if (responseData?.Educations is not null)
                         {
-                            foreach (var data in responseData.Educations.Where(x => x.ContentSerial == m.Value.ContentSerial))
+                            foreach (var data in responseData.Educations.Where(x => x.ContentSerial == m.Value.ContentId))
                             {
-                                data.IsFavorite = m.Value.IsFavorite;
+                                data.IsFavorite = m.Value.IsMyfavorite;
                             }
                         }
 
@@ -103,22 +103,22 @@ namespace ParentsApp.ViewModels.Home.InfoArea
                             {
                                 if (item is PickUpOneCellData oneItem)
                                 {
-                                    if (oneItem.CellData1.ContentSerial == m.Value.ContentSerial)
+                                    if (oneItem.CellData1.ContentSerial == m.Value.ContentId)
                                     {
-                                        oneItem.CellData1.IsFavorite = m.Value.IsFavorite;
+                                        oneItem.CellData1.IsFavorite = m.Value.IsMyfavorite;
                                     }
                                 }
                                 else if (item is PickUpTwoCellData twoItem)
                                 {
                                     // A card pair holds two different articles, so once CellData1
                                     // matches, CellData2 is not checked.
-                                    if (twoItem.CellData1.ContentSerial == m.Value.ContentSerial)
+                                    if (twoItem.CellData1.ContentSerial == m.Value.ContentId)
                                     {
-                                        twoItem.CellData1.IsFavorite = m.Value.IsFavorite;
+                                        twoItem.CellData1.IsFavorite = m.Value.IsMyfavorite;
                                     }
-                                    else if (twoItem.CellData2?.ContentSerial == m.Value.ContentSerial)
+                                    else if (twoItem.CellData2?.ContentSerial == m.Value.ContentId)
                                     {
-                                        twoItem.CellData2.IsFavorite = m.Value.IsFavorite;
+                                        twoItem.CellData2.IsFavorite = m.Value.IsMyfavorite;
                                     }
                                 }
                             }
@@ -126,7 +126,7 @@ namespace ParentsApp.ViewModels.Home.InfoArea
                     }
                     catch (Exception ex)
                     {
-                        await this.HandleException(ex, isUsedAlert: true);
+                        await this.HandleException(ex, isAlertDisplayed: true);
                     }
                 });
             }
@@ -168,7 +168,7 @@ namespace ParentsApp.ViewModels.Home.InfoArea
             }
             catch (Exception exception)
             {
-                await this.HandleException(exception, isUsedAlert: true);
+                await this.HandleException(exception, isAlertDisplayed: true);
             }
             finally
             {
@@ -202,7 +202,7 @@ namespace ParentsApp.ViewModels.Home.InfoArea
             if (this.responseData == null)
             {
                 this.loadingInfo.Initialize();
-                var session = this.AuthService.PopSessionKey(loadFromCache: true);
+                var session = this.AuthService.PopSessionKey(true);
                 // Stores the first page so that InitializeAsync can build the list without a
                 // second request.
                 this.responseData = await BaseInfoAreaEducationViewModel.GetEducationInfo(
@@ -359,7 +359,7 @@ namespace ParentsApp.ViewModels.Home.InfoArea
             }
             catch (Exception exception)
             {
-                await this.HandleException(exception, isUsedAlert: true);
+                await this.HandleException(exception, isAlertDisplayed: true);
             }
         }
         /// <summary>

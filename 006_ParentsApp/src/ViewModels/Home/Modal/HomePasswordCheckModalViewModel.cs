@@ -249,7 +249,7 @@ namespace ParentsApp.ViewModels.Home.Modal
                 {
                     // ログイン認証
                     SessionResponseModel sessionModel = await _authService.Login(
-                         inputData: new Dictionary<string, string>
+                         request: new Dictionary<string, string>
                          {
                              ["user_name"] = CustomerNumber,
                              ["user_password"] = Password.Value,
@@ -410,7 +410,7 @@ namespace ParentsApp.ViewModels.Home.Modal
                 {
                     // Covers login failures and throws from any open call or callback above,
                     // including a null CallbackAction.
-                    await HandleException(ex, displayDialog: true);
+                    await HandleException(ex, isAlertDisplayed: true);
                 }
                 finally
                 {
@@ -552,7 +552,7 @@ namespace ParentsApp.ViewModels.Home.Modal
             }
             catch (Exception ex)
             {
-                await HandleException(ex, displayDialog: true);
+                await HandleException(ex, isAlertDisplayed: true);
             }
             finally
             {

@@ -240,7 +240,7 @@ namespace ParentsApp.ViewModels.Home.InfoArea.Base
                 }
 
                 // Community URLs leave this flow after navigation, and only the view is measured.
-                if (await NavigationService.NavigateToCommunityIfNeeded(contentUrl))
+                if (await NavigationService.NavigateToCommunityIfNeeded(contentUrl, "home"))
                 {
                     await MeasureUtils.MeasureWebContentWithChild(articleEventName,
                         new MeasureContentModel()

@@ -144,7 +144,7 @@ namespace ParentsApp.ViewModels.Home.InfoArea.Base
                 }
                 
                 // Community URLs are navigated and measured here, and no web view opens.
-                if (await NavigationService.NavigateToCommunityIfNeeded(contentUrl))
+                if (await NavigationService.NavigateToCommunityIfNeeded(contentUrl, "home"))
                 {
                     // Measured under subCategoryName, while the web view gets CategoryName.
                     await MeasureUtils.MeasureWebContentWithChild(articleEventName,
