@@ -1,7 +1,4 @@
 // TEMPORARY SHELLS for the Android part: delete each line as its real class is written; delete the file when empty.
 using ParentsApp.ViewModels.Base;
-namespace ParentsApp.Services.NotificationHandle {
-  public partial class BaseNotificationHandleService { public BaseNotificationHandleService(){} public BaseNotificationHandleService(ParentsApp.Models.Payloads.PayloadModel p, string a){} public virtual Task NavigateToPage(bool b)=>Task.CompletedTask; }
-}
 namespace ParentsApp.Droid.Renderers { class TmpR{} }
 namespace ParentsApp.Platforms.Droid.Handlers { class TmpH{} }

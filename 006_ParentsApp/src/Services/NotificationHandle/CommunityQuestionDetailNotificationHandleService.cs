@@ -66,7 +66,7 @@ namespace ParentsApp.Services.NotificationHandle
                             await NavigationService.NavigateToCommunity(CommunityPageEnum.QuestionDetail, "push", Payload.NavigationData.Id);
                             // The event is sent only after navigation succeeds, because a throw
                             // skips to the catch.
-                            MeasureUtils.SendEventFromPushTealium(eventNameDaytimeReply, Payload.Body, Payload.NavigationData.Id, Payload.NavigationData.SendDate , categoryDaytimeReply);
+                            MeasureUtils.SendEventFromPushTealium(eventNameDaytimeReply, Payload.Body, Payload.NavigationData.Id, Payload.NavigationData.SendDate , categoryDaytimeReply, false);
                         }
                         catch (Exception ex)
                         {

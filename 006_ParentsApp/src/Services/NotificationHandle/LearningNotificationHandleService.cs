@@ -114,7 +114,7 @@ public class LearningNotificationHandleService : BaseNotificationHandleService
                                         }
                                     }
                                 });
-                            await AppEssentialService.DisplayPagePopUpView(patchPopup);
+                            await AppEssentialService.DisplayPagePopUpView(patchPopup, false);
                         }
 
                         // トラッキング

@@ -95,7 +95,7 @@ namespace ParentsApp.Services.NotificationHandle
             try
             {
                 var viewModel = ChildNewsItemViewModel.Create(newsDetailViewModel.News);
-                MeasureUtils.SendEventFromPushTealium(eventNameNewsDetail, viewModel.Title, viewModel.Serial, viewModel.GetNotifyDateToSlash(), viewModel.GetCategories(), onlyBrazeCustomAttributes: true, customParams: null, approachTagMeasurementList: viewModel.Model.ApproachTagMeasurementList, isAppsFlyerMeasurement: false, customDimensions: new System.Collections.Generic.Dictionary<string, object>
+                MeasureUtils.SendEventFromPushTealium(eventNameNewsDetail, viewModel.Title, viewModel.Serial, viewModel.GetNotifyDateToSlash(), viewModel.GetCategories(), true, contentTags: viewModel.Model.ApproachTagMeasurementList, otherParam: new System.Collections.Generic.Dictionary<string, object>
                 {
                     { "content_type",         ((int)Payload.Type).ToString() },
                 });

@@ -120,15 +120,11 @@ namespace ParentsApp.Services.NotificationHandle
 
                             MeasureUtils.SendEventFromPushTealium(
                                 eventName,
-                                title: Payload.Body,
-                                serial: null,
-                                notifyDate: Payload.NavigationData.SendDate,
-                                category: category,
-                                onlyBrazeCustomAttributes: false,
-                                customParams: null,
-                                approachTagMeasurementList: null,
-                                isAppsFlyerMeasurement: false,
-                                customDimensions: null
+                                Payload.Body,
+                                null,
+                                Payload.NavigationData.SendDate,
+                                category,
+                                false
                             );
                         }
                     }); 
