@@ -335,7 +335,7 @@ namespace ParentsApp.ViewModels
         /// </summary>
         private void NavigateToNextViewAsync()
         {
-            if (this.PrintCameraModel.PrintCameraTransitionSource == PrintCameraTransitionSource.PrintManagerAddingV2)
+            if (this.PrintCameraModel.PrintCameraTransitionSource == PrintCameraTransitionSource.PrintRegistEditView)
             {
                 // Only the manager flow appends every new photo to the caller's list.
                 PrintCameraModel.Photos.AddRange(AddPhotos);
@@ -457,7 +457,7 @@ namespace ParentsApp.ViewModels
             DependencyService.Resolve<ICameraService>().StopMonitoringAngle();
 
             // From Registration_051.
-            if(PrintCameraModel.PrintCameraTransitionSource == PrintCameraTransitionSource.PrintManagerAddingV2)
+            if(PrintCameraModel.PrintCameraTransitionSource == PrintCameraTransitionSource.PrintRegistEditView)
             {
                 //Send phs message.
                 PrintCameraResponse resp = new PrintCameraResponse

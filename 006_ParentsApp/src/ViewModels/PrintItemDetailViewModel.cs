@@ -521,7 +521,7 @@ namespace ParentsApp.ViewModels
             var printResult = _printInfoService.SortPrintInfo(jsonDir, fileNumbers, PrintInfoService.SortType.None);
             // On a read failure the toggle is enabled again, but IsImportantToggled keeps the
             // user's value and is not reverted.
-            if (!printResult.IsSucceed)
+            if (!printResult.isDeserializeSucceeded)
             {
                 await ShowFailureJson();
                 IsImportantEnabled = true;

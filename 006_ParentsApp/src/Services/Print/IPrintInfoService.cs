@@ -14,9 +14,9 @@ public interface IPrintInfoService
     /// 一時ディレクトリにおしらせの情報ファイルを作成してデータを格納する。
     /// 作成したファイルの情報を取得する。
     /// </summary>
-    (PrintInfoModel model, bool isSucceeded, bool isFileBroken) LoadPrintInfo(string dirPath, List<int> fileNumbers);
+    (PrintInfoModel printInfo, bool isDeserializeSucceeded, bool isRestoredFile) LoadPrintInfo(string dirPath, List<int> fileNumbers);
 
-    (PrintInfoModel model, bool isSucceeded, bool isFileBroken) SortPrintInfo(
+    (PrintInfoModel PrintInfo, bool isDeserializeSucceeded, bool isRestoredFile) SortPrintInfo(
         string dirPath,
         List<int> fileNumbers,
         PrintInfoService.SortType type = PrintInfoService.SortType.None);

@@ -13,7 +13,7 @@ public interface ITagMasterService
     /// 一時ディレクトリにおしらせの情報ファイルを作成してデータを格納する。
     /// 作成したファイルの情報を取得する。
     /// </summary>
-    (TagMasterModel model, bool isSucceeded) LoadTagInfo(string dirPath, List<int> fileNumbers);
+    (TagMasterModel model, bool isDeserializeSucceeded) LoadTagInfo(string dirPath, List<int> fileNumbers);
 
     /// <summary>
     /// 読み込み時に LoadTagInfo へ渡すファイル番号の一覧を返す。

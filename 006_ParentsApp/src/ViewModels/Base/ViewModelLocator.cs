@@ -23,6 +23,7 @@ using ParentsApp.Services.HomeAllMenu;
 using ParentsApp.Services.Member;
 using ParentsApp.Services.ModalInfo;
 using ParentsApp.Services.NonMember;
+using ParentsApp.Services.Print;
 using ParentsApp.Services.RequestProvider;
 
 namespace ParentsApp.ViewModels.Base;
@@ -87,6 +88,8 @@ public static class ViewModelLocator
         services.AddSingleton<IMemberService, MemberService>();
         services.AddSingleton<IModalInfoService, ModalInfoService>();
         services.AddSingleton<INonMemberService, NonMemberService>();
+        services.AddSingleton<IPrintInfoService, PrintInfoService>();
+        services.AddSingleton<ITagMasterService, TagMasterService>();
 
         // View models
         foreach (var type in typeof(ViewModelLocator).Assembly.GetTypes()
