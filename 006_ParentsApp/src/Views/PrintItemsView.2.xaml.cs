@@ -20,7 +20,7 @@ public partial class PrintItemsView : ContentPage, IPrintItemsRefreshHelper
         InitializeComponent();
 
         // The view model calls back through this helper, so it is set before binding.
-        viewModel.RefreshHelper = this;
+        viewModel.PrintItemsRefreshHelper = this;
         BindingContext = viewModel;
     }
 
