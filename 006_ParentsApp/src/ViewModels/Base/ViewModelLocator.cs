@@ -30,6 +30,7 @@ using ParentsApp.Services.Phone;
 using ParentsApp.Services.OpinionsAndRequests;
 using ParentsApp.Services.Review;
 using ParentsApp.Services.ToplevelAlert;
+using ParentsApp.Services.Print;
 using ParentsApp.Services.RequestProvider;
 using ParentsApp.Services.Settings;
 using ParentsApp.Services.ShortMessage;
@@ -107,6 +108,8 @@ public static class ViewModelLocator
         // Their callers fetch these two from DependencyService.
         DependencyService.Register<IReviewInvitationService, ReviewInvitationService>();
         DependencyService.Register<IToplevelAlertService, ToplevelAlertService>();
+        services.AddSingleton<IPrintInfoService, PrintInfoService>();
+        services.AddSingleton<ITagMasterService, TagMasterService>();
 
         // View models
         foreach (var type in typeof(ViewModelLocator).Assembly.GetTypes()
