@@ -1,6 +1,5 @@
 using System.Diagnostics;
 using System.Reflection;
-using Android.Runtime;
 using Microsoft.Maui.Controls.Internals;
 using Microsoft.Maui.Dispatching;
 using ParentsApp.Models.Configs;
@@ -63,6 +62,10 @@ public sealed class AppHost
 
     private void Launch()
     {
+        if (Environment.GetEnvironmentVariable("PARENTSAPP_TRACE") == "1")
+        {
+            AppDomain.CurrentDomain.FirstChanceException += (s, e) => Console.Error.WriteLine($"[trace] {e.Exception.GetType().Name}: {e.Exception.Message}\n{e.Exception.StackTrace}");
+        }
         DispatcherProvider.SetCurrent(Ui);
         Essentials.Install(DataDir, Print);
         CountHttpRequests();
@@ -72,17 +75,13 @@ public sealed class AppHost
             PointConfigAtServer(App.AppConfigs);
 
             // Android creates the application object, then asks it for the MauiApp.
-            var application = new MainApplication(IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
-            MauiApp = (MauiApp)typeof(MainApplication)
-                .GetMethod("CreateMauiApp", BindingFlags.NonPublic | BindingFlags.Instance)!
-                .Invoke(application, null);
+            MauiApp = MauiProgram.CreateMauiApp();
 
             var app = MauiApp.Services.GetRequiredService<IApplication>();
-            var services = new DeviceServices(MauiApp.Services, this);
-            window = (Window)app.CreateWindow(new ActivationState(new MauiContext(services)));
+            window = (Window)app.CreateWindow(new ActivationState(new MauiContext(MauiApp.Services)));
             screen = new Screen(window);
             ((Application)app).DescendantAdded += (s, e) => Screen.EnablePlatform(e.Element);
-            SubscribeAlerts(services);
+            ShowAlertsOnScreen();
 
             ((IWindow)window).Created();
             ((IWindow)window).Activated();
@@ -96,6 +95,8 @@ public sealed class AppHost
     /// </summary>
     public string Render()
     {
+        WaitIdle();
+        Ui.Invoke(screen.EnablePlatformForAllPages);
         WaitIdle();
         string page = Ui.Invoke(() => Task.FromResult(screen.Render()));
         lock (messages)
@@ -191,15 +192,38 @@ public sealed class AppHost
     }
 
     /// <summary>
-    /// The window's alerts and action sheets go to the screen, which shows them until answered.
+    /// The window's alerts and action sheets go to the screen, which shows them until answered: the
+    /// window's alert manager (an internal MAUI interface) is replaced by one that hands each
+    /// request to the screen.
     /// </summary>
-    private void SubscribeAlerts(IServiceProvider services)
+    private void ShowAlertsOnScreen()
     {
-        var alertManager = typeof(Window).GetProperty("AlertManager", BindingFlags.NonPublic | BindingFlags.Instance)!.GetValue(window);
-        var subscription = alertManager.GetType()
-            .GetMethod("TryCreateDelegateSubscription", BindingFlags.NonPublic | BindingFlags.Instance)!
-            .Invoke(alertManager, [new MauiContext(services)]);
-        alertManager.GetType().GetField("_subscription", BindingFlags.NonPublic | BindingFlags.Instance)!.SetValue(alertManager, subscription);
+        var property = typeof(Window).GetProperty("AlertManager", BindingFlags.NonPublic | BindingFlags.Instance)!;
+        var manager = DispatchProxy.Create(property.PropertyType, typeof(AlertManagerProxy));
+        ((AlertManagerProxy)manager).Host = this;
+        property.SetValue(window, manager);
+    }
+
+    /// <summary>
+    /// Answers the window's alert requests (RequestAlert, RequestActionSheet) through the screen.
+    /// </summary>
+    public class AlertManagerProxy : DispatchProxy
+    {
+        internal AppHost Host { get; set; }
+
+        protected override object Invoke(MethodInfo targetMethod, object[] args)
+        {
+            switch (args?.ElementAtOrDefault(1))
+            {
+                case AlertArguments alert:
+                    Host.ShowAlert((Page)args[0], alert).ContinueWith(t => alert.SetResult(t.Result));
+                    break;
+                case ActionSheetArguments sheet:
+                    Host.ShowActionSheet((Page)args[0], sheet).ContinueWith(t => sheet.SetResult(t.Result));
+                    break;
+            }
+            return null;
+        }
     }
 
     internal Task<bool> ShowAlert(Page page, AlertArguments arguments)
@@ -247,29 +271,6 @@ public sealed class AppHost
             Complete = r => result.SetResult((string)r)
         };
         return result.Task;
-    }
-
-    /// <summary>
-    /// The MauiApp's services, plus the window's alert and action sheet presenters.
-    /// </summary>
-    private sealed class DeviceServices(IServiceProvider inner, AppHost host) : IServiceProvider, IKeyedServiceProvider
-    {
-        public object GetService(Type serviceType) => inner.GetService(serviceType);
-
-        public object GetKeyedService(Type serviceType, object serviceKey)
-        {
-            return serviceKey switch
-            {
-                "Microsoft.Maui.Controls.DisplayAlert" => new Func<Page, AlertArguments, Task<bool>>(host.ShowAlert),
-                "Microsoft.Maui.Controls.DisplayActionSheet" => new Func<Page, ActionSheetArguments, Task<string>>(host.ShowActionSheet),
-                _ => (inner as IKeyedServiceProvider)?.GetKeyedService(serviceType, serviceKey)
-            };
-        }
-
-        public object GetRequiredKeyedService(Type serviceType, object serviceKey)
-        {
-            return GetKeyedService(serviceType, serviceKey) ?? throw new InvalidOperationException($"No service for {serviceType} {serviceKey}");
-        }
     }
 
     private sealed class Observer<T>(Action<T> next) : IObserver<T>

@@ -8,6 +8,7 @@ var data = Option("--data") ?? Path.Combine(Path.GetTempPath(), "parentsapp-devi
 
 var host = AppHost.Start(data, server);
 Console.WriteLine(host.Render());
+Console.WriteLine(">");
 string line;
 while ((line = Console.ReadLine()) != null)
 {
@@ -31,9 +32,11 @@ while ((line = Console.ReadLine()) != null)
             break;
         default:
             Console.WriteLine("commands: tap N | type N text | back | quit");
+            Console.WriteLine(">");
             continue;
     }
     Console.WriteLine(host.Render());
+    Console.WriteLine(">");
 }
 
 string Option(string name)

@@ -84,6 +84,41 @@ public sealed class Screen
         }
     }
 
+    /// <summary>
+    /// Marks every page in the window (root, navigation and modal stacks, tabs) as shown.
+    /// </summary>
+    public void EnablePlatformForAllPages()
+    {
+        void Enable(Page page)
+        {
+            if (page == null)
+            {
+                return;
+            }
+            EnablePlatform(page);
+            switch (page)
+            {
+                case NavigationPage navigation:
+                    foreach (var child in navigation.Navigation.NavigationStack)
+                    {
+                        Enable(child);
+                    }
+                    break;
+                case TabbedPage tabbed:
+                    foreach (var child in tabbed.Children)
+                    {
+                        Enable(child);
+                    }
+                    break;
+            }
+        }
+        Enable(window.Page);
+        foreach (var modal in window.Navigation.ModalStack)
+        {
+            Enable(modal);
+        }
+    }
+
     public string Render()
     {
         actions.Clear();
@@ -219,8 +254,8 @@ public sealed class Screen
                 text.AppendLine($"{indent}[{Add(_ => radio.IsChecked = true)}] (radio) {(radio.IsChecked ? "(o)" : "( )")} {radio.Content}");
                 return;
             case Picker picker:
-                var items = picker.ItemsSource?.Cast<object>().Select(picker.ItemDisplayBinding == null ? (o => o?.ToString()) : (Func<object, string>)(o => o?.ToString())).ToList() ?? picker.Items.ToList();
-                text.AppendLine($"{indent}[{Add(v => picker.SelectedIndex = PickIndex(items, v))}] (picker) \"{(picker.SelectedIndex >= 0 && picker.SelectedIndex < items.Count ? items[picker.SelectedIndex] : "")}\" of: {string.Join(" / ", items)}");
+                var choices = picker.ItemsSource?.Cast<object>().Select(o => o?.ToString()).ToList() ?? picker.Items.ToList();
+                text.AppendLine($"{indent}[{Add(v => picker.SelectedIndex = PickIndex(choices, v))}] (picker) \"{(picker.SelectedIndex >= 0 && picker.SelectedIndex < choices.Count ? choices[picker.SelectedIndex] : "")}\" of: {string.Join(" / ", choices)}");
                 return;
             case DatePicker date:
                 text.AppendLine($"{indent}[{Add(v => date.Date = DateTime.Parse(v))}] (date) {date.Date:yyyy-MM-dd}");
@@ -237,7 +272,7 @@ public sealed class Screen
             case ItemsView items:
                 var selectable = items as SelectableItemsView;
                 WalkItems(items, items.ItemsSource, text, depth, (item, index) => ItemView(items, item, index),
-                    selectable == null || selectable.SelectionMode == SelectionMode.None ? null : (item, index) => selectable.SelectedItem = item);
+                    selectable == null || selectable.SelectionMode == Microsoft.Maui.Controls.SelectionMode.None ? null : (item, index) => selectable.SelectedItem = item);
                 return;
         }
 
