@@ -7,8 +7,20 @@ namespace Java.Lang
 	[Register ("java/lang/Boolean", DoNotGenerateAcw = true)]
 	public sealed class Boolean : Object
 	{
+		readonly bool value;
+
+		public Boolean (bool value)
+		{
+			this.value = value;
+		}
+
 		internal Boolean (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{
+		}
+
+		public override string ToString ()
+		{
+			return value ? "true" : "false";
 		}
 	}
 }

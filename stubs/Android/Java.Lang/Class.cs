@@ -1,4 +1,5 @@
-// Stand-in for Mono.Android's Java.Lang.Class: a Java class, named in binding signatures.
+// Stand-in for Mono.Android's Java.Lang.Class: a Java class. One made from a managed type keeps that
+// type, so that what is handed the class (such as WorkManager) can create an instance of it.
 using System;
 using Android.Runtime;
 
@@ -9,6 +10,18 @@ namespace Java.Lang
 	{
 		internal Class (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{
+		}
+
+		Class (Type type)
+		{
+			ManagedType = type;
+		}
+
+		internal Type? ManagedType { get; }
+
+		public static Class FromType (Type type)
+		{
+			return new Class (type);
 		}
 	}
 }

@@ -1,5 +1,5 @@
 // Stand-in for Mono.Android's Java.Lang.Throwable: a Java exception, which is also a .NET exception.
-// Named in binding signatures.
+// FromException wraps a .NET exception in a Throwable that keeps it as its inner exception.
 using System;
 using Android.Runtime;
 using Java.Interop;
@@ -11,6 +11,15 @@ namespace Java.Lang
 	{
 		static readonly JniPeerMembers _members = new XAPeerMembers ("java/lang/Throwable", typeof (Throwable));
 
+		public Throwable (string? message) : this (message, null)
+		{
+		}
+
+		Throwable (string? message, System.Exception? innerException) : base (message, innerException)
+		{
+			Handle = JNIEnv.StartCreateInstance ("java/lang/Throwable", "(Ljava/lang/String;)V");
+		}
+
 		protected Throwable (IntPtr javaReference, JniHandleOwnership transfer)
 		{
 			Handle = javaReference;
@@ -21,6 +30,11 @@ namespace Java.Lang
 		public JniObjectReference PeerReference => new JniObjectReference (Handle);
 
 		public virtual JniPeerMembers JniPeerMembers => _members;
+
+		public static Throwable FromException (System.Exception e)
+		{
+			return e as Throwable ?? new Throwable (e.Message, e);
+		}
 
 		public void Dispose ()
 		{

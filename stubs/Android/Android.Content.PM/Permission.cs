@@ -1,0 +1,9 @@
+// Stand-in for Mono.Android's Android.Content.PM.Permission: the result of a permission check.
+namespace Android.Content.PM
+{
+	public enum Permission
+	{
+		Denied = -1,
+		Granted = 0,
+	}
+}
