@@ -203,7 +203,7 @@ public class OpinionsAndRequestsConfirmViewModel : ViewModelBase
             await NavigationService.NavigateToPreviousPage();
             // The toast and the analytics event run only after both navigation steps succeed. If
             // the send fails, the user stays on this screen with the exception handled.
-            DependencyService.Get<IMessageService>().ShowToast(Const.OPINIONS_AND_REQUESTS_REGISTED_MESSEAGE, isLongDuration: true);
+            DependencyService.Get<IMessageService>().ShowToast(Const.OPINIONS_AND_REQUESTS_REGISTED_MESSEAGE, success: true);
             helper.MeasureEvent();
         }
         catch (Exception ex)

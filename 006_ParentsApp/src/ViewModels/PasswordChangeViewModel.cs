@@ -210,7 +210,7 @@ public class PasswordChangeViewModel : ViewModelBase
                     var sessionKey = authService.PopSessionKey(true);
                     // The new session id is stored as the access token for later requests.
                     SettingsService.AuthAccessToken = sessionKey!.Id;
-                    DependencyService.Get<IMessageService>().ShowToast(Const.PASSWORD_UPDATE_SUCCESS_MESSAGE, isLongDuration: true);
+                    DependencyService.Get<IMessageService>().ShowToast(Const.PASSWORD_UPDATE_SUCCESS_MESSAGE, success: true);
                     await NavigationService.NavigateToPreviousPage();
                 }
                 else

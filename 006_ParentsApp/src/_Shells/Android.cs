@@ -5,3 +5,4 @@ namespace ParentsApp.Services.NotificationHandle {
 }
 namespace ParentsApp.Droid.Renderers { class TmpR{} }
 namespace ParentsApp.Platforms.Droid.Handlers { class TmpH{} }
+namespace ParentsApp.Droid { public class MainActivity : Android.App.Activity { public static MainActivity context; } public partial class Resource { public partial class Drawable { public const int ic_notifstatus_symbol = 0; } } }

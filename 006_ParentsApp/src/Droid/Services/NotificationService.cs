@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using System.Net;
 using Android.App;
 using Android.Content;
-using Android.Media;
 using Android.OS;
 using AndroidX.Core.App;
 using AndroidX.Core.Content;

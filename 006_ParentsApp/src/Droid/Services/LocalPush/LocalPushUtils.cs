@@ -79,7 +79,7 @@ namespace ParentsApp.Droid.Services.LocalPush
                                                             .AddTag(LocalPushUtils.CreateTagName(notifyId))
                                                             .Build() as OneTimeWorkRequest;
 
-            WorkManager.GetInstance(Application.Context).Enqueue(locationWorkRequest);
+            WorkManager.GetInstance(Android.App.Application.Context).Enqueue(locationWorkRequest);
         }
 
         /// <summary>
