@@ -27,8 +27,9 @@ namespace Firebase.Crashlytics
 
 		public void RecordException (Java.Lang.Throwable throwable)
 		{
+			var exception = throwable.InnerException ?? throwable;
 			lock (keys)
-				Log.Error ("FirebaseCrashlytics", $"Non-fatal exception recorded: {throwable.InnerException ?? throwable}\n"
+				Log.Error ("FirebaseCrashlytics", $"Non-fatal exception recorded: {exception.GetType ().FullName}: {exception.Message}\n"
 					+ string.Join ("\n", keys.Select (pair => $"  {pair.Key} = {pair.Value}")));
 		}
 	}
