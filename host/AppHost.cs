@@ -1,5 +1,6 @@
 using System.Diagnostics;
 using System.Reflection;
+using Android.Runtime;
 using Microsoft.Maui.Controls.Internals;
 using Microsoft.Maui.Dispatching;
 using ParentsApp.Models.Configs;
@@ -37,8 +38,6 @@ public sealed class AppHost
 
     public string ServerUrl { get; }
 
-    public MauiApp MauiApp { get; private set; }
-
     /// <summary>
     /// Lines the device showed outside the page (browser, toasts) since the last Render.
     /// </summary>
@@ -74,11 +73,14 @@ public sealed class AppHost
         {
             PointConfigAtServer(App.AppConfigs);
 
-            // Android creates the application object, then asks it for the MauiApp.
-            MauiApp = MauiProgram.CreateMauiApp();
+            // Android creates the application object and calls its OnCreate, which registers the
+            // Droid services and builds the MauiApp.
+            var android = new MainApplication(IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
+            android.OnCreate();
+            var services = MauiApplication.Current.Services;
 
-            var app = MauiApp.Services.GetRequiredService<IApplication>();
-            window = (Window)app.CreateWindow(new ActivationState(new MauiContext(MauiApp.Services)));
+            var app = MauiApplication.Current.Application;
+            window = (Window)app.CreateWindow(new ActivationState(new MauiContext(services)));
             screen = new Screen(window);
             ((Application)app).DescendantAdded += (s, e) => Screen.EnablePlatform(e.Element);
             ShowAlertsOnScreen();

@@ -32,6 +32,8 @@ public static class ApiServerApp
 
         VersionEndpoints.Map(app, store);
         GuardianEndpoints.Map(app.MapGroup("/common"), store);
+        AuthEndpoints.Map(app.MapGroup("/auth"), store);
+        FamilyKeyEndpoints.Map(app.MapGroup("/app"), store);
         return app;
     }
 }

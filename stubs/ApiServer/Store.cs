@@ -16,6 +16,7 @@ public partial class Store
         this.dataDir = dataDir;
         Version = Load("version.json");
         NoAuthToken = (string)Load("server.json")["no_auth_token"];
+        Members.AddRange(Load("members.json").AsArray().Select(m => m.AsObject()));
     }
 
     /// <summary>
