@@ -236,10 +236,10 @@ public sealed class Screen
                 text.AppendLine($"{indent}[{Add(_ => ((IButton)imageButton).Clicked())}] (image button) {Source(imageButton.Source)}");
                 return;
             case Entry entry:
-                text.AppendLine($"{indent}[{Add(v => SetText(entry, v))}] (entry) {entry.Placeholder}: \"{(entry.IsPassword ? new string('*', entry.Text?.Length ?? 0) : entry.Text)}\"");
+                text.AppendLine($"{indent}[{Add(v => SetText(entry, v))}] (entry{Id(entry)}) {entry.Placeholder}: \"{(entry.IsPassword ? new string('*', entry.Text?.Length ?? 0) : entry.Text)}\"");
                 return;
             case Editor editor:
-                text.AppendLine($"{indent}[{Add(v => SetText(editor, v))}] (editor) {editor.Placeholder}: \"{editor.Text}\"");
+                text.AppendLine($"{indent}[{Add(v => SetText(editor, v))}] (editor{Id(editor)}) {editor.Placeholder}: \"{editor.Text}\"");
                 return;
             case SearchBar search:
                 text.AppendLine($"{indent}[{Add(v => { search.Text = v ?? ""; search.OnSearchButtonPressed(); })}] (search) {search.Placeholder}: \"{search.Text}\"");
@@ -397,8 +397,10 @@ public sealed class Screen
             }
         }
         Collect(view);
-        return texts.Count > 0 ? texts[0] : view.AutomationId ?? view.GetType().Name;
+        return (texts.Count > 0 ? texts[0] : view.GetType().Name) + Id(view);
     }
+
+    private static string Id(Element element) => string.IsNullOrEmpty(element.AutomationId) ? "" : " " + element.AutomationId;
 
     private static void Click(Button button)
     {
