@@ -995,6 +995,10 @@ public class PrintItemsViewModel : ViewModelBase
         await InitializeViewAsync();
         CheckSearchResultView(currentviewType);
         CheckOpenDeleteView(navigationData);
+        if (navigationData is int notificationID)
+        {
+            await PushPrintItemDetailView(notificationID);
+        }
 
         await InitDefaultTagMaster();
         if (IsDeleteView == true)

@@ -200,9 +200,16 @@ public class NavigationService : INavigationService
         return Task.CompletedTask;
     }
 
+    /// <summary>
+    /// 印刷物一覧のタブを開き、通知の印刷物の詳細を開く。
+    /// </summary>
     public async Task NavigateToPrintDetail(string id, string session)
     {
         await NavigateToMainView(TabIndexEnum.Print);
+        if (ViewUtil.GetMainView(TabIndexEnum.Print)?.BindingContext is PrintItemsViewModel printItemsViewModel && int.TryParse(id, out var printId))
+        {
+            await printItemsViewModel.InitializeAsync(printId);
+        }
     }
 
     public async Task NavigateToCommunity(
