@@ -58,16 +58,10 @@ public static class ViewModelLocator
         bindable.SetValue(AutoWireViewModelProperty, value);
     }
 
-    static ViewModelLocator()
-    {
-        UpdateDependencies();
-    }
-
     /// <summary>
-    /// Builds the container anew: every service once for the whole app, a new view model each
-    /// time one is asked for.
+    /// Every service once for the whole app, a new view model each time one is asked for.
     /// </summary>
-    public static void UpdateDependencies()
+    static ViewModelLocator()
     {
         var services = new ServiceCollection();
 
@@ -104,10 +98,6 @@ public static class ViewModelLocator
         services.AddSingleton<IPhoneService, PhoneService>();
         services.AddSingleton<IShortMessageService, ShortMessageService>();
         services.AddSingleton<IOpinionsAndRequestsService, OpinionsAndRequestsService>();
-
-        // Their callers fetch these two from DependencyService.
-        DependencyService.Register<IReviewInvitationService, ReviewInvitationService>();
-        DependencyService.Register<IToplevelAlertService, ToplevelAlertService>();
         services.AddSingleton<IPrintInfoService, PrintInfoService>();
         services.AddSingleton<ITagMasterService, TagMasterService>();
 
@@ -119,6 +109,16 @@ public static class ViewModelLocator
         }
 
         container = services.BuildServiceProvider();
+        UpdateDependencies();
+    }
+
+    /// <summary>
+    /// Registers the services that their callers fetch from DependencyService, not from here.
+    /// </summary>
+    public static void UpdateDependencies()
+    {
+        DependencyService.Register<IReviewInvitationService, ReviewInvitationService>();
+        DependencyService.Register<IToplevelAlertService, ToplevelAlertService>();
     }
 
     public static T Resolve<T>() where T : class
