@@ -25,6 +25,15 @@ public partial class NewsView : ContentPage
     }
 
     /// <summary>
+    /// 表示のたびにお知らせを読み込む（詳細から戻ったときは読み込まない）
+    /// </summary>
+    protected override async void OnAppearing()
+    {
+        base.OnAppearing();
+        await viewModel.InitializeAsync(null);
+    }
+
+    /// <summary>
     /// 項目表示時の追加読み込み
     /// </summary>
     /// <param name="sender"></param>
