@@ -21,7 +21,7 @@ public sealed class Screen
         typeof(TapGestureRecognizer).GetMethod("SendTapped", BindingFlags.NonPublic | BindingFlags.Instance);
 
     private static readonly MethodInfo NotifyRowTapped =
-        typeof(ListView).GetMethod("NotifyRowTapped", BindingFlags.NonPublic | BindingFlags.Instance, [typeof(int), typeof(Cell)]);
+        typeof(ListView).GetMethod("NotifyRowTapped", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance, [typeof(int), typeof(Cell)]);
 
     private readonly Window window;
     private readonly List<Action<string>> actions = new();
@@ -226,7 +226,7 @@ public sealed class Screen
                 var labelText = label.FormattedText?.ToString() ?? label.Text;
                 if (!string.IsNullOrWhiteSpace(labelText))
                 {
-                    text.AppendLine(indent + labelText.Replace("\n", " "));
+                    text.AppendLine(indent + labelText.Replace("\n", " ") + (label.FontAttributes.HasFlag(FontAttributes.Bold) ? " (bold)" : ""));
                 }
                 return;
             case Button button:
