@@ -34,6 +34,7 @@ public static class ApiServerApp
         GuardianEndpoints.Map(app.MapGroup("/common"), store);
         AuthEndpoints.Map(app.MapGroup("/auth"), store);
         FamilyKeyEndpoints.Map(app.MapGroup("/app"), store);
+        NewsEndpoints.Map(app.MapGroup("/app"), store);
         return app;
     }
 }
