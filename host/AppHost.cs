@@ -1,5 +1,6 @@
 using System.Diagnostics;
 using System.Reflection;
+using System.Text.Json.Nodes;
 using Android.Runtime;
 using Microsoft.Maui.Controls.Internals;
 using Microsoft.Maui.Dispatching;
@@ -88,9 +89,61 @@ public sealed class AppHost
             ((IWindow)window).Created();
             ((IWindow)window).Activated();
             ((IWindow)window).Resumed();
+
+            // Then Android's launcher starts the app's launcher activity (MainActivity): created,
+            // started and resumed.
+            StartActivity(LauncherIntent());
         });
         WaitIdle();
     }
+
+    /// <summary>
+    /// The user taps a push notification: as for a notification Firebase shows, Android starts the
+    /// launcher activity with the payload's data (a JSON object of strings; an object value is
+    /// handed on as its JSON text) as the intent's extras.
+    /// </summary>
+    public void Push(string json)
+    {
+        var intent = LauncherIntent();
+        foreach (var (key, value) in JsonNode.Parse(json).AsObject())
+        {
+            intent.PutExtra(key, value is JsonValue text && text.TryGetValue<string>(out var s) ? s : value?.ToJsonString());
+        }
+        Ui.Invoke(() => StartActivity(intent));
+        WaitIdle();
+    }
+
+    /// <summary>
+    /// The user opens a link from another app: Android starts the activity whose intent filter
+    /// takes it, else the browser.
+    /// </summary>
+    public void Open(string url)
+    {
+        var intent = new Android.Content.Intent(Android.Content.Intent.ActionView, Android.Net.Uri.Parse(url)).AddCategory(Android.Content.Intent.CategoryBrowsable);
+        Ui.Invoke(() => StartActivity(intent));
+        WaitIdle();
+    }
+
+    /// <summary>
+    /// The user taps notification N ([notification N] lines) in the notification shade: its
+    /// content intent is sent.
+    /// </summary>
+    public void Notify(int id)
+    {
+        var shown = Android.App.NotificationManager.FromContext(Android.App.Application.Context).GetActiveNotifications().FirstOrDefault(n => n.Id == id);
+        if (shown?.Notification.ContentIntent == null)
+        {
+            Print($"[notification {id}] none");
+            return;
+        }
+        Ui.Invoke(() => shown.Notification.ContentIntent.Send());
+        WaitIdle();
+    }
+
+    private static Android.Content.Intent LauncherIntent() =>
+        new Android.Content.Intent(Android.Content.Intent.ActionMain).AddCategory(Android.Content.Intent.CategoryLauncher);
+
+    private static void StartActivity(Android.Content.Intent intent) => Android.App.Application.Context.StartActivity(intent);
 
     /// <summary>
     /// The page on top, printed as the device shows it.

@@ -2,7 +2,8 @@ using ParentsApp.Host;
 
 // The start: dotnet run --project host [--server http://127.0.0.1:5080] [--data <device data folder>]
 // Start the stub server first (README). Then the page on top is printed after each change, and
-// lines are read from standard input: tap N, type N text, back, quit.
+// lines are read from standard input: tap N, type N text, back, quit; push {extras} (a push
+// notification tapped), open URL (a link opened from another app), notify N (notification N tapped).
 var server = Option("--server") ?? "http://127.0.0.1:5080";
 var data = Option("--data") ?? Path.Combine(Path.GetTempPath(), "parentsapp-device");
 
@@ -30,8 +31,17 @@ while ((line = Console.ReadLine()) != null)
         case "back":
             host.Back();
             break;
+        case "push" when parts.Length >= 2:
+            host.Push(line.Trim()[4..]);
+            break;
+        case "open" when parts.Length >= 2:
+            host.Open(parts[1]);
+            break;
+        case "notify" when parts.Length >= 2 && int.TryParse(parts[1], out var notification):
+            host.Notify(notification);
+            break;
         default:
-            Console.WriteLine("commands: tap N | type N text | back | quit");
+            Console.WriteLine("commands: tap N | type N text | back | push {extras} | open URL | notify N | quit");
             Console.WriteLine(">");
             continue;
     }

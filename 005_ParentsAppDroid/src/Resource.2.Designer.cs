@@ -8,6 +8,10 @@ namespace ParentsApp.Droid {
 	/// </summary>
     public partial class Resource {
         public partial class Style {
+            
+            // aapt resource id: 0x7f030000
+            public const int MainTheme = 2130903040;
+            
             static Style() {
                 Android.Runtime.ResourceIdManager.UpdateIdValues();
             }

@@ -11,6 +11,12 @@ namespace ParentsApp.Droid {
 		static Resource() {
 			global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 		}
+		
+		public partial class Drawable {
+			
+			// aapt resource id: 0x7f020000
+			public const int ic_notifstatus_symbol = 2130837504;
+		}
 	}
 }
 #pragma warning restore 1591

@@ -182,7 +182,7 @@ namespace ParentsApp
 
             // Only links for this host are handled; any other host is dropped without navigation
             // or analytics.
-            if (uri.Host.Equals("parents-app.example", StringComparison.OrdinalIgnoreCase) && uri.Segments != null && uri.Query != null)
+            if (uri.Host.Equals("app-links.example", StringComparison.OrdinalIgnoreCase) && uri.Segments != null && uri.Query != null)
             {
                 // Navigation has to run on the main thread, and the link may arrive before the
                 // shell is ready.

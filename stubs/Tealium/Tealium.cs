@@ -41,4 +41,62 @@ namespace Tealium
     {
         ITealium GetExistingInstance(string account, string profile, Environment environment);
     }
+
+    public class TealiumConfig
+    {
+        public TealiumConfig(string account, string profile, Environment environment)
+        {
+            Account = account;
+            Profile = profile;
+            Environment = environment;
+        }
+
+        public string Account { get; }
+
+        public string Profile { get; }
+
+        public Environment Environment { get; }
+    }
+
+    /// <summary>
+    /// Makes one instance per account, profile and environment and finds it again.
+    /// </summary>
+    public class TealiumInstanceManager : ITealiumInstanceManager
+    {
+        private readonly Dictionary<(string, string, Environment), ITealium> instances = new();
+
+        public ITealium CreateInstance(TealiumConfig config)
+        {
+            lock (instances)
+            {
+                var key = (config.Account, config.Profile, config.Environment);
+                if (!instances.TryGetValue(key, out var instance))
+                {
+                    instances[key] = instance = new TealiumInstance();
+                }
+                return instance;
+            }
+        }
+
+        public ITealium GetExistingInstance(string account, string profile, Environment environment)
+        {
+            lock (instances)
+            {
+                return instances.TryGetValue((account, profile, environment), out var instance) ? instance : null;
+            }
+        }
+
+        private class TealiumInstance : ITealium
+        {
+            private readonly List<TealiumDispatch> dispatches = new();
+
+            public void Track(TealiumDispatch dispatch)
+            {
+                lock (dispatches)
+                {
+                    dispatches.Add(dispatch);
+                }
+            }
+        }
+    }
 }

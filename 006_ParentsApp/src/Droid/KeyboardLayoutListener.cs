@@ -4,6 +4,8 @@ using Android.Views;
 using AndroidX.Lifecycle;
 using CommunityToolkit.Mvvm.Messaging;
 using ParentsApp.Models.Messenger;
+using Rect = Android.Graphics.Rect;
+using View = Android.Views.View;
 
 namespace ParentsApp.Droid
 {

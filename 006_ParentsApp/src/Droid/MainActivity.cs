@@ -40,7 +40,6 @@ using Android.Runtime;
 using Firebase;
 using Firebase.Crashlytics;
 using static Microsoft.Maui.ApplicationModel.Permissions;
-using ParentsApp.Views.BetaTest;
 using ParentsApp.Services.AppEssential;
 using ParentsApp.Models;
 using CommunityToolkit.Mvvm.Messaging;

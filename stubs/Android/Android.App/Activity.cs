@@ -1,14 +1,29 @@
-// Stand-in for Mono.Android's Android.App.Activity: an Android activity. It receives the answer to
-// a permission request that names it.
+// Stand-in for Mono.Android's Android.App.Activity: an Android activity. This stand-in holds the
+// device's one task. An intent started through Context.StartActivity names its activity or is
+// resolved against the app's [Activity] and [IntentFilter] attributes; the activity on top pauses
+// and the new one is created, started and resumed. An intent for the activity on top whose launch
+// mode or flags say single top goes to that activity's OnNewIntent instead. An activity that
+// finishes is destroyed and the one under it resumes. It receives the answer to a permission
+// request that names it.
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Android.Content;
 using Android.Content.PM;
+using Android.OS;
 using Android.Runtime;
+using Android.Views;
 
 namespace Android.App
 {
 	[Register ("android/app/Activity", DoNotGenerateAcw = true)]
-	public class Activity : Android.Content.Context
+	public class Activity : ContextWrapper
 	{
+		static readonly List<Activity> task = new List<Activity> ();
+
+		Window? window;
+
 		public Activity ()
 		{
 		}
@@ -17,8 +32,167 @@ namespace Android.App
 		{
 		}
 
+		public virtual Intent? Intent { get; set; }
+
+		public Application? Application => Application.Context as Application;
+
+		public virtual Window Window => window ??= new Window.PhoneWindow (this);
+
+		public virtual ScreenOrientation RequestedOrientation { get; set; }
+
+		public bool IsFinishing { get; private set; }
+
+		internal string State { get; private set; } = "INITIALIZED";
+
 		public virtual void OnRequestPermissionsResult (int requestCode, string [] permissions, Permission [] grantResults)
 		{
+		}
+
+		public virtual void SetTheme (int resid)
+		{
+		}
+
+		public virtual View? FindViewById (int id)
+		{
+			return Window.FindViewById (id);
+		}
+
+		/// <summary>
+		/// The task goes behind the home screen: its top activity pauses and stops. Starting an
+		/// activity again brings the task back.
+		/// </summary>
+		public virtual bool MoveTaskToBack (bool nonRoot)
+		{
+			var top = task.LastOrDefault ();
+			if (top == null || top.State == "CREATED")
+				return false;
+			top.Pause ();
+			top.OnStop ();
+			top.State = "CREATED";
+			return true;
+		}
+
+		public virtual void Finish ()
+		{
+			IsFinishing = true;
+			if (State == "RESUMED" || State == "STARTED")
+				Remove (this);
+		}
+
+		public virtual void OnBackPressed ()
+		{
+			Finish ();
+		}
+
+		protected virtual void OnCreate (Bundle? savedInstanceState)
+		{
+		}
+
+		public virtual void OnCreate (Bundle? savedInstanceState, PersistableBundle? persistentState)
+		{
+			OnCreate (savedInstanceState);
+		}
+
+		protected virtual void OnStart ()
+		{
+		}
+
+		protected virtual void OnResume ()
+		{
+		}
+
+		protected virtual void OnPostResume ()
+		{
+		}
+
+		protected virtual void OnPause ()
+		{
+		}
+
+		protected virtual void OnStop ()
+		{
+		}
+
+		protected virtual void OnDestroy ()
+		{
+		}
+
+		protected virtual void OnNewIntent (Intent? intent)
+		{
+		}
+
+		/// <summary>
+		/// Starts the activity the intent names or resolves to, as Android's activity manager does;
+		/// false when no activity of the app takes the intent.
+		/// </summary>
+		internal static bool Start (Intent intent)
+		{
+			var type = intent.ActivityType ?? Resolve (intent);
+			if (type == null)
+				return false;
+			var top = task.LastOrDefault ();
+			if (top != null && top.State == "CREATED") {
+				top.OnStart ();
+				top.Resume ();
+			}
+			var launchMode = type.GetCustomAttribute<ActivityAttribute> ()?.LaunchMode;
+			if (top != null && top.GetType () == type && (launchMode == LaunchMode.SingleTop || (intent.Flags & ActivityFlags.SingleTop) != 0)) {
+				top.Pause ();
+				top.OnNewIntent (intent);
+				top.Resume ();
+				return true;
+			}
+			var activity = (Activity) Activator.CreateInstance (type)!;
+			activity.Intent = intent;
+			activity.AttachBaseContext (Application.Context);
+			top?.Pause ();
+			task.Add (activity);
+			activity.State = "CREATED";
+			activity.OnCreate (null);
+			if (activity.IsFinishing) {
+				Remove (activity);
+				return true;
+			}
+			activity.OnStart ();
+			activity.Resume ();
+			return true;
+		}
+
+		static Type? Resolve (Intent intent)
+		{
+			var activities = Application.Context.GetType ().Assembly.GetTypes ().Where (t => typeof (Activity).IsAssignableFrom (t));
+			if (intent.Action == Intent.ActionMain && intent.HasCategory (Intent.CategoryLauncher))
+				return activities.FirstOrDefault (t => t.GetCustomAttribute<ActivityAttribute> ()?.MainLauncher == true);
+			return activities.FirstOrDefault (t => t.GetCustomAttributes<IntentFilterAttribute> ().Any (filter => filter.Matches (intent)));
+		}
+
+		static void Remove (Activity activity)
+		{
+			var wasTop = task.LastOrDefault () == activity;
+			if (activity.State == "RESUMED")
+				activity.Pause ();
+			activity.OnStop ();
+			activity.OnDestroy ();
+			activity.State = "DESTROYED";
+			task.Remove (activity);
+			if (wasTop && task.LastOrDefault () is Activity under && under.State == "STARTED") {
+				under.Resume ();
+			}
+		}
+
+		void Resume ()
+		{
+			State = "RESUMED";
+			OnResume ();
+			OnPostResume ();
+		}
+
+		void Pause ()
+		{
+			if (State != "RESUMED")
+				return;
+			State = "STARTED";
+			OnPause ();
 		}
 	}
 }

@@ -1,6 +1,7 @@
 // Stand-in for Mono.Android's Android.Content.Context: an Android context. This stand-in is one
 // device: the system services, the permissions this app holds (none until RequestPermissions grants
-// them) and the activities it starts, which are printed to standard output as "[activity] intent".
+// them) and the activities it starts: the app's own go to its task (Activity), the others are printed
+// to standard output as "[activity] intent".
 using System;
 using System.Collections.Generic;
 using Android.App;
@@ -62,7 +63,17 @@ namespace Android.Content
 
 		public virtual void StartActivity (Intent intent)
 		{
-			Console.WriteLine ($"[activity] {intent}");
+			if (!Activity.Start (intent))
+				Console.WriteLine ($"[activity] {intent}");
+		}
+
+		/// <summary>
+		/// A context whose resources follow the configuration; this stand-in has no resources, so
+		/// it is a plain wrapper of this context.
+		/// </summary>
+		public virtual Context CreateConfigurationContext (Android.Content.Res.Configuration overrideConfiguration)
+		{
+			return new ContextWrapper (this);
 		}
 	}
 }

@@ -1,6 +1,7 @@
 // Stand-in for Mono.Android's Android.Content.Intent: an Android intent, with its action, data URI,
-// target activity, flags and extras (kept in a Bundle). ToString prints it as Android does.
+// categories, target activity, flags and extras (kept in a Bundle). ToString prints it as Android does.
 using System;
+using System.Collections.Generic;
 using System.Text;
 using Android.OS;
 using Android.Runtime;
@@ -11,9 +12,15 @@ namespace Android.Content
 	public class Intent : Java.Lang.Object
 	{
 		public const string ActionDial = "android.intent.action.DIAL";
+		public const string ActionMain = "android.intent.action.MAIN";
+		public const string ActionView = "android.intent.action.VIEW";
+		public const string CategoryBrowsable = "android.intent.category.BROWSABLE";
+		public const string CategoryDefault = "android.intent.category.DEFAULT";
+		public const string CategoryLauncher = "android.intent.category.LAUNCHER";
 
 		Type? activity_type;
 		ActivityFlags flags;
+		readonly List<string> categories = new List<string> ();
 
 		public Intent (string? action)
 		{
@@ -30,15 +37,56 @@ namespace Android.Content
 			activity_type = type;
 		}
 
+		public Intent (Context packageContext, Java.Lang.Class cls)
+		{
+			activity_type = cls.ManagedType;
+		}
+
 		protected Intent (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{
 		}
 
 		public string? Action { get; set; }
 
-		public Android.Net.Uri? Data { get; }
+		public Android.Net.Uri? Data { get; private set; }
+
+		public string? DataString => Data?.ToString ();
+
+		public ActivityFlags Flags => flags;
+
+		public ICollection<string> Categories => categories;
+
+		internal Type? ActivityType => activity_type;
 
 		public Bundle? Extras { get; private set; }
+
+		public Intent SetAction (string? action)
+		{
+			Action = action;
+			return this;
+		}
+
+		public Intent SetData (Android.Net.Uri? data)
+		{
+			Data = data;
+			return this;
+		}
+
+		public Intent AddCategory (string category)
+		{
+			categories.Add (category);
+			return this;
+		}
+
+		public bool HasCategory (string category)
+		{
+			return categories.Contains (category);
+		}
+
+		public string? GetStringExtra (string name)
+		{
+			return Extras?.GetString (name);
+		}
 
 		public Intent PutExtra (string name, string? value)
 		{
@@ -68,6 +116,8 @@ namespace Android.Content
 			var text = new StringBuilder ("Intent {");
 			if (Action != null)
 				text.Append (" act=").Append (Action);
+			if (categories.Count > 0)
+				text.Append (" cat=[").Append (string.Join (",", categories)).Append (']');
 			if (Data != null)
 				text.Append (" dat=").Append (Data);
 			if (flags != 0)

@@ -8,8 +8,15 @@ namespace Firebase.Analytics
 	[Register ("com/google/firebase/analytics/FirebaseAnalytics", DoNotGenerateAcw = true)]
 	public sealed class FirebaseAnalytics : Java.Lang.Object
 	{
+		static readonly FirebaseAnalytics instance = new FirebaseAnalytics ();
+
 		FirebaseAnalytics ()
 		{
+		}
+
+		public static FirebaseAnalytics GetInstance (Android.Content.Context context)
+		{
+			return instance;
 		}
 
 		public void LogEvent (string name, Bundle? parameters)
