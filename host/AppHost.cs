@@ -99,18 +99,25 @@ public sealed class AppHost
 
     /// <summary>
     /// The user taps a push notification: as for a notification Firebase shows, Android starts the
-    /// launcher activity with the payload's data (a JSON object of strings; an object value is
-    /// handed on as its JSON text) as the intent's extras.
+    /// launcher activity with the payload's data as the intent's extras (a JSON object: a number
+    /// is an int extra, an object is handed on as its JSON text).
     /// </summary>
     public void Push(string json)
     {
         var intent = LauncherIntent();
         foreach (var (key, value) in JsonNode.Parse(json).AsObject())
         {
-            intent.PutExtra(key, value is JsonValue text && text.TryGetValue<string>(out var s) ? s : value?.ToJsonString());
+            if (value is JsonValue number && number.TryGetValue<int>(out var n))
+            {
+                intent.PutExtra(key, n);
+            }
+            else
+            {
+                intent.PutExtra(key, value is JsonValue text && text.TryGetValue<string>(out var s) ? s : value?.ToJsonString());
+            }
         }
         Ui.Invoke(() => StartActivity(intent));
-        WaitIdle();
+        WaitIdle(LinkQuietMilliseconds);
     }
 
     /// <summary>
@@ -121,7 +128,7 @@ public sealed class AppHost
     {
         var intent = new Android.Content.Intent(Android.Content.Intent.ActionView, Android.Net.Uri.Parse(url)).AddCategory(Android.Content.Intent.CategoryBrowsable);
         Ui.Invoke(() => StartActivity(intent));
-        WaitIdle();
+        WaitIdle(LinkQuietMilliseconds);
     }
 
     /// <summary>
@@ -137,8 +144,14 @@ public sealed class AppHost
             return;
         }
         Ui.Invoke(() => shown.Notification.ContentIntent.Send());
-        WaitIdle();
+        WaitIdle(LinkQuietMilliseconds);
     }
+
+    /// <summary>
+    /// A link or a notification is handled behind a loading popup that stays at least a second:
+    /// the app has settled when nothing ran for longer than that.
+    /// </summary>
+    private const int LinkQuietMilliseconds = 1500;
 
     private static Android.Content.Intent LauncherIntent() =>
         new Android.Content.Intent(Android.Content.Intent.ActionMain).AddCategory(Android.Content.Intent.CategoryLauncher);

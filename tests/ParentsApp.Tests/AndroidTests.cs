@@ -1,0 +1,74 @@
+namespace ParentsApp.Tests;
+
+/// <summary>
+/// Job 41: push notifications and app links reach the app through MainActivity as Android hands
+/// them on (host commands push, notify and open), and the notification-handle and deep-link
+/// services open what they name.
+/// </summary>
+public class AndroidTests
+{
+    [Fact]
+    public void ANewsPushOpensTheNewsDetail()
+    {
+        using var device = Flows.StartSignedIn();
+
+        device.Send("""push {"to":{"page":"NewsDetail","navigationData":{"id":"1001","learning":["02"],"grade":["3"],"formerMemberKubun":"0"}},"body":"お知らせ"}""");
+        if (device.Page.StartsWith("== alert"))
+        {
+            // The news part's server may not know the article: its error covers the detail.
+            device.Tap("OK");
+        }
+
+        Assert.StartsWith("== NewsDetailView", device.Page);
+    }
+
+    [Fact]
+    public void ALearningPushOpensItsPageForTheChildItNames()
+    {
+        using var device = Flows.StartSignedIn();
+        var child = device.Store.Accounts.Values.Single().Children[0].ChildrenSeqNumber;
+
+        device.Send($$$"""push {"to":{"page":"Learning","navigationData":{"id":"S0001","url":"http://localhost:5080/pages/learning.html","windowType":"0","childrenSeqNumber":"{{{child}}}"}},"body":"学習"}""");
+
+        Assert.StartsWith("== CustomWebView", device.Page);
+        Assert.Contains("/pages/learning.html", device.Screen);
+    }
+
+    [Fact]
+    public void APrintReminderOpensThePrintTab()
+    {
+        using var device = Flows.StartSignedIn();
+
+        device.Send("""push {"ParamNotificationType":"PrintManager","ParamNotificationId":7}""");
+
+        Assert.Contains("[2] プリント*", device.Screen);
+    }
+
+    [Fact]
+    public void APushWithoutAKnownPageLeavesTheAppWhereItIs()
+    {
+        using var device = Flows.StartSignedIn();
+        device.Tap(4);
+        var before = device.Screen;
+
+        device.Send("""push {"to":{"page":"Unknown","navigationData":{"id":"1"}},"body":"?"}""");
+        Assert.Equal(before, device.Screen);
+        device.Send("""push {"body":"no payload"}""");
+        Assert.Equal(before, device.Screen);
+    }
+
+    [Fact]
+    public void AppLinksOpenTheAccountScreensAndTheCampaignCodeEntry()
+    {
+        using var device = Flows.StartSignedIn();
+
+        device.Send("open https://app-links.example/app/?to=setting_account");
+        Assert.Contains("[4] マイページ*", device.Screen);
+
+        device.Send("open https://app-links.example/app/?to=campaigncode_entry");
+        Assert.StartsWith("== EntryCampaignCodeView", device.Page);
+
+        device.Send("open https://app-links.example/app/?to=push_status");
+        Assert.StartsWith("== AccountNotificationView", device.Page);
+    }
+}
