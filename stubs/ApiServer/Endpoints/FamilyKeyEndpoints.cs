@@ -36,7 +36,7 @@ public static class FamilyKeyEndpoints
                         styleCode = c.StyleCode,
                         productLineCode = c.ProductLineCode,
                         linkOrder = (i + 1).ToString(),
-                        commonLoyalCustomerNumber = c.CustomerNumber,
+                        commonLoyalCustomerNumber = c.CustomerNumber ?? "",
                         childrenRegistrationKubun = c.RegistrationKubun,
                         formerMemberFlag = c.FormerMemberFlag,
                         applicationKubun = account.ApplicationKubun
@@ -68,7 +68,7 @@ public static class FamilyKeyEndpoints
                         productLineCode = c.ProductLineCode,
                         targetGradeCode = c.TargetGradeCode,
                         styleCode = c.StyleCode,
-                        commonLoyalCustomerNumber = c.CustomerNumber,
+                        commonLoyalCustomerNumber = c.CustomerNumber ?? "",
                         childrenRegistrationKubun = c.RegistrationKubun
                     })
                 });
