@@ -17,7 +17,7 @@ public static class NotificationUtil
     public static async Task<string[]> CreatePushTags(FamilyKeyInfoResponseDataModel familyKeyInfo = null)
     {
         var familyKeyService = ViewModelLocator.Resolve<IFamilyKeyService>();
-        return await familyKeyService.SubscribeTags(familyKeyInfo ?? await familyKeyService.PopFamilyKeyInfoAsync());
+        return await familyKeyService.SubscribeTags(familyKeyInfo ?? await AccountUtil.PopFamilyKeyInfoAsync());
     }
 
     /// <summary>

@@ -223,7 +223,12 @@ public class AccountSettingViewModel : TappableViewModel
         var children = familyKeyInfo?.Children ?? new();
 
         ChildData = new ObservableCollection<DeliveryInfoChildData>(children.Select((child, index) =>
-            new DeliveryInfoChildData(child, index) { ParentSerial = familyKeyInfo.ParentSerial }));
+            new DeliveryInfoChildData(child, index)
+            {
+                ParentSerial = familyKeyInfo.ParentSerial,
+                SchoolYear = (Models.Types.SchoolYearType.Find(child.SchoolYear) ?? Models.Types.SchoolYearType.NotSelect).Name,
+                StyleCode = (Models.Types.StyleType.Find(child.StyleCode) ?? Models.Types.StyleType.NotSelected).Name
+            }));
         IsAddChildEnabled = children.Count < Const.MAX_CHILDREN_REGISTRATION_NUMBER;
         ProfileName = familyKeyInfo?.ProfileName;
         IsInputDeliveryInfo = Helper.IsInputDeliveryInfo(familyKeyInfo?.Interests, familyKeyInfo?.PrefCode);
