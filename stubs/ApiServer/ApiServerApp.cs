@@ -35,6 +35,8 @@ public static class ApiServerApp
         AuthEndpoints.Map(app.MapGroup("/auth"), store);
         FamilyKeyEndpoints.Map(app.MapGroup("/app"), store);
         NewsEndpoints.Map(app.MapGroup("/app"), store);
+        ChildrenEndpoints.Map(app.MapGroup("/app"), store);
+        ChildrenEndpoints.MapCommon(app.MapGroup("/common"), store);
         return app;
     }
 }
