@@ -1,11 +1,13 @@
 using CommunityToolkit.Mvvm.Messaging;
 using ParentsApp.Common;
 using ParentsApp.Models.Messenger;
+using ParentsApp.ViewModels.Base;
 
 namespace ParentsApp.Views;
 
 /// <summary>
 /// The tabs: Home, Print, News and Account. ChangeTabMessage selects a tab by TabIndexEnum value.
+/// The tab on top initializes its view model when it is selected and each time the tabs appear.
 /// </summary>
 public partial class MainView : TabbedPage
 {
@@ -32,6 +34,23 @@ public partial class MainView : TabbedPage
             TabIndexEnum.Account => AccountSettingView,
             _ => null
         };
+    }
+
+    protected override void OnCurrentPageChanged()
+    {
+        base.OnCurrentPageChanged();
+        InitializeCurrentTab();
+    }
+
+    protected override void OnAppearing()
+    {
+        base.OnAppearing();
+        InitializeCurrentTab();
+    }
+
+    private void InitializeCurrentTab()
+    {
+        _ = (CurrentPage?.BindingContext as ViewModelBase)?.InitializeAsync(null);
     }
 
     public void SelectTab(TabIndexEnum tabIndex)

@@ -70,16 +70,4 @@ namespace ParentsApp.Models.Child
         [JsonIgnore]
         public int ColorId { get; set; }
     }
-
-    /// <summary>
-    /// Model for child information acquisition request to "Obtain interests and matching child information"(CS011)
-    /// </summary>
-    public partial class ChildRequestModel
-    {
-        /// <summary>
-        /// Target grade code
-        /// </summary>
-        [JsonProperty("targetGradeCode")]
-        public string TargetGradeCode { get; set; }
-    }
 }
