@@ -1,6 +1,8 @@
 using System.Diagnostics;
 using System.Reflection;
 using Android.Runtime;
+using Microsoft.Maui.Animations;
+using Microsoft.Maui.Handlers;
 using Microsoft.Maui.Controls.Internals;
 using Microsoft.Maui.Dispatching;
 using ParentsApp.Models.Configs;
@@ -80,9 +82,14 @@ public sealed class AppHost
             var services = MauiApplication.Current.Services;
 
             var app = MauiApplication.Current.Application;
+            GiveAnimations((Application)app, services);
             window = (Window)app.CreateWindow(new ActivationState(new MauiContext(services)));
             screen = new Screen(window);
-            ((Application)app).DescendantAdded += (s, e) => Screen.EnablePlatform(e.Element);
+            ((Application)app).DescendantAdded += (s, e) =>
+            {
+                Screen.EnablePlatform(e.Element);
+                FinishScrollRequests(e.Element);
+            };
             ShowAlertsOnScreen();
 
             ((IWindow)window).Created();
@@ -90,6 +97,66 @@ public sealed class AppHost
             ((IWindow)window).Resumed();
         });
         WaitIdle();
+    }
+
+    /// <summary>
+    /// The app's animations (TranslateTo, FadeTo...) find their animation manager through the
+    /// handler of an element or of its ancestors: the application gets a handler whose context has
+    /// one, ticking on the main thread.
+    /// </summary>
+    private void GiveAnimations(Application app, IServiceProvider services)
+    {
+        var handler = new ApplicationElementHandler();
+        handler.SetMauiContext(new MauiContext(new AnimationServices(services, new AnimationManager(new MainThreadTicker(Ui)))));
+        ((IElement)app).Handler = handler;
+    }
+
+    private sealed class ApplicationElementHandler() : ElementHandler<IApplication, object>(new PropertyMapper<IApplication>())
+    {
+        protected override object CreatePlatformElement() => new object();
+    }
+
+    private sealed class AnimationServices(IServiceProvider services, IAnimationManager animations) : IServiceProvider
+    {
+        public object GetService(Type serviceType) => serviceType == typeof(IAnimationManager) ? animations : services.GetService(serviceType);
+    }
+
+    /// <summary>
+    /// The display's frame clock: fires on the main thread while animations run.
+    /// </summary>
+    private sealed class MainThreadTicker(IDispatcher dispatcher) : ITicker
+    {
+        private IDispatcherTimer timer;
+
+        public bool IsRunning => timer?.IsRunning == true;
+        public bool SystemEnabled => true;
+        public int MaxFps { get; set; } = 60;
+        public Action Fire { get; set; }
+
+        public void Start()
+        {
+            if (timer == null)
+            {
+                timer = dispatcher.CreateTimer();
+                timer.Tick += (s, e) => Fire?.Invoke();
+            }
+            timer.Interval = TimeSpan.FromMilliseconds(1000.0 / MaxFps);
+            timer.Start();
+        }
+
+        public void Stop() => timer?.Stop();
+    }
+
+    /// <summary>
+    /// A scroll view's ScrollToAsync waits until the platform view has scrolled; nothing is laid
+    /// out here to scroll, so each request finishes at once where the view is.
+    /// </summary>
+    private static void FinishScrollRequests(Element element)
+    {
+        if (element is IScrollViewController scroll)
+        {
+            scroll.ScrollToRequested += (s, e) => scroll.SendScrollFinished();
+        }
     }
 
     /// <summary>

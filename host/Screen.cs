@@ -21,7 +21,7 @@ public sealed class Screen
         typeof(TapGestureRecognizer).GetMethod("SendTapped", BindingFlags.NonPublic | BindingFlags.Instance);
 
     private static readonly MethodInfo NotifyRowTapped =
-        typeof(ListView).GetMethod("NotifyRowTapped", BindingFlags.NonPublic | BindingFlags.Instance, [typeof(int), typeof(Cell)]);
+        typeof(ListView).GetMethod("NotifyRowTapped", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance, [typeof(int), typeof(Cell)]);
 
     private readonly Window window;
     private readonly List<Action<string>> actions = new();
@@ -364,6 +364,14 @@ public sealed class Screen
     /// </summary>
     private static Action Tappable(View view)
     {
+        // The app's tappable controls get the platform's click through OnTap.
+        switch (view)
+        {
+            case ParentsApp.Controls.TapContentView tapContent:
+                return tapContent.OnTap;
+            case ParentsApp.Controls.TapBorder tapBorder:
+                return tapBorder.OnTap;
+        }
         var taps = view.GestureRecognizers.OfType<TapGestureRecognizer>().Where(t => t.NumberOfTapsRequired <= 1).ToList();
         if (taps.Count == 0)
         {
@@ -381,6 +389,7 @@ public sealed class Screen
     private static string Summary(View view)
     {
         var texts = new List<string>();
+        var images = new List<string>();
         void Collect(Element element)
         {
             if (element is VisualElement visual && !visual.IsVisible)
@@ -391,13 +400,18 @@ public sealed class Screen
             {
                 texts.Add((label.FormattedText?.ToString() ?? label.Text).Replace("\n", " "));
             }
+            if (element is Image image && Source(image.Source) is { Length: > 0 } source)
+            {
+                images.Add(source);
+            }
             foreach (var child in Children(element))
             {
                 Collect(child);
             }
         }
         Collect(view);
-        return (texts.Count > 0 ? texts[0] : view.GetType().Name) + Id(view);
+        // An area without text shows its picture.
+        return (texts.Count > 0 ? texts[0] : images.Count > 0 ? images[0] : view.GetType().Name) + Id(view);
     }
 
     private static string Id(Element element) => string.IsNullOrEmpty(element.AutomationId) ? "" : " " + element.AutomationId;
