@@ -34,6 +34,8 @@ public static class ApiServerApp
         GuardianEndpoints.Map(app.MapGroup("/common"), store);
         AuthEndpoints.Map(app.MapGroup("/auth"), store);
         FamilyKeyEndpoints.Map(app.MapGroup("/app"), store);
+        HomeEndpoints.Map(app.MapGroup("/app"), store);
+        HomeEndpoints.MapContents(app.MapGroup("/contents"), store);
         return app;
     }
 }
