@@ -360,7 +360,8 @@ public sealed class Screen
     }
 
     /// <summary>
-    /// What a tap on a view does: its tap gestures' Tapped events and commands.
+    /// What a tap on a view does: its tap gestures' Tapped events and commands, or the click of
+    /// the app's own tap controls.
     /// </summary>
     private static Action Tappable(View view)
     {

@@ -246,8 +246,8 @@ public static class HomeEndpoints
             var category = (string)body?["category"];
             int.TryParse((string)body?["scrollCount"], out var scrollCount);
             var matches = store.HomeFeeds["questions"].AsArray()
-                .Where(q => (grades.Count == 0 || grades.Contains((string)q["grade"]))
-                    && (prefectures.Count == 0 || prefectures.Contains((string)q["pref"]))
+                .Where(q => (grades.Count == 0 || grades.Contains((string)q["gradeCode"]))
+                    && (prefectures.Count == 0 || prefectures.Contains((string)q["prefCode"]))
                     && (string.IsNullOrEmpty(category) || category == "00" || category == (string)q["questionCtg"])
                     && keywords.All(k => ((string)q["questionText"]).Contains(k)));
             // sort "1": latest first; otherwise most replies first.
@@ -258,7 +258,7 @@ public static class HomeEndpoints
             return Envelope.Ok(new
             {
                 count = list.Count,
-                questionList = list.Skip(scrollCount * QuestionPageSize).Take(QuestionPageSize).Select(q => q.DeepClone())
+                questionList = list.Skip(scrollCount * QuestionPageSize).Take(QuestionPageSize).Select(q => Output(request, q, "prefCode", "gradeCode"))
             });
         });
     }
