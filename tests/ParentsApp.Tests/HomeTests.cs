@@ -1,0 +1,167 @@
+namespace ParentsApp.Tests;
+
+/// <summary>
+/// Jobs 7 to 11: the home dashboard, its feeds, the shortcut and all-services menus, the child's
+/// password before members' pages, and favorite articles.
+/// </summary>
+public class HomeTests
+{
+    private const string ProtectedArticle = "【会員限定】今月のチャレンジ";
+
+    private static Device StartSignedIn(Action<ApiServer.Store> setup = null)
+    {
+        return Flows.StartSignedIn(store =>
+        {
+            store.AccountByPhone(Flows.Phone).Email = "parent@example.com";
+            setup?.Invoke(store);
+        });
+    }
+
+    [Fact]
+    public void SignedInParentSeesTheDashboardAndSwitchingTheChildChangesTheFeeds()
+    {
+        using var device = StartSignedIn(store => store.AccountByPhone(Flows.Phone).Children.Add(new ApiServer.Child
+        {
+            AplChildrenSeqNumber = "2", ChildrenSeqNumber = store.NewChildNumber(), NickName = "たろう", TargetGradeCode = "8", StyleCode = "05", ProductLineCode = "03"
+        }));
+        Assert.Contains("はな Home_ChildSelect", device.Screen);
+        Assert.Contains("banners/b0101.png", device.Screen);
+        Assert.Contains("システムメンテナンスを行います", device.Screen);
+        Assert.Contains("読書好きな子に育つ", device.Screen);
+
+        device.Tap("Home_ChildSelect");
+        device.TapItem("たろう");
+
+        Assert.Contains("たろう Home_ChildSelect", device.Screen);
+        Assert.Contains("定期テスト対策講座のお知らせ", device.Screen);
+        Assert.Contains("中学生の定期テスト 2週間前からの計画", device.Screen);
+        Assert.DoesNotContain("読書好きな子に育つ", device.Screen);
+    }
+
+    [Fact]
+    public void GuestSeesTheFourFeedsOfTheGradeAndAnItemOpensItsArticle()
+    {
+        using var device = Flows.StartGuest("中学生", "中学2年生");
+        Assert.Contains("お子さま１ Home_ChildSelect", device.Screen);
+        Assert.Contains("banners/b0201.png", device.Screen);
+        Assert.Contains("定期テスト対策講座のお知らせ", device.Screen);
+        Assert.Contains("中学生の定期テスト 2週間前からの計画", device.Screen);
+
+        device.Tap("教育情報");
+        Assert.Contains("反抗期の子どもとの会話", device.Screen);
+        device.Tap("掲示板");
+        Assert.Contains("中学2年生から塾に通わせるべきか", device.Screen);
+        Assert.DoesNotContain("九九をすぐ忘れて", device.Screen);
+        device.Tap("キャンペーン");
+        Assert.Contains("高校入試説明会 オンライン開催", device.Screen);
+        Assert.DoesNotContain("読書感想文キャンペーン", device.Screen);
+
+        device.TapItem("高校入試説明会 オンライン開催");
+
+        Assert.StartsWith("== CustomWebView", device.Page);
+        Assert.Matches(@"\(web\) http://127\.0\.0\.1:\d+/contents/campaigns/C2001\.html\?", device.Screen);
+    }
+
+    [Fact]
+    public void AShortcutAndTheAllServicesMenuOpenTheirPages()
+    {
+        using var device = StartSignedIn();
+
+        device.Tap("まなびQ&A");
+        Assert.Contains("/pages/menu/qa.html?gnn=3&transit=app", device.Screen);
+
+        device.Back();
+        device.Tap("全メニュー");
+        Assert.StartsWith("== HomeAllMenuView", device.Page);
+        device.Tap("ママ・パパリアルアンケート");
+
+        Assert.StartsWith("== CustomWebView", device.Page);
+        Assert.Contains("/pages/menu/survey.html?transit=app", device.Screen);
+    }
+
+    [Fact]
+    public void AMembersArticleOpensOnlyWithTheChildsRightPassword()
+    {
+        using var device = StartSignedIn(Flows.LinkFirstChild);
+        device.TapItem(ProtectedArticle);
+        Assert.StartsWith("== HomePasswordCheckModalView", device.Page);
+
+        device.Type("(entry) パスワード", "member99");
+        device.Tap("> 確認");
+        Assert.StartsWith("== alert: ログインできませんでした", device.Page);
+        device.Tap("OK");
+        Assert.StartsWith("== HomePasswordCheckModalView", device.Page);
+
+        device.Type("(entry) パスワード", "member01");
+        device.Tap("> 確認");
+
+        Assert.StartsWith("== CustomWebView", device.Page);
+        Assert.Matches(@"\(web\) .*/auth/appsso/sso\?onetimeid=.*Z1001\.html", device.Screen);
+    }
+
+    [Fact]
+    public void AFavoriteAddedFromAnArticleShowsInMyArticlesAndCanBeRemoved()
+    {
+        using var device = StartSignedIn();
+        var favorites = device.Store.FavoritesOf(device.Store.AccountByPhone(Flows.Phone));
+        device.TapItem("読書好きな子に育つ");
+        device.Tap("webview_favorite_off.png");
+        Assert.Contains("[toast] My記事にお気に入り登録しました", device.Screen);
+        Assert.Equal(["A1001"], favorites.Keys);
+
+        device.Back();
+        device.Tap("My記事");
+        Assert.Contains("お気に入り（1）", device.Screen);
+        device.Tap("my_comment_trash.png");
+        device.Tap("削除");
+
+        Assert.Contains("お気に入り（0）", device.Screen);
+        Assert.Empty(favorites);
+    }
+
+    [Fact]
+    public void TheCourseShortcutOfALinkedMemberOpensTheCourseModalAfterTheChildsPassword()
+    {
+        using var device = StartSignedIn(Flows.LinkFirstChild);
+        device.Tap("コース登録");
+        Assert.StartsWith("== HomePasswordCheckModalView", device.Page);
+
+        device.Type("(entry) パスワード", "member01");
+        device.Tap("> 確認");
+
+        Assert.StartsWith("== CourseRegistrationView", device.Page);
+        Assert.Contains("登録・変更", device.Screen);
+    }
+
+    [Fact]
+    public void ClosingThePasswordPopupOpensTheMembersArticleWithoutSignOn()
+    {
+        using var device = StartSignedIn(Flows.LinkFirstChild);
+        device.TapItem(ProtectedArticle);
+
+        device.Tap("header_close.png");
+
+        Assert.StartsWith("== CustomWebView", device.Page);
+        Assert.Contains("zemi%2FZ1001.html", device.Screen);
+        Assert.DoesNotContain(device.Store.Sessions.Values, s => s.MemberNumber != null);
+    }
+
+    [Fact]
+    public void TheHundredAndFirstFavoriteIsRefused()
+    {
+        using var device = StartSignedIn(store =>
+        {
+            var account = store.AccountByPhone(Flows.Phone);
+            for (var i = 0; i < ApiServer.Store.FavoriteLimit; i++)
+            {
+                store.FavoritesOf(account)[$"X{i}"] = "20250101000000";
+            }
+        });
+        device.TapItem("読書好きな子に育つ");
+
+        device.Tap("webview_favorite_off.png");
+
+        Assert.StartsWith("== alert: お気に入り記事数が", device.Page);
+        Assert.DoesNotContain("A1001", device.Store.FavoritesOf(device.Store.AccountByPhone(Flows.Phone)).Keys);
+    }
+}
