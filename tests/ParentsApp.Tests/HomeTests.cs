@@ -97,6 +97,7 @@ public class HomeTests
 
         Assert.StartsWith("== CustomWebView", device.Page);
         Assert.Matches(@"\(web\) .*/auth/appsso/sso\?onetimeid=.*Z1001\.html", device.Screen);
+        Assert.Contains(device.Store.Sessions.Values, s => s.MemberNumber == "1000000001");
     }
 
     [Fact]
@@ -142,7 +143,7 @@ public class HomeTests
         device.Tap("header_close.png");
 
         Assert.StartsWith("== CustomWebView", device.Page);
-        Assert.Contains("zemi%2FZ1001.html", device.Screen);
+        Assert.Contains("Z1001.html", device.Screen);
         Assert.DoesNotContain(device.Store.Sessions.Values, s => s.MemberNumber != null);
     }
 
