@@ -360,10 +360,19 @@ public sealed class Screen
     }
 
     /// <summary>
-    /// What a tap on a view does: its tap gestures' Tapped events and commands.
+    /// What a tap on a view does: its tap gestures' Tapped events and commands, or the click of
+    /// the app's own tap controls.
     /// </summary>
     private static Action Tappable(View view)
     {
+        // The app's tappable controls get the platform's click through OnTap.
+        switch (view)
+        {
+            case ParentsApp.Controls.TapContentView tapContent:
+                return tapContent.OnTap;
+            case ParentsApp.Controls.TapBorder tapBorder:
+                return tapBorder.OnTap;
+        }
         var taps = view.GestureRecognizers.OfType<TapGestureRecognizer>().Where(t => t.NumberOfTapsRequired <= 1).ToList();
         if (taps.Count == 0)
         {
@@ -381,6 +390,7 @@ public sealed class Screen
     private static string Summary(View view)
     {
         var texts = new List<string>();
+        var images = new List<string>();
         void Collect(Element element)
         {
             if (element is VisualElement visual && !visual.IsVisible)
@@ -391,13 +401,18 @@ public sealed class Screen
             {
                 texts.Add((label.FormattedText?.ToString() ?? label.Text).Replace("\n", " "));
             }
+            if (element is Image image && Source(image.Source) is { Length: > 0 } source)
+            {
+                images.Add(source);
+            }
             foreach (var child in Children(element))
             {
                 Collect(child);
             }
         }
         Collect(view);
-        return (texts.Count > 0 ? texts[0] : view.GetType().Name) + Id(view);
+        // An area without text shows its picture.
+        return (texts.Count > 0 ? texts[0] : images.Count > 0 ? images[0] : view.GetType().Name) + Id(view);
     }
 
     private static string Id(Element element) => string.IsNullOrEmpty(element.AutomationId) ? "" : " " + element.AutomationId;

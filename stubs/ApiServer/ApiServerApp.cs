@@ -37,6 +37,8 @@ public static class ApiServerApp
         NewsEndpoints.Map(app.MapGroup("/app"), store);
         ChildrenEndpoints.Map(app.MapGroup("/app"), store);
         ChildrenEndpoints.MapCommon(app.MapGroup("/common"), store);
+        HomeEndpoints.Map(app.MapGroup("/app"), store);
+        HomeEndpoints.MapContents(app.MapGroup("/contents"), store);
         return app;
     }
 }

@@ -32,7 +32,7 @@ public static partial class Flows
     /// Taps the list item whose texts hold the text (an item's number stands on the line above its
     /// texts).
     /// </summary>
-    public static string TapItem(this Device device, string text)
+    public static string TapListItem(this Device device, string text)
     {
         var lines = device.Screen.Split('\n');
         var item = lines.Take(Array.FindIndex(lines, l => l.Contains(text))).Last(l => l.Contains("- item"));

@@ -24,7 +24,7 @@ public class NewsTests
         Assert.DoesNotContain(Campaign, device.Screen);
 
         device.Tap("はな");
-        device.TapItem(Campaign);
+        device.TapListItem(Campaign);
         Assert.StartsWith("== NewsDetailView", device.Page);
         Assert.Contains(Campaign, device.Screen);
 
@@ -37,7 +37,7 @@ public class NewsTests
     {
         using var device = Flows.StartSignedIn();
         device.TapTab("お知らせ");
-        device.TapItem(Campaign);
+        device.TapListItem(Campaign);
         device.Back();
 
         device.TapTab("ホーム");
@@ -56,7 +56,7 @@ public class NewsTests
         Assert.Contains(Campaign + " (bold)", device.Screen);
         Assert.DoesNotContain("チャレンジ 1月号教材", device.Screen);
 
-        device.TapItem(Campaign);
+        device.TapListItem(Campaign);
         device.Back();
         device.TapTab("ホーム");
         device.TapTab("お知らせ");
