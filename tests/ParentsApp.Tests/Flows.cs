@@ -9,7 +9,7 @@ public static partial class Flows
     public const string Password = "abcd1234";
 
     /// <summary>
-    /// A registered parent with one child (小学3年生, チャレンジ), signed in from the start screen
+    /// A registered parent (with an e-mail address) with one child (小学3年生, チャレンジ), signed in from the start screen
     /// with the phone number and password; the device is left on the home tab.
     /// </summary>
     public static Device StartSignedIn(Action<ApiServer.Store> setup = null)
@@ -17,6 +17,7 @@ public static partial class Flows
         var device = Device.Start(store =>
         {
             var account = store.NewAccount(Phone, Password);
+            account.Email = "parent@example.com";
             account.Children.Add(new ApiServer.Child
             {
                 AplChildrenSeqNumber = "1",

@@ -8,19 +8,10 @@ public class HomeTests
 {
     private const string ProtectedArticle = "【会員限定】今月のチャレンジ";
 
-    private static Device StartSignedIn(Action<ApiServer.Store> setup = null)
-    {
-        return Flows.StartSignedIn(store =>
-        {
-            store.AccountByPhone(Flows.Phone).Email = "parent@example.com";
-            setup?.Invoke(store);
-        });
-    }
-
     [Fact]
     public void SignedInParentSeesTheDashboardAndSwitchingTheChildChangesTheFeeds()
     {
-        using var device = StartSignedIn(store => store.AccountByPhone(Flows.Phone).Children.Add(new ApiServer.Child
+        using var device = Flows.StartSignedIn(store => store.AccountByPhone(Flows.Phone).Children.Add(new ApiServer.Child
         {
             AplChildrenSeqNumber = "2", ChildrenSeqNumber = store.NewChildNumber(), NickName = "たろう", TargetGradeCode = "8", StyleCode = "05", ProductLineCode = "03"
         }));
@@ -65,7 +56,7 @@ public class HomeTests
     [Fact]
     public void AShortcutAndTheAllServicesMenuOpenTheirPages()
     {
-        using var device = StartSignedIn();
+        using var device = Flows.StartSignedIn();
 
         device.Tap("まなびQ&A");
         Assert.Contains("/pages/menu/qa.html?gnn=3&transit=app", device.Screen);
@@ -82,7 +73,7 @@ public class HomeTests
     [Fact]
     public void AMembersArticleOpensOnlyWithTheChildsRightPassword()
     {
-        using var device = StartSignedIn(Flows.LinkFirstChild);
+        using var device = Flows.StartSignedIn(Flows.LinkFirstChild);
         device.TapItem(ProtectedArticle);
         Assert.StartsWith("== HomePasswordCheckModalView", device.Page);
 
@@ -103,7 +94,7 @@ public class HomeTests
     [Fact]
     public void AFavoriteAddedFromAnArticleShowsInMyArticlesAndCanBeRemoved()
     {
-        using var device = StartSignedIn();
+        using var device = Flows.StartSignedIn();
         var favorites = device.Store.FavoritesOf(device.Store.AccountByPhone(Flows.Phone));
         device.TapItem("読書好きな子に育つ");
         device.Tap("webview_favorite_off.png");
@@ -123,7 +114,7 @@ public class HomeTests
     [Fact]
     public void TheCourseShortcutOfALinkedMemberOpensTheCourseModalAfterTheChildsPassword()
     {
-        using var device = StartSignedIn(Flows.LinkFirstChild);
+        using var device = Flows.StartSignedIn(Flows.LinkFirstChild);
         device.Tap("コース登録");
         Assert.StartsWith("== HomePasswordCheckModalView", device.Page);
 
@@ -137,7 +128,7 @@ public class HomeTests
     [Fact]
     public void ClosingThePasswordPopupOpensTheMembersArticleWithoutSignOn()
     {
-        using var device = StartSignedIn(Flows.LinkFirstChild);
+        using var device = Flows.StartSignedIn(Flows.LinkFirstChild);
         device.TapItem(ProtectedArticle);
 
         device.Tap("header_close.png");
@@ -150,7 +141,7 @@ public class HomeTests
     [Fact]
     public void TheHundredAndFirstFavoriteIsRefused()
     {
-        using var device = StartSignedIn(store =>
+        using var device = Flows.StartSignedIn(store =>
         {
             var account = store.AccountByPhone(Flows.Phone);
             for (var i = 0; i < ApiServer.Store.FavoriteLimit; i++)
