@@ -34,6 +34,8 @@ public static class ApiServerApp
         GuardianEndpoints.Map(app.MapGroup("/common"), store);
         AuthEndpoints.Map(app.MapGroup("/auth"), store);
         FamilyKeyEndpoints.Map(app.MapGroup("/app"), store);
+        SignInEndpoints.Map(app.MapGroup("/common"), store);
+        RegistrationEndpoints.Map(app.MapGroup("/app"), store);
         return app;
     }
 }

@@ -37,7 +37,7 @@ public static class JsonHelper
         try
         {
             // A null or empty input gives default(T) rather than an exception.
-            return JsonConvert.DeserializeObject<T>(jsonObj);
+            return string.IsNullOrEmpty(jsonObj) ? default : JsonConvert.DeserializeObject<T>(jsonObj);
         }
         catch (System.Exception ex)
         {

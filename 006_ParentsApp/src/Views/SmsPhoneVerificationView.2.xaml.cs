@@ -290,7 +290,7 @@ public partial class SmsPhoneVerificationView : ContentPage
     {
         var border = new Border
         {
-            Stroke = (Brush)GetResource("FrameBorderColor"),
+            Stroke = (Color)GetResource("FrameBorderColor"),
             Style = (Style)GetResource("CustomEntryBorderStyle"),
             HeightRequest = OnPlatformValue(55d, 50d),
             Content = entry,

@@ -1,0 +1,125 @@
+namespace ParentsApp.Tests;
+
+/// <summary>
+/// Jobs 4, 5 and 6: sign in (and the session renewal on HTTP 460), reset a forgotten password with
+/// the e-mailed code, register an account with the SMS code.
+/// </summary>
+public class SignInTests
+{
+    [Fact]
+    public void AWrongPasswordShowsTheAppsErrorAndTheRightOneSignsIn()
+    {
+        using var device = Device.Start(store => store.NewAccount(Flows.Phone, Flows.Password));
+        device.Tap("ログイン");
+        device.Type("SignIn_UserIdInput", Flows.Phone);
+        device.Type("SignIn_PasswordInput", "wrong1234");
+
+        device.Tap("SignIn_LoginButton");
+
+        Assert.Contains("ID、またはパスワードが正しくありません", device.Screen);
+        Assert.Contains("(entry SignIn_PasswordInput) : \"\"", device.Screen);
+
+        device.Type("SignIn_PasswordInput", Flows.Password);
+        device.Tap("SignIn_LoginButton");
+
+        Assert.StartsWith("== MainView", device.Page);
+        Assert.Single(device.Store.Sessions);
+    }
+
+    [Fact]
+    public void AnExpiredSessionIsRenewedOnceAndTheCallSucceeds()
+    {
+        using var device = Flows.StartSignedIn();
+        var expired = device.Store.Sessions.Values.Single();
+        expired.Expired = true;
+        device.Tap(4);
+
+        device.Tap("情報設定");
+
+        Assert.StartsWith("== AccountDeliveryInfoView", device.Page);
+        Assert.True(expired.Ended);
+        var renewed = device.Store.Sessions.Values.Single(s => s != expired);
+        Assert.False(renewed.Ended || renewed.Expired);
+    }
+
+    [Fact]
+    public void AForgottenPasswordIsResetWithTheEmailedCodeAndTheNewOneSignsIn()
+    {
+        using var device = Device.Start(store => store.NewAccount(Flows.Phone, Flows.Password).Email = "hanako@example.com");
+        device.Tap("ログイン");
+        device.Tap("パスワードを忘れたかた");
+        device.Send($"type {device.Number("(entry", 1)} {Flows.Phone}");
+        device.Send($"type {device.Number("(entry", 2)} hanako@example.com");
+        device.Tap("> 送信");
+        Assert.StartsWith("== SmsEmailVerificationView", device.Page);
+
+        Flows.TypeCode(device, device.Store.AuthCodes["hanako@example.com"].Code);
+        device.Type("PasswordCreate_PasswordInput01", "newpass123");
+        device.Type("PasswordCreate_PasswordInput02", "newpass123");
+        device.Tap("PasswordCreate_RegisterButton");
+
+        Assert.Contains("パスワードを更新しました。", device.Screen);
+        Assert.Equal("newpass123", device.Store.AccountByPhone(Flows.Phone).Password);
+        device.Tap(1);
+        device.Type("SignIn_UserIdInput", Flows.Phone);
+        device.Type("SignIn_PasswordInput", "newpass123");
+        device.Tap("SignIn_LoginButton");
+        Assert.StartsWith("== MainView", device.Page);
+    }
+
+    [Fact]
+    public void AGuestRegistersWithTheSmsCodeAndIsSignedIn()
+    {
+        using var device = StartAccountRegistrationAsGuest();
+        var guest = device.Store.Guests.Values.Single();
+
+        Flows.Register(device, "08011112222", "pass1234");
+
+        var account = device.Store.AccountByPhone("08011112222");
+        Assert.Equal(("pass1234", guest.Number, "3"), (account.Password, account.GuardianSeqNumber, account.Children.Single().TargetGradeCode));
+        Assert.Contains(device.Store.Sessions.Values, s => s.Account == account && !s.Ended);
+        Assert.Empty(device.Store.AuthCodes);
+    }
+
+    [Fact]
+    public void AWrongCodeIsRefusedAndTooManyLockTheNumberEvenForTheRightCode()
+    {
+        using var device = StartAccountRegistrationAsGuest();
+        device.Type("FirstVerification_PhoneInput", "08011112222");
+        device.Tap("FirstVerification_SendButton");
+        var code = device.Store.AuthCodes["08011112222"].Code;
+        var wrong = code == "000000" ? "111111" : "000000";
+
+        for (var i = 1; i < ApiServer.Store.AuthCodeAttemptLimit; i++)
+        {
+            Flows.TypeCode(device, wrong);
+            Assert.Contains("== alert: 確認コードが正しくありません", device.Screen);
+            device.Tap(1);
+        }
+        Flows.TypeCode(device, wrong);
+        Assert.Contains("== alert: 確認コードの入力間違いが一定回数を超えました。", device.Screen);
+        device.Tap(1);
+        Flows.TypeCode(device, code);
+
+        Assert.Contains("== alert: 確認コードの入力間違いが一定回数を超えました。", device.Screen);
+    }
+
+    /// <summary>
+    /// A guest (the questionnaire for one child in 小学3年生, terms agreed) who opens account
+    /// registration from the phone number in the account information.
+    /// </summary>
+    private static Device StartAccountRegistrationAsGuest()
+    {
+        var device = Device.Start();
+        device.Tap("はじめる");
+        device.Tap("小学生");
+        device.Tap("小学3年生");
+        device.Tap("受講していない");
+        device.Tap("利用規約に同意する");
+        device.Tap("ChildEnqueteConfirm_StartButton");
+        device.Tap(4);
+        device.Tap("アカウント情報");
+        device.Tap("電話番号");
+        return device;
+    }
+}
