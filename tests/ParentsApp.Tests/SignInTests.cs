@@ -68,6 +68,29 @@ public class SignInTests
     }
 
     [Fact]
+    public void AResetForAnotherAccountsPhoneNumberLeavesThePasswordAsItWas()
+    {
+        using var device = Device.Start(store =>
+        {
+            store.NewAccount(Flows.Phone, Flows.Password).Email = "hanako@example.com";
+            store.NewAccount("08099998888", "other1234");
+        });
+        device.Tap("ログイン");
+        device.Tap("パスワードを忘れたかた");
+        device.Send($"type {device.Number("(entry", 1)} 08099998888");
+        device.Send($"type {device.Number("(entry", 2)} hanako@example.com");
+        device.Tap("> 送信");
+        Flows.TypeCode(device, device.Store.AuthCodes["hanako@example.com"].Code);
+        device.Type("PasswordCreate_PasswordInput01", "newpass123");
+        device.Type("PasswordCreate_PasswordInput02", "newpass123");
+
+        device.Tap("PasswordCreate_RegisterButton");
+
+        Assert.Contains("電話番号もしくはメールアドレスが正しくありません。", device.Screen);
+        Assert.Equal(("other1234", Flows.Password), (device.Store.AccountByPhone("08099998888").Password, device.Store.AccountByPhone(Flows.Phone).Password));
+    }
+
+    [Fact]
     public void AGuestRegistersWithTheSmsCodeAndIsSignedIn()
     {
         using var device = StartAccountRegistrationAsGuest();
@@ -104,13 +127,25 @@ public class SignInTests
         Assert.Contains("== alert: 確認コードの入力間違いが一定回数を超えました。", device.Screen);
     }
 
+    [Fact]
+    public void ARegisteredPhoneNumberCannotBeRegisteredAgain()
+    {
+        using var device = StartAccountRegistrationAsGuest(store => store.NewAccount(Flows.Phone, Flows.Password));
+        device.Type("FirstVerification_PhoneInput", Flows.Phone);
+
+        device.Tap("FirstVerification_SendButton");
+
+        Assert.Contains("== alert: 不正な電話番号です", device.Screen);
+        Assert.Empty(device.Store.AuthCodes);
+    }
+
     /// <summary>
     /// A guest (the questionnaire for one child in 小学3年生, terms agreed) who opens account
     /// registration from the phone number in the account information.
     /// </summary>
-    private static Device StartAccountRegistrationAsGuest()
+    private static Device StartAccountRegistrationAsGuest(Action<ApiServer.Store> setup = null)
     {
-        var device = Device.Start();
+        var device = Device.Start(setup);
         device.Tap("はじめる");
         device.Tap("小学生");
         device.Tap("小学3年生");
