@@ -1,5 +1,6 @@
 using System.Diagnostics;
 using System.Reflection;
+using System.Text.Json.Nodes;
 using Android.Runtime;
 using Microsoft.Maui.Controls.Internals;
 using Microsoft.Maui.Dispatching;
@@ -88,9 +89,74 @@ public sealed class AppHost
             ((IWindow)window).Created();
             ((IWindow)window).Activated();
             ((IWindow)window).Resumed();
+
+            // Then Android's launcher starts the app's launcher activity (MainActivity): created,
+            // started and resumed.
+            StartActivity(LauncherIntent());
         });
         WaitIdle();
     }
+
+    /// <summary>
+    /// The user taps a push notification: as for a notification Firebase shows, Android starts the
+    /// launcher activity with the payload's data as the intent's extras (a JSON object: a number
+    /// is an int extra, an object is handed on as its JSON text).
+    /// </summary>
+    public void Push(string json)
+    {
+        var intent = LauncherIntent();
+        foreach (var (key, value) in JsonNode.Parse(json).AsObject())
+        {
+            if (value is JsonValue number && number.TryGetValue<int>(out var n))
+            {
+                intent.PutExtra(key, n);
+            }
+            else
+            {
+                intent.PutExtra(key, value is JsonValue text && text.TryGetValue<string>(out var s) ? s : value?.ToJsonString());
+            }
+        }
+        Ui.Invoke(() => StartActivity(intent));
+        WaitIdle(LinkQuietMilliseconds);
+    }
+
+    /// <summary>
+    /// The user opens a link from another app: Android starts the activity whose intent filter
+    /// takes it, else the browser.
+    /// </summary>
+    public void Open(string url)
+    {
+        var intent = new Android.Content.Intent(Android.Content.Intent.ActionView, Android.Net.Uri.Parse(url)).AddCategory(Android.Content.Intent.CategoryBrowsable);
+        Ui.Invoke(() => StartActivity(intent));
+        WaitIdle(LinkQuietMilliseconds);
+    }
+
+    /// <summary>
+    /// The user taps notification N ([notification N] lines) in the notification shade: its
+    /// content intent is sent.
+    /// </summary>
+    public void Notify(int id)
+    {
+        var shown = Android.App.NotificationManager.FromContext(Android.App.Application.Context).GetActiveNotifications().FirstOrDefault(n => n.Id == id);
+        if (shown?.Notification.ContentIntent == null)
+        {
+            Print($"[notification {id}] none");
+            return;
+        }
+        Ui.Invoke(() => shown.Notification.ContentIntent.Send());
+        WaitIdle(LinkQuietMilliseconds);
+    }
+
+    /// <summary>
+    /// A link or a notification is handled behind a loading popup that stays at least a second:
+    /// the app has settled when nothing ran for longer than that.
+    /// </summary>
+    private const int LinkQuietMilliseconds = 1500;
+
+    private static Android.Content.Intent LauncherIntent() =>
+        new Android.Content.Intent(Android.Content.Intent.ActionMain).AddCategory(Android.Content.Intent.CategoryLauncher);
+
+    private static void StartActivity(Android.Content.Intent intent) => Android.App.Application.Context.StartActivity(intent);
 
     /// <summary>
     /// The page on top, printed as the device shows it.

@@ -36,6 +36,9 @@ public static class ApiServerApp
         FamilyKeyEndpoints.Map(app.MapGroup("/app"), store);
         SignInEndpoints.Map(app.MapGroup("/common"), store);
         RegistrationEndpoints.Map(app.MapGroup("/app"), store);
+        NewsEndpoints.Map(app.MapGroup("/app"), store);
+        ChildrenEndpoints.Map(app.MapGroup("/app"), store);
+        ChildrenEndpoints.MapCommon(app.MapGroup("/common"), store);
         return app;
     }
 }

@@ -140,18 +140,12 @@ public class SignInTests
     }
 
     /// <summary>
-    /// A guest (the questionnaire for one child in 小学3年生, terms agreed) who opens account
-    /// registration from the phone number in the account information.
+    /// A guest (one child in 小学3年生) who opens account registration from the phone number in the
+    /// account information.
     /// </summary>
     private static Device StartAccountRegistrationAsGuest(Action<ApiServer.Store> setup = null)
     {
-        var device = Device.Start(setup);
-        device.Tap("はじめる");
-        device.Tap("小学生");
-        device.Tap("小学3年生");
-        device.Tap("受講していない");
-        device.Tap("利用規約に同意する");
-        device.Tap("ChildEnqueteConfirm_StartButton");
+        var device = Flows.StartAsGuest(setup: setup);
         device.Tap(4);
         device.Tap("アカウント情報");
         device.Tap("電話番号");
