@@ -98,6 +98,8 @@ public class SignInTests
 
         Flows.Register(device, "08011112222", "pass1234");
 
+        Assert.StartsWith("== AccountInformationChangeView", device.Page);
+        Assert.Contains("2222", device.Screen);
         var account = device.Store.AccountByPhone("08011112222");
         Assert.Equal(("pass1234", guest.Number, "3"), (account.Password, account.GuardianSeqNumber, account.Children.Single().TargetGradeCode));
         Assert.Contains(device.Store.Sessions.Values, s => s.Account == account && !s.Ended);
