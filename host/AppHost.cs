@@ -2,7 +2,9 @@ using System.Diagnostics;
 using System.Reflection;
 using Android.Runtime;
 using Microsoft.Maui.Controls.Internals;
+using Microsoft.Maui.Animations;
 using Microsoft.Maui.Dispatching;
+using Microsoft.Maui.Handlers;
 using ParentsApp.Models.Configs;
 
 namespace ParentsApp.Host;
@@ -80,6 +82,9 @@ public sealed class AppHost
             var services = MauiApplication.Current.Services;
 
             var app = MauiApplication.Current.Application;
+            var appHandler = new ApplicationHandler();
+            appHandler.SetMauiContext(new MauiContext(new AnimationServices(new AnimationManager(new Ticker()))));
+            ((IElement)app).Handler = appHandler;
             window = (Window)app.CreateWindow(new ActivationState(new MauiContext(services)));
             screen = new Screen(window);
             ((Application)app).DescendantAdded += (s, e) => Screen.EnablePlatform(e.Element);
@@ -273,6 +278,20 @@ public sealed class AppHost
             Complete = r => result.SetResult((string)r)
         };
         return result.Task;
+    }
+
+    /// <summary>
+    /// The Application's handler on this device: MAUI finds an animation's (TranslateTo, FadeTo)
+    /// animation manager through the MauiContext of the nearest handler up the element tree.
+    /// </summary>
+    private sealed class ApplicationHandler() : ElementHandler<IApplication, object>(new PropertyMapper<IApplication, ApplicationHandler>())
+    {
+        protected override object CreatePlatformElement() => new object();
+    }
+
+    private sealed class AnimationServices(IAnimationManager manager) : IServiceProvider
+    {
+        public object GetService(Type serviceType) => serviceType == typeof(IAnimationManager) ? manager : null;
     }
 
     private sealed class Observer<T>(Action<T> next) : IObserver<T>

@@ -254,7 +254,7 @@ public sealed class Screen
                 text.AppendLine($"{indent}[{Add(_ => radio.IsChecked = true)}] (radio) {(radio.IsChecked ? "(o)" : "( )")} {radio.Content}");
                 return;
             case Picker picker:
-                var choices = picker.ItemsSource?.Cast<object>().Select(o => o?.ToString()).ToList() ?? picker.Items.ToList();
+                var choices = picker.Items.ToList();
                 text.AppendLine($"{indent}[{Add(v => picker.SelectedIndex = PickIndex(choices, v))}] (picker) \"{(picker.SelectedIndex >= 0 && picker.SelectedIndex < choices.Count ? choices[picker.SelectedIndex] : "")}\" of: {string.Join(" / ", choices)}");
                 return;
             case DatePicker date:
@@ -367,7 +367,8 @@ public sealed class Screen
         var taps = view.GestureRecognizers.OfType<TapGestureRecognizer>().Where(t => t.NumberOfTapsRequired <= 1).ToList();
         if (taps.Count == 0)
         {
-            return null;
+            // A TapContentView's platform view calls OnTap when it is clicked.
+            return view is ParentsApp.Controls.TapContentView tapView ? tapView.OnTap : null;
         }
         return () =>
         {
@@ -397,7 +398,7 @@ public sealed class Screen
             }
         }
         Collect(view);
-        return (texts.Count > 0 ? texts[0] : view.GetType().Name) + Id(view);
+        return (texts.Count > 0 ? texts[0] : view is Image image ? $"Image {Source(image.Source)}" : view.GetType().Name) + Id(view);
     }
 
     private static string Id(Element element) => string.IsNullOrEmpty(element.AutomationId) ? "" : " " + element.AutomationId;

@@ -34,6 +34,8 @@ public static class ApiServerApp
         GuardianEndpoints.Map(app.MapGroup("/common"), store);
         AuthEndpoints.Map(app.MapGroup("/auth"), store);
         FamilyKeyEndpoints.Map(app.MapGroup("/app"), store);
+        ArticleEndpoints.Map(app.MapGroup("/app"), store);
+        ArticleEndpoints.MapContents(app.MapGroup("/contents"), store);
         return app;
     }
 }

@@ -208,7 +208,7 @@ public abstract class AbstructWebViewModel : ViewModelBase
 
     /// <summary>
     /// 表示するURLを決める。
-    /// tg=2(SSO)・tg=3(ブラウザ(SSO))・認証サーバーのURLは、ログイン中なら保護者SSOを通したURLにする。
+    /// tg=2(SSO)・tg=3(ブラウザ(SSO))は、ログイン中なら保護者SSOを通したURLにする。認証サーバーのURL（SSO済みのリンク）はそのまま表示する。
     /// それ以外はアプリ用のクエリパラメータを付与する。tg=1・tg=3 はブラウザで開いてこの画面を閉じる。
     /// </summary>
     public override async Task InitializeAsync(object navigationData)
@@ -229,11 +229,12 @@ public abstract class AbstructWebViewModel : ViewModelBase
         var contentUrl = request.ContentUrl ?? string.Empty;
         var viewer = UriHelper.GetQueryValue(contentUrl, Const.QUERY_PARAM_KEY_VIEWER);
         var isBrowser = viewer == Const.QUERY_PARAM_VALUE_BROWSER_VIEWER || viewer == Const.QUERY_PARAM_VALUE_BROWSER_SSO_VIEWER;
-        var isSso = viewer == Const.QUERY_PARAM_VALUE_SSO_VIEWER || viewer == Const.QUERY_PARAM_VALUE_BROWSER_SSO_VIEWER || Helper.IsSSQLink(contentUrl);
+        var isSsoLink = Helper.IsSSQLink(contentUrl);
+        var isSso = viewer == Const.QUERY_PARAM_VALUE_SSO_VIEWER || viewer == Const.QUERY_PARAM_VALUE_BROWSER_SSO_VIEWER;
         var sessionExists = Session != null;
 
         var isParentSSOCreated = false;
-        if (isSso && sessionExists && !request.IsIgnoreSession)
+        if (isSso && !isSsoLink && sessionExists && !request.IsIgnoreSession)
         {
             var ssoUrl = await new ParentSingleSignOnService().Execute(contentUrl);
             if (!string.IsNullOrEmpty(ssoUrl))
@@ -242,7 +243,7 @@ public abstract class AbstructWebViewModel : ViewModelBase
                 isParentSSOCreated = true;
             }
         }
-        else if (!string.IsNullOrEmpty(contentUrl))
+        else if (!string.IsNullOrEmpty(contentUrl) && !isSsoLink)
         {
             contentUrl = await Helper.AppendQueryParameter(contentUrl, sessionExists, request.IsIgnoreSession);
         }
