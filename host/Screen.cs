@@ -254,7 +254,7 @@ public sealed class Screen
                 text.AppendLine($"{indent}[{Add(_ => radio.IsChecked = true)}] (radio) {(radio.IsChecked ? "(o)" : "( )")} {radio.Content}");
                 return;
             case Picker picker:
-                var choices = picker.ItemsSource?.Cast<object>().Select(o => o?.ToString()).ToList() ?? picker.Items.ToList();
+                var choices = picker.Items.ToList();
                 text.AppendLine($"{indent}[{Add(v => picker.SelectedIndex = PickIndex(choices, v))}] (picker) \"{(picker.SelectedIndex >= 0 && picker.SelectedIndex < choices.Count ? choices[picker.SelectedIndex] : "")}\" of: {string.Join(" / ", choices)}");
                 return;
             case DatePicker date:

@@ -40,7 +40,8 @@ public static class ApiServerApp
         ChildrenEndpoints.Map(app.MapGroup("/app"), store);
         ChildrenEndpoints.MapCommon(app.MapGroup("/common"), store);
         HomeEndpoints.Map(app.MapGroup("/app"), store);
-        HomeEndpoints.MapContents(app.MapGroup("/contents"), store);
+        ArticleEndpoints.Map(app.MapGroup("/app"), store);
+        ArticleEndpoints.MapContents(app.MapGroup("/contents"), store);
         return app;
     }
 }
