@@ -16,17 +16,7 @@ public static partial class Flows
     {
         var device = Device.Start(store =>
         {
-            var account = store.NewAccount(Phone, Password);
-            account.Email = "parent@example.com";
-            account.Children.Add(new ApiServer.Child
-            {
-                AplChildrenSeqNumber = "1",
-                ChildrenSeqNumber = store.NewChildNumber(),
-                NickName = "はな",
-                TargetGradeCode = "3",
-                StyleCode = "02",
-                ProductLineCode = "02"
-            });
+            AddParent(store);
             setup?.Invoke(store);
         });
         device.Tap("ログイン");
@@ -34,5 +24,24 @@ public static partial class Flows
         device.Type("SignIn_PasswordInput", Password);
         device.Tap("SignIn_LoginButton");
         return device;
+    }
+
+    /// <summary>
+    /// The registered parent of StartSignedIn on the server, not yet signed in on the device.
+    /// </summary>
+    public static ApiServer.Account AddParent(ApiServer.Store store)
+    {
+        var account = store.NewAccount(Phone, Password);
+        account.Email = "parent@example.com";
+        account.Children.Add(new ApiServer.Child
+        {
+            AplChildrenSeqNumber = "1",
+            ChildrenSeqNumber = store.NewChildNumber(),
+            NickName = "はな",
+            TargetGradeCode = "3",
+            StyleCode = "02",
+            ProductLineCode = "02"
+        });
+        return account;
     }
 }

@@ -9,7 +9,7 @@ public class SignInTests
     [Fact]
     public void AWrongPasswordShowsTheAppsErrorAndTheRightOneSignsIn()
     {
-        using var device = Device.Start(store => store.NewAccount(Flows.Phone, Flows.Password));
+        using var device = Device.Start(store => Flows.AddParent(store));
         device.Tap("ログイン");
         device.Type("SignIn_UserIdInput", Flows.Phone);
         device.Type("SignIn_PasswordInput", "wrong1234");
@@ -45,7 +45,7 @@ public class SignInTests
     [Fact]
     public void AForgottenPasswordIsResetWithTheEmailedCodeAndTheNewOneSignsIn()
     {
-        using var device = Device.Start(store => store.NewAccount(Flows.Phone, Flows.Password).Email = "hanako@example.com");
+        using var device = Device.Start(store => Flows.AddParent(store).Email = "hanako@example.com");
         device.Tap("ログイン");
         device.Tap("パスワードを忘れたかた");
         device.Send($"type {device.Number("(entry", 1)} {Flows.Phone}");
@@ -72,7 +72,7 @@ public class SignInTests
     {
         using var device = Device.Start(store =>
         {
-            store.NewAccount(Flows.Phone, Flows.Password).Email = "hanako@example.com";
+            Flows.AddParent(store).Email = "hanako@example.com";
             store.NewAccount("08099998888", "other1234");
         });
         device.Tap("ログイン");
