@@ -11,8 +11,8 @@ namespace ParentsApp.Host;
 /// <summary>
 /// The device services that plain net10.0 MAUI leaves unimplemented, as Android provides them:
 /// preferences and secure storage in files under the device's data folder, app and device
-/// information, a connected network, and a browser, launcher and share sheet that print what
-/// they would open.
+/// information, a connected network, a browser, launcher and share sheet that print what
+/// they would open, and a file picker that picks the file named by PARENTSAPP_PHOTO.
 /// </summary>
 public static class Essentials
 {
@@ -20,7 +20,10 @@ public static class Essentials
     {
         Set(typeof(Preferences), "SetDefault", new FilePreferences(Path.Combine(dataDir, "preferences.json")));
         Set(typeof(SecureStorage), "SetDefault", new FileSecureStorage(Path.Combine(dataDir, "secure.json")));
-        Set(typeof(FileSystem), "SetCurrent", new DeviceFileSystem(dataDir));
+        var fileSystem = new DeviceFileSystem(dataDir);
+        Set(typeof(FileSystem), "SetCurrent", fileSystem);
+        // Android's documents folder (SpecialFolder.MyDocuments) is the app's files folder.
+        Environment.SetEnvironmentVariable("XDG_DOCUMENTS_DIR", fileSystem.AppDataDirectory);
         Set(typeof(AppInfo), "SetCurrent", new DeviceAppInfo());
         Set(typeof(DeviceInfo), "SetCurrent", new AndroidDeviceInfo());
         Set(typeof(DeviceDisplay), "SetCurrent", new PhoneDisplay());
@@ -29,6 +32,7 @@ public static class Essentials
         Set(typeof(Launcher), "SetDefault", new PrintingLauncher(print));
         Set(typeof(Share), "SetDefault", new PrintingShare(print));
         Set(typeof(Clipboard), "SetDefault", new MemoryClipboard());
+        Set(typeof(FilePicker), "SetDefault", new NamedFilePicker());
     }
 
     private static void Set(Type type, string method, object implementation)
@@ -184,5 +188,23 @@ public static class Essentials
         public Task SetTextAsync(string value) { text = value; ClipboardContentChanged?.Invoke(this, EventArgs.Empty); return Task.CompletedTask; }
         public Task<string> GetTextAsync() => Task.FromResult(text);
         public event EventHandler<EventArgs> ClipboardContentChanged;
+    }
+
+    /// <summary>
+    /// The system's file picker: the user picks the file that the environment variable
+    /// PARENTSAPP_PHOTO names, or backs out of the picker when it is not set.
+    /// </summary>
+    private class NamedFilePicker : IFilePicker
+    {
+        private static FileResult Picked()
+        {
+            var path = Environment.GetEnvironmentVariable("PARENTSAPP_PHOTO");
+            return string.IsNullOrEmpty(path) ? null : new FileResult(path);
+        }
+
+        public Task<FileResult> PickAsync(PickOptions options = null) => Task.FromResult(Picked());
+
+        public Task<IEnumerable<FileResult>> PickMultipleAsync(PickOptions options = null) =>
+            Task.FromResult<IEnumerable<FileResult>>(Picked() is { } file ? [file] : []);
     }
 }

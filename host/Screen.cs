@@ -360,10 +360,15 @@ public sealed class Screen
     }
 
     /// <summary>
-    /// What a tap on a view does: its tap gestures' Tapped events and commands.
+    /// What a tap on a view does: its tap gestures' Tapped events and commands, or the click of a
+    /// LongTapFrame (which its Android handler raises).
     /// </summary>
     private static Action Tappable(View view)
     {
+        if (view is ParentsApp.Controls.LongTapFrame frame)
+        {
+            return frame.OnClick;
+        }
         var taps = view.GestureRecognizers.OfType<TapGestureRecognizer>().Where(t => t.NumberOfTapsRequired <= 1).ToList();
         if (taps.Count == 0)
         {

@@ -1,6 +1,7 @@
 using CommunityToolkit.Mvvm.Messaging;
 using ParentsApp.Common;
 using ParentsApp.Models.Messenger;
+using ParentsApp.ViewModels.Base;
 
 namespace ParentsApp.Views;
 
@@ -18,6 +19,18 @@ public partial class MainView : TabbedPage
     }
 
     public bool IsViewInitialized { get; private set; }
+
+    /// <summary>
+    /// A tab loads its content each time it is selected; the home tab is loaded by the sign-in.
+    /// </summary>
+    protected override async void OnCurrentPageChanged()
+    {
+        base.OnCurrentPageChanged();
+        if (CurrentPage != HomeView && CurrentPage?.BindingContext is ViewModelBase viewModel)
+        {
+            await viewModel.InitializeAsync(null);
+        }
+    }
 
     /// <summary>
     /// The page of a tab, or null for a value with no tab of its own.
