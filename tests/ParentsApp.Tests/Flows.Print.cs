@@ -23,20 +23,33 @@ public static partial class Flows
     }
 
     /// <summary>
-    /// Signed in (StartSignedIn) with a second child, たろう, and on the print tab.
+    /// The parent of StartSignedIn with a second child, たろう, who allows notifications on the
+    /// start screen (for the reminders), signs in and opens the print tab.
     /// </summary>
     public static Device StartOnPrints()
     {
         Environment.SetEnvironmentVariable("PARENTSAPP_PHOTO", PrintPhoto);
-        var device = StartSignedIn(store => store.AccountByPhone(Phone).Children.Add(new ApiServer.Child
+        var device = Device.Start(store =>
         {
-            AplChildrenSeqNumber = "2",
-            ChildrenSeqNumber = store.NewChildNumber(),
-            NickName = "たろう",
-            TargetGradeCode = "5",
-            StyleCode = "02",
-            ProductLineCode = "02"
-        }));
+            var account = store.NewAccount(Phone, Password);
+            foreach (var (number, name, grade) in new[] { ("1", "はな", "3"), ("2", "たろう", "5") })
+            {
+                account.Children.Add(new ApiServer.Child
+                {
+                    AplChildrenSeqNumber = number,
+                    ChildrenSeqNumber = store.NewChildNumber(),
+                    NickName = name,
+                    TargetGradeCode = grade,
+                    StyleCode = "02",
+                    ProductLineCode = "02"
+                });
+            }
+        });
+        device.Tap("OK");
+        device.Tap("ログイン");
+        device.Type("SignIn_UserIdInput", Phone);
+        device.Type("SignIn_PasswordInput", Password);
+        device.Tap("SignIn_LoginButton");
         device.Tap(2);
         return device;
     }

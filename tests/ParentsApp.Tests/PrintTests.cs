@@ -121,12 +121,15 @@ public class PrintTests
     }
 
     [Fact]
-    public void TagsAreRenamedAndDeletedOnThePrintsToo()
+    public void TagsAreRenamedAndDeletedOnThePrintsTooAndNotAddedTwice()
     {
         using var device = Flows.StartOnPrints();
         Flows.RegisterPrint(device, "算数プリント", tag: "学校");
         device.Tap("メニュー");
         device.Tap("よく使うタグ");
+        device.Type("タグ名を入力", "園");
+        device.Tap("追加");
+        Assert.Contains("※既に同じ名前のタグが登録されています。", device.Screen);
 
         device.Tap("学校");
         device.Send($"type {device.Number("タグ名を入力", 2)} 小学校");
@@ -167,6 +170,27 @@ public class PrintTests
         device.Tap("プリント管理設定");
 
         Assert.Contains($"(switch) {changed}", device.Screen);
+    }
+
+    [Fact]
+    public void AReminderNotifiesAtItsTimeUnlessItsPrintIsDeleted()
+    {
+        using var device = Flows.StartOnPrints();
+        var now = DateTime.Now;
+        var reminder = now.Date.AddHours(now.Hour).AddMinutes(now.Minute + 2);
+        Flows.RegisterPrint(device, "算数プリント", reminder: reminder);
+        Flows.RegisterPrint(device, "音楽だより", reminder: reminder);
+        device.Tap("メニュー");
+        device.Tap("プリントを削除");
+        Flows.OpenPrint(device, "音楽だより");
+        device.Tap("選択したプリントを削除");
+        device.Tap("削除");
+
+        Thread.Sleep(reminder.AddSeconds(5) - DateTime.Now);
+        device.Tap("登録日順");
+
+        Assert.Contains("[notification 1] プリント管理: 本日期限の予定があります。", device.Screen);
+        Assert.DoesNotContain("[notification 2]", device.Screen);
     }
 
     [Theory]
