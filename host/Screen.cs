@@ -372,6 +372,8 @@ public sealed class Screen
                 return tapContent.OnTap;
             case ParentsApp.Controls.TapBorder tapBorder:
                 return tapBorder.OnTap;
+            case ParentsApp.Controls.LongTapFrame frame:
+                return frame.OnClick;
         }
         var taps = view.GestureRecognizers.OfType<TapGestureRecognizer>().Where(t => t.NumberOfTapsRequired <= 1).ToList();
         if (taps.Count == 0)
