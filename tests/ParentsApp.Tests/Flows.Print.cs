@@ -104,7 +104,7 @@ public static partial class Flows
     {
         var lines = device.Screen.Split('\n');
         var card = lines.Take(Array.FindIndex(lines, l => l.Trim().StartsWith(text)))
-            .Last(l => Regex.IsMatch(l, @"\[\d+\] > ") && !l.EndsWith("> Image"));
+            .Last(l => Regex.IsMatch(l, @"\[\d+\] > ") && !l.EndsWith(".png"));
         device.Tap(int.Parse(Regex.Match(card, @"\[(\d+)\]").Groups[1].Value));
     }
 

@@ -94,7 +94,7 @@ public class PrintTests
         Assert.Contains(photos, p => File.ReadAllBytes(p).SequenceEqual(File.ReadAllBytes(Flows.PrintPhoto)));
         Assert.Contains(photos, p => p.EndsWith("_thumb.jpg") && File.ReadAllBytes(p)[..2].SequenceEqual(new byte[] { 0xFF, 0xD8 }));
         Flows.OpenPrint(device, "算数プリント");
-        device.Tap("> Image");
+        device.Tap("/Photo/");
         Assert.StartsWith("== PrintImageDetailsView", device.Page);
     }
 
@@ -144,7 +144,7 @@ public class PrintTests
         device.Tap("選択したタグを削除");
         device.Tap("削除");
         Assert.DoesNotContain("小学校", device.Screen);
-        device.Tap("> Image");
+        device.Tap("header_close.png");
 
         Assert.Contains("算数プリント", device.Screen);
         Assert.DoesNotContain("学校", device.Screen);
