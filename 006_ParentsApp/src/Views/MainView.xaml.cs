@@ -34,6 +34,15 @@ public partial class MainView : TabbedPage
         };
     }
 
+    /// <summary>
+    /// Each tab's view model is initialized whenever its tab is shown.
+    /// </summary>
+    protected override async void OnCurrentPageChanged()
+    {
+        base.OnCurrentPageChanged();
+        await ((CurrentPage?.BindingContext as ViewModels.Base.ViewModelBase)?.InitializeAsync(null) ?? Task.CompletedTask);
+    }
+
     public void SelectTab(TabIndexEnum tabIndex)
     {
         var page = GetTabPage(tabIndex);
