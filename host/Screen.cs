@@ -263,6 +263,10 @@ public sealed class Screen
             case TimePicker time:
                 text.AppendLine($"{indent}[{Add(v => time.Time = TimeSpan.Parse(v))}] (time) {time.Time}");
                 return;
+            case ParentsApp.Controls.HybridWebView hybrid when hybrid.Source == null:
+                // What the Android renderer loads: the app's page among its assets.
+                text.AppendLine($"{indent}(web) file:///android_asset/Content/{hybrid.Uri}");
+                return;
             case WebView web:
                 text.AppendLine($"{indent}(web) {Source(web.Source)}");
                 return;
