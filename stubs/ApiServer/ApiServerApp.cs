@@ -34,6 +34,8 @@ public static class ApiServerApp
         GuardianEndpoints.Map(app.MapGroup("/common"), store);
         AuthEndpoints.Map(app.MapGroup("/auth"), store);
         FamilyKeyEndpoints.Map(app.MapGroup("/app"), store);
+        AccountEndpoints.Map(app.MapGroup("/app"), store);
+        AccountEndpoints.MapCommon(app.MapGroup("/common"), store);
         return app;
     }
 }
