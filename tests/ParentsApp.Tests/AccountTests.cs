@@ -1,0 +1,115 @@
+namespace ParentsApp.Tests;
+
+/// <summary>
+/// Jobs 26 and 30-40: the account tab and the screens it opens.
+/// </summary>
+public class AccountTests
+{
+    [Fact]
+    public void TheAccountMenuListsTheChildAndEveryEntry()
+    {
+        using var device = Flows.StartOnAccountMenu();
+
+        Assert.StartsWith("== MainView", device.Page);
+        foreach (var entry in new[] { "はな", "お子さまを追加", "情報設定(地域・興味関心)", "アカウント情報", "通知設定", "プリント管理設定", "キャンペーンコード入力", "ご意見・ご要望", "利用規約", "ライセンス", "アカウント削除" })
+        {
+            Assert.Contains("> " + entry, device.Screen);
+        }
+    }
+
+    [Theory]
+    [InlineData("SPRING26", "(web) http://localhost:5080/pages/campaign/spring.html")]
+    [InlineData("EHON2026", "[browser] http://localhost:5080/pages/campaign/ehon.html")]
+    public void AKnownCampaignCodeOpensItsPageInTheWayItsCampaignAsks(string code, string page)
+    {
+        using var device = Flows.StartOnAccountMenu();
+        device.Tap("キャンペーンコード入力");
+        Flows.TypeEntries(device, code);
+        device.Tap("> 確認");
+        Assert.Contains("キャンペーン名", device.Screen);
+
+        device.Tap("次へ");
+        device.Tap("はい");
+
+        Assert.Contains(page, device.Screen);
+    }
+
+    [Theory]
+    [InlineData("NOSUCH1", "無効なキャンペーンコードです")]
+    [InlineData("WINTER25", "このコードは受付期間外です")]
+    public void AnUnknownOrEndedCampaignCodeShowsTheAppsError(string code, string error)
+    {
+        using var device = Flows.StartOnAccountMenu();
+        device.Tap("キャンペーンコード入力");
+        Flows.TypeEntries(device, code);
+
+        device.Tap("> 確認");
+
+        Assert.Contains(error, device.Screen);
+        Assert.DoesNotContain("キャンペーン名", device.Screen);
+    }
+
+    [Fact]
+    public void ANotificationSettingIsKept()
+    {
+        using var device = Flows.StartOnAccountMenu();
+        device.Tap("通知設定");
+        device.Tap("(switch) on");
+        device.Back();
+
+        device.Tap("通知設定");
+
+        Assert.Contains("(switch) off", device.Screen.Split("学習状況")[0]);
+    }
+
+    [Fact]
+    public void AnOpinionIsSentAfterItsConfirmScreen()
+    {
+        using var device = Flows.StartOnAccountMenu();
+        device.Tap("ご意見・ご要望");
+        device.Tap("アプリへのご要望");
+        device.Send($"type {device.Number("(editor")} 写真を大きく表示したいです");
+        device.Tap("> 確認");
+        Assert.StartsWith("== OpinionsAndRequestsConfirmView", device.Page);
+        Assert.Empty(device.Store.Feedbacks);
+
+        device.Tap("送信");
+
+        Assert.Contains("[toast] 送信が完了しました", device.Screen);
+        var feedback = Assert.Single(device.Store.Feedbacks);
+        Assert.Equal(("2", "写真を大きく表示したいです"), (feedback.CategoryKubun, feedback.Detail));
+    }
+
+    [Theory]
+    [InlineData("利用規約", "AccountTermView", "term.html")]
+    [InlineData("ライセンス", "AccountLicenseView", "license.html")]
+    public void TheTermsAndTheLicencesShow(string entry, string view, string document)
+    {
+        using var device = Flows.StartOnAccountMenu();
+
+        device.Tap(entry);
+
+        Assert.StartsWith("== " + view, device.Page);
+        Assert.Contains("(web) file:///android_asset/Content/" + document, device.Screen);
+    }
+
+    [Fact]
+    public void DeletingTheAccountReturnsToTheStartScreenAndTheOldPasswordNoLongerSignsIn()
+    {
+        using var device = Flows.StartOnAccountMenu();
+        device.Tap("アカウント削除");
+        device.Tap("アカウント削除");
+        device.Tap("はい");
+        device.Tap("完了");
+        Assert.StartsWith("== StartUpView", device.Page);
+        Assert.Null(device.Store.AccountByPhone(Flows.Phone));
+
+        device.Tap("ログイン");
+        device.Type("SignIn_UserIdInput", Flows.Phone);
+        device.Type("SignIn_PasswordInput", Flows.Password);
+        device.Tap("SignIn_LoginButton");
+
+        Assert.StartsWith("== SignInView", device.Page);
+        Assert.Contains("ID、またはパスワードが正しくありません", device.Screen);
+    }
+}
