@@ -1,6 +1,9 @@
 using System.Diagnostics;
 using System.Reflection;
+using System.Text.Json.Nodes;
 using Android.Runtime;
+using Microsoft.Maui.Animations;
+using Microsoft.Maui.Handlers;
 using Microsoft.Maui.Controls.Internals;
 using Microsoft.Maui.Dispatching;
 using ParentsApp.Models.Configs;
@@ -80,16 +83,144 @@ public sealed class AppHost
             var services = MauiApplication.Current.Services;
 
             var app = MauiApplication.Current.Application;
+            GiveAnimations((Application)app, services);
             window = (Window)app.CreateWindow(new ActivationState(new MauiContext(services)));
             screen = new Screen(window);
-            ((Application)app).DescendantAdded += (s, e) => Screen.EnablePlatform(e.Element);
+            ((Application)app).DescendantAdded += (s, e) =>
+            {
+                Screen.EnablePlatform(e.Element);
+                FinishScrollRequests(e.Element);
+            };
             ShowAlertsOnScreen();
 
             ((IWindow)window).Created();
             ((IWindow)window).Activated();
             ((IWindow)window).Resumed();
+
+            // Then Android's launcher starts the app's launcher activity (MainActivity): created,
+            // started and resumed.
+            StartActivity(LauncherIntent());
         });
         WaitIdle();
+    }
+
+    /// <summary>
+    /// The user taps a push notification: as for a notification Firebase shows, Android starts the
+    /// launcher activity with the payload's data as the intent's extras (a JSON object: a number
+    /// is an int extra, an object is handed on as its JSON text).
+    /// </summary>
+    public void Push(string json)
+    {
+        var intent = LauncherIntent();
+        foreach (var (key, value) in JsonNode.Parse(json).AsObject())
+        {
+            if (value is JsonValue number && number.TryGetValue<int>(out var n))
+            {
+                intent.PutExtra(key, n);
+            }
+            else
+            {
+                intent.PutExtra(key, value is JsonValue text && text.TryGetValue<string>(out var s) ? s : value?.ToJsonString());
+            }
+        }
+        Ui.Invoke(() => StartActivity(intent));
+        WaitIdle(LinkQuietMilliseconds);
+    }
+
+    /// <summary>
+    /// The user opens a link from another app: Android starts the activity whose intent filter
+    /// takes it, else the browser.
+    /// </summary>
+    public void Open(string url)
+    {
+        var intent = new Android.Content.Intent(Android.Content.Intent.ActionView, Android.Net.Uri.Parse(url)).AddCategory(Android.Content.Intent.CategoryBrowsable);
+        Ui.Invoke(() => StartActivity(intent));
+        WaitIdle(LinkQuietMilliseconds);
+    }
+
+    /// <summary>
+    /// The user taps notification N ([notification N] lines) in the notification shade: its
+    /// content intent is sent.
+    /// </summary>
+    public void Notify(int id)
+    {
+        var shown = Android.App.NotificationManager.FromContext(Android.App.Application.Context).GetActiveNotifications().FirstOrDefault(n => n.Id == id);
+        if (shown?.Notification.ContentIntent == null)
+        {
+            Print($"[notification {id}] none");
+            return;
+        }
+        Ui.Invoke(() => shown.Notification.ContentIntent.Send());
+        WaitIdle(LinkQuietMilliseconds);
+    }
+
+    /// <summary>
+    /// A link or a notification is handled behind a loading popup that stays at least a second:
+    /// the app has settled when nothing ran for longer than that.
+    /// </summary>
+    private const int LinkQuietMilliseconds = 1500;
+
+    private static Android.Content.Intent LauncherIntent() =>
+        new Android.Content.Intent(Android.Content.Intent.ActionMain).AddCategory(Android.Content.Intent.CategoryLauncher);
+
+    private static void StartActivity(Android.Content.Intent intent) => Android.App.Application.Context.StartActivity(intent);
+    /// The app's animations (TranslateTo, FadeTo...) find their animation manager through the
+    /// handler of an element or of its ancestors: the application gets a handler whose context has
+    /// one, ticking on the main thread.
+    /// </summary>
+    private void GiveAnimations(Application app, IServiceProvider services)
+    {
+        var handler = new ApplicationElementHandler();
+        handler.SetMauiContext(new MauiContext(new AnimationServices(services, new AnimationManager(new MainThreadTicker(Ui)))));
+        ((IElement)app).Handler = handler;
+    }
+
+    private sealed class ApplicationElementHandler() : ElementHandler<IApplication, object>(new PropertyMapper<IApplication>())
+    {
+        protected override object CreatePlatformElement() => new object();
+    }
+
+    private sealed class AnimationServices(IServiceProvider services, IAnimationManager animations) : IServiceProvider
+    {
+        public object GetService(Type serviceType) => serviceType == typeof(IAnimationManager) ? animations : services.GetService(serviceType);
+    }
+
+    /// <summary>
+    /// The display's frame clock: fires on the main thread while animations run.
+    /// </summary>
+    private sealed class MainThreadTicker(IDispatcher dispatcher) : ITicker
+    {
+        private IDispatcherTimer timer;
+
+        public bool IsRunning => timer?.IsRunning == true;
+        public bool SystemEnabled => true;
+        public int MaxFps { get; set; } = 60;
+        public Action Fire { get; set; }
+
+        public void Start()
+        {
+            if (timer == null)
+            {
+                timer = dispatcher.CreateTimer();
+                timer.Tick += (s, e) => Fire?.Invoke();
+            }
+            timer.Interval = TimeSpan.FromMilliseconds(1000.0 / MaxFps);
+            timer.Start();
+        }
+
+        public void Stop() => timer?.Stop();
+    }
+
+    /// <summary>
+    /// A scroll view's ScrollToAsync waits until the platform view has scrolled; nothing is laid
+    /// out here to scroll, so each request finishes at once where the view is.
+    /// </summary>
+    private static void FinishScrollRequests(Element element)
+    {
+        if (element is IScrollViewController scroll)
+        {
+            scroll.ScrollToRequested += (s, e) => scroll.SendScrollFinished();
+        }
     }
 
     /// <summary>

@@ -36,6 +36,11 @@ public static class ApiServerApp
         FamilyKeyEndpoints.Map(app.MapGroup("/app"), store);
         AccountEndpoints.Map(app.MapGroup("/app"), store);
         AccountEndpoints.MapCommon(app.MapGroup("/common"), store);
+        NewsEndpoints.Map(app.MapGroup("/app"), store);
+        ChildrenEndpoints.Map(app.MapGroup("/app"), store);
+        ChildrenEndpoints.MapCommon(app.MapGroup("/common"), store);
+        HomeEndpoints.Map(app.MapGroup("/app"), store);
+        HomeEndpoints.MapContents(app.MapGroup("/contents"), store);
         return app;
     }
 }
