@@ -17,6 +17,35 @@ public class AccountTests
         }
     }
 
+    [Fact]
+    public void TheAccountInformationShowsTheProfileNameAndTheMaskedPhoneAndEMail()
+    {
+        using var device = Flows.StartOnAccountMenu(WithProfile);
+
+        device.Tap("アカウント情報");
+
+        Assert.StartsWith("== AccountInformationChangeView", device.Page);
+        foreach (var shown in new[] { "はなママ", "*******5678", "*an*@example.jp" })
+        {
+            Assert.Contains(shown, device.Screen);
+        }
+    }
+
+    [Fact]
+    public void TheProfileNameIsChanged()
+    {
+        using var device = Flows.StartOnAccountMenu();
+        device.Tap("アカウント情報");
+        device.Tap("プロフィール");
+        Flows.TypeEntries(device, "はなママ");
+
+        device.Tap("プロフィールを保存");
+
+        Assert.StartsWith("== AccountInformationChangeView", device.Page);
+        Assert.Contains("はなママ", device.Screen);
+        Assert.Equal("はなママ", device.Store.AccountByPhone(Flows.Phone).ProfileName);
+    }
+
     [Theory]
     [InlineData("SPRING26", "(web) http://localhost:5080/pages/campaign/spring.html")]
     [InlineData("EHON2026", "[browser] http://localhost:5080/pages/campaign/ehon.html")]
@@ -80,6 +109,23 @@ public class AccountTests
         Assert.Equal(("2", "写真を大きく表示したいです"), (feedback.CategoryKubun, feedback.Detail));
     }
 
+    [Fact]
+    public void AGuestsOpinionIsSentUnderTheGuestNumber()
+    {
+        using var device = Flows.StartAsGuest();
+        device.Tap(4);
+        Assert.DoesNotContain("アカウント削除", device.Screen);
+        device.Tap("ご意見・ご要望");
+        device.Tap("不具合の報告");
+        device.Send($"type {device.Number("(editor")} 画面が固まりました");
+        device.Tap("> 確認");
+
+        device.Tap("送信");
+
+        var feedback = Assert.Single(device.Store.Feedbacks);
+        Assert.Equal((device.Store.Guests.Keys.Single(), "3"), (feedback.GuardianSeqNumber, feedback.CategoryKubun));
+    }
+
     [Theory]
     [InlineData("利用規約", "AccountTermView", "term.html")]
     [InlineData("ライセンス", "AccountLicenseView", "license.html")]
@@ -111,5 +157,12 @@ public class AccountTests
 
         Assert.StartsWith("== SignInView", device.Page);
         Assert.Contains("ID、またはパスワードが正しくありません", device.Screen);
+    }
+
+    private static void WithProfile(ApiServer.Store store)
+    {
+        var account = store.AccountByPhone(Flows.Phone);
+        account.ProfileName = "はなママ";
+        account.Email = "hana@example.jp";
     }
 }
