@@ -36,11 +36,14 @@ public static class ApiServerApp
         FamilyKeyEndpoints.Map(app.MapGroup("/app"), store);
         AccountEndpoints.Map(app.MapGroup("/app"), store);
         AccountEndpoints.MapCommon(app.MapGroup("/common"), store);
+        SignInEndpoints.Map(app.MapGroup("/common"), store);
+        RegistrationEndpoints.Map(app.MapGroup("/app"), store);
         NewsEndpoints.Map(app.MapGroup("/app"), store);
         ChildrenEndpoints.Map(app.MapGroup("/app"), store);
         ChildrenEndpoints.MapCommon(app.MapGroup("/common"), store);
         HomeEndpoints.Map(app.MapGroup("/app"), store);
-        HomeEndpoints.MapContents(app.MapGroup("/contents"), store);
+        ArticleEndpoints.Map(app.MapGroup("/app"), store);
+        ArticleEndpoints.MapContents(app.MapGroup("/contents"), store);
         return app;
     }
 }

@@ -6,9 +6,9 @@ namespace ApiServer;
 /// Stands in for the home backend of the app server: the dashboard (noauth/home/getNewInfo), the
 /// menus (noauth/menu/getInfo, modalsearch/getInfo), the feeds ([noauth/]educationtablist/getInfo,
 /// [noauth/]education/getInfo, [noauth/]campaignevent/getInfo) and favorite articles
-/// (favorite/getList, favorite/getContentList, favorite/updateInfo); and of the contents server,
-/// the community questions of the home feed (api/question/getAppList). Everything is filtered
-/// from the seed by the grade and style of the child the request names.
+/// (favorite/getList, favorite/getContentList, favorite/updateInfo). Everything is filtered from
+/// the seed by the grade and style of the child the request names. The community questions of
+/// the home feed are served with the search's (ArticleEndpoints).
 /// </summary>
 public static class HomeEndpoints
 {
@@ -226,46 +226,6 @@ public static class HomeEndpoints
             }
             return Envelope.Ok(new { contentSeqNo = serial, favoriteState = state });
         });
-    }
-
-    /// <summary>
-    /// Questions a page of the community feed holds.
-    /// </summary>
-    private const int QuestionPageSize = 20;
-
-    public static void MapContents(RouteGroupBuilder contents, Store store)
-    {
-        contents.MapPost("/api/question/getAppList", async (HttpRequest request) =>
-        {
-            if (!Envelope.HasApiKey(request, store))
-            {
-                return Results.StatusCode(403);
-            }
-            var body = await Envelope.ReadBody(request);
-            List<string> keywords = Strings(body?["keywordList"]), prefectures = Strings(body?["preList"]), grades = Strings(body?["gradeList"]);
-            var category = (string)body?["category"];
-            int.TryParse((string)body?["scrollCount"], out var scrollCount);
-            var matches = store.HomeFeeds["questions"].AsArray()
-                .Where(q => (grades.Count == 0 || grades.Contains((string)q["gradeCode"]))
-                    && (prefectures.Count == 0 || prefectures.Contains((string)q["prefCode"]))
-                    && (string.IsNullOrEmpty(category) || category == "00" || category == (string)q["questionCtg"])
-                    && keywords.All(k => ((string)q["questionText"]).Contains(k)));
-            // sort "1": latest first; otherwise most replies first.
-            matches = (string)body?["sort"] == "1"
-                ? matches.OrderByDescending(q => (string)q["questionDate"])
-                : matches.OrderByDescending(q => (int)q["replyCount"]).ThenByDescending(q => (string)q["questionDate"]);
-            var list = matches.ToList();
-            return Envelope.Ok(new
-            {
-                count = list.Count,
-                questionList = list.Skip(scrollCount * QuestionPageSize).Take(QuestionPageSize).Select(q => Output(request, q, "prefCode", "gradeCode"))
-            });
-        });
-    }
-
-    private static List<string> Strings(JsonNode list)
-    {
-        return list?.AsArray().Select(v => (string)v).Where(v => !string.IsNullOrEmpty(v)).ToList() ?? [];
     }
 
     /// <summary>
