@@ -4,10 +4,11 @@ using System.Text.Json.Nodes;
 namespace ApiServer;
 
 /// <summary>
-/// The account settings of the app and common servers: deleting the account (account/deleteInfo),
-/// checking an e-mail address before it is changed (mailaddress/checkInfo), looking up a campaign
-/// code (noauth/mcampaigncode/getInfo) and sending an opinion or request (feedback/registInfo, or
-/// noauth/feedback/registInfo for a guest).
+/// The account settings of the app and common servers: changing the phone number with the code sent
+/// to it (account/updateInfoV2), deleting the account (account/deleteInfo), checking and changing
+/// the e-mail address with the code sent to it (mailaddress/checkInfo, mailaddress/updateInfoV2),
+/// looking up a campaign code (noauth/mcampaigncode/getInfo) and sending an opinion or request
+/// (feedback/registInfo, or noauth/feedback/registInfo for a guest).
 /// </summary>
 public static class AccountEndpoints
 {
@@ -35,6 +36,27 @@ public static class AccountEndpoints
             }
             store.DeleteAccount(account);
             return Envelope.Ok(new { guardianSeqNumber = account.GuardianSeqNumber });
+        });
+
+        app.MapPost("/account/updateInfoV2", async (HttpRequest request) =>
+        {
+            var (account, refusal) = store.Authorize(request);
+            if (refusal != null)
+            {
+                return refusal;
+            }
+            var body = await Envelope.ReadBody(request);
+            var phone = (string)body?["telephoneNumber"];
+            lock (store.Lock)
+            {
+                // The new number must be free and the code the one sent to it by SMS.
+                if (string.IsNullOrEmpty(phone) || store.AccountByPhone(phone) != null || !store.UseAuthCode(phone, (string)body["authenticationCode"]))
+                {
+                    return Envelope.Error(Envelope.Abnormal, InputError, "telephoneNumber or authenticationCode");
+                }
+                account.Phone = phone;
+                return Envelope.Ok(new { guardianSeqNumber = account.GuardianSeqNumber });
+            }
         });
 
         app.MapPost("/noauth/mcampaigncode/getInfo", async (HttpRequest request) =>
@@ -113,6 +135,27 @@ public static class AccountEndpoints
                 // "0": the address may be registered; "1": another account already has it.
                 var taken = store.Accounts.Values.Any(a => a != account && string.Equals(a.Email, email, StringComparison.OrdinalIgnoreCase));
                 return Envelope.Ok(new { resultStatus = taken ? "1" : "0" });
+            }
+        });
+
+        common.MapPost("/mailaddress/updateInfoV2", async (HttpRequest request) =>
+        {
+            var (account, refusal) = store.Authorize(request);
+            if (refusal != null)
+            {
+                return refusal;
+            }
+            var body = await Envelope.ReadBody(request);
+            var email = (string)body?["eMailAddress"];
+            lock (store.Lock)
+            {
+                // The code must be the one sent to the new address.
+                if (string.IsNullOrEmpty(email) || !store.UseAuthCode(email, (string)body["authenticationCode"]))
+                {
+                    return Envelope.Error(Envelope.Abnormal, InputError, "eMailAddress or authenticationCode");
+                }
+                account.Email = email;
+                return Envelope.Ok(new { eMailAddress = email });
             }
         });
     }
