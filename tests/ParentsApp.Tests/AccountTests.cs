@@ -57,6 +57,77 @@ public class AccountTests
         Assert.Equal("はなママ", device.Store.AccountByPhone(Flows.Phone).ProfileName);
     }
 
+    [Fact]
+    public void ThePhoneNumberIsChangedWithTheCodeSentToIt()
+    {
+        using var device = Flows.StartOnAccountMenu();
+        device.Tap("アカウント情報");
+        device.Tap("電話番号");
+        Flows.TypeEntries(device, "08011112222", "08011112222");
+        device.Tap("> 電話番号を変更");
+
+        Flows.TypeCode(device, device.Store.AuthCodes["08011112222"].Code);
+
+        Assert.Contains("[toast] 電話番号を変更しました。", device.Screen);
+        Assert.NotNull(device.Store.AccountByPhone("08011112222"));
+        Assert.Null(device.Store.AccountByPhone(Flows.Phone));
+    }
+
+    [Theory]
+    [InlineData("hana@example.jp", "メールアドレスを変更", "[toast] メールアドレスを変更しました。")]
+    [InlineData(null, "メールアドレスを登録", "[toast] メールアドレスを登録しました。")]
+    public void TheEMailIsChangedOrFirstRegisteredWithTheCodeSentToIt(string email, string button, string toast)
+    {
+        using var device = Flows.StartOnAccountMenu(store => store.AccountByPhone(Flows.Phone).Email = email);
+        device.Tap("アカウント情報");
+        device.Tap("メールアドレス");
+        Flows.TypeEntries(device, "mama@example.jp", "mama@example.jp");
+        device.Tap("> " + button);
+
+        Flows.TypeCode(device, device.Store.AuthCodes["mama@example.jp"].Code);
+
+        Assert.Contains(toast, device.Screen);
+        Assert.Equal("mama@example.jp", device.Store.AccountByPhone(Flows.Phone).Email);
+    }
+
+    [Fact]
+    public void AnEMailAddressAnotherAccountHasIsRefused()
+    {
+        using var device = Flows.StartOnAccountMenu(store => store.NewAccount("08099998888", "wxyz9876").Email = "mama@example.jp");
+        device.Tap("アカウント情報");
+        device.Tap("メールアドレス");
+        Flows.TypeEntries(device, "mama@example.jp", "mama@example.jp");
+
+        device.Tap("> メールアドレスを変更");
+
+        Assert.StartsWith("== alert: ご利用中のメールアドレスです", device.Page);
+        Assert.Empty(device.Store.AuthCodes);
+    }
+
+    [Fact]
+    public void ThePasswordIsChangedWithTheCurrentOne()
+    {
+        using var device = OpenPasswordChange();
+        Flows.TypeEntries(device, Flows.Password, "efgh5678", "efgh5678");
+
+        device.Tap("> パスワードを変更");
+
+        Assert.Contains("[toast] パスワードを登録完了しました。", device.Screen);
+        Assert.Equal("efgh5678", device.Store.AccountByPhone(Flows.Phone).Password);
+    }
+
+    [Fact]
+    public void AWrongCurrentPasswordIsRefused()
+    {
+        using var device = OpenPasswordChange();
+        Flows.TypeEntries(device, "wrong123", "efgh5678", "efgh5678");
+
+        device.Tap("> パスワードを変更");
+
+        Assert.Contains("現在のパスワードが正しくありません", device.Screen);
+        Assert.Equal(Flows.Password, device.Store.AccountByPhone(Flows.Phone).Password);
+    }
+
     [Theory]
     [InlineData("SPRING26", "(web) http://localhost:5080/pages/campaign/spring.html")]
     [InlineData("EHON2026", "[browser] http://localhost:5080/pages/campaign/ehon.html")]
@@ -177,5 +248,13 @@ public class AccountTests
         var account = store.AccountByPhone(Flows.Phone);
         account.ProfileName = "はなママ";
         account.Email = "hana@example.jp";
+    }
+
+    private static Device OpenPasswordChange()
+    {
+        var device = Flows.StartOnAccountMenu();
+        device.Tap("アカウント情報");
+        device.Tap("パスワード");
+        return device;
     }
 }
