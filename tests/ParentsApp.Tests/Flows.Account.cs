@@ -25,17 +25,4 @@ public static partial class Flows
             device.Send($"type {entries[i]} {values[i]}");
         }
     }
-
-    /// <summary>
-    /// Looks at the screen again until the page is on top (a page the app opens after a delay of
-    /// its own), for at most ten seconds; "tap 0" taps nothing and prints the screen again.
-    /// </summary>
-    public static void WaitFor(Device device, string page)
-    {
-        for (var i = 0; i < 40 && !device.Page.StartsWith("== " + page); i++)
-        {
-            Thread.Sleep(250);
-            device.Send("tap 0");
-        }
-    }
 }
