@@ -34,6 +34,8 @@ public static class ApiServerApp
         GuardianEndpoints.Map(app.MapGroup("/common"), store);
         AuthEndpoints.Map(app.MapGroup("/auth"), store);
         FamilyKeyEndpoints.Map(app.MapGroup("/app"), store);
+        AccountEndpoints.Map(app.MapGroup("/app"), store);
+        AccountEndpoints.MapCommon(app.MapGroup("/common"), store);
         SignInEndpoints.Map(app.MapGroup("/common"), store);
         RegistrationEndpoints.Map(app.MapGroup("/app"), store);
         NewsEndpoints.Map(app.MapGroup("/app"), store);
