@@ -133,6 +133,13 @@ public class NavigationService : INavigationService
         {
             await Application.Current.MainPage.Navigation.PopModalAsync(false);
         }
+        // The pages under the current one go too, so that back cannot return to them.
+        var stack = MainPage?.Navigation.NavigationStack;
+        while (stack?.Count > 1)
+        {
+            MainPage.Navigation.RemovePage(stack[0]);
+            stack = MainPage.Navigation.NavigationStack;
+        }
     }
 
     public async Task<Page> NavigateToPreviousPage()
@@ -290,8 +297,8 @@ public class NavigationService : INavigationService
         }
         else
         {
-            await RemoveAllBackStackAsync();
             await MainPage.PopToRootAsync(false);
+            await RemoveAllBackStackAsync();
         }
         ((MainView)MainPage.RootPage).SelectTab(tabIndex);
     }
