@@ -18,6 +18,17 @@ public class AccountTests
     }
 
     [Fact]
+    public void AGuestsFirstVisitOfTheAccountTabOpensItsTutorial()
+    {
+        using var device = Flows.StartAsGuest();
+
+        device.Tap(4);
+
+        Flows.WaitFor(device, "MyPageTutorialView1");
+        Assert.Contains("お子さま情報の追加・修正は", device.Screen);
+    }
+
+    [Fact]
     public void TheAccountInformationShowsTheProfileNameAndTheMaskedPhoneAndEMail()
     {
         using var device = Flows.StartOnAccountMenu(WithProfile);
@@ -184,7 +195,7 @@ public class AccountTests
     public void AGuestsOpinionIsSentUnderTheGuestNumber()
     {
         using var device = Flows.StartAsGuest();
-        device.Tap(4);
+        Flows.OpenAccountTabAsGuest(device);
         Assert.DoesNotContain("アカウント削除", device.Screen);
         device.Tap("ご意見・ご要望");
         device.Tap("不具合の報告");

@@ -13,6 +13,7 @@ public class ChildrenTests
         Assert.StartsWith("== MainView", device.Page);
         Assert.Contains("[1] ホーム*", device.Screen);
 
+        Flows.OpenAccountTabAsGuest(device);
         Flows.OpenAddChild(device, "そら", "1-2歳", "受講していない");
         device.Tap("AddChild_RegisterButton");
         device.Tap("閉じる");
@@ -163,7 +164,7 @@ public class ChildrenTests
     public void TheQuestionnaireAnswersBecomeTheChildsGradeAndCourse(string school, string grade, string course, string shownGrade)
     {
         using var device = Flows.StartAsGuest(school, grade, course);
-        device.Tap(4); // マイページ
+        Flows.OpenAccountTabAsGuest(device);
         device.Tap("お子さま１");
 
         Assert.Contains($"> {shownGrade}", device.Screen);

@@ -25,4 +25,28 @@ public static partial class Flows
             device.Send($"type {entries[i]} {values[i]}");
         }
     }
+
+    /// <summary>
+    /// A guest opens the account tab (マイページ), whose first visit opens its tutorial; back
+    /// closes it.
+    /// </summary>
+    public static void OpenAccountTabAsGuest(Device device)
+    {
+        device.Tap(4);
+        WaitFor(device, "MyPageTutorialView1");
+        device.Back();
+    }
+
+    /// <summary>
+    /// Looks at the screen again until the page is on top (a page the app opens after a delay of
+    /// its own), for at most ten seconds; "tap 0" taps nothing and prints the screen again.
+    /// </summary>
+    public static void WaitFor(Device device, string page)
+    {
+        for (var i = 0; i < 40 && !device.Page.StartsWith("== " + page); i++)
+        {
+            Thread.Sleep(250);
+            device.Send("tap 0");
+        }
+    }
 }

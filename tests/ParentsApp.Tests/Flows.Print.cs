@@ -31,19 +31,15 @@ public static partial class Flows
         Environment.SetEnvironmentVariable("PARENTSAPP_PHOTO", PrintPhoto);
         var device = Device.Start(store =>
         {
-            var account = store.NewAccount(Phone, Password);
-            foreach (var (number, name, grade) in new[] { ("1", "はな", "3"), ("2", "たろう", "5") })
+            AddParent(store).Children.Add(new ApiServer.Child
             {
-                account.Children.Add(new ApiServer.Child
-                {
-                    AplChildrenSeqNumber = number,
-                    ChildrenSeqNumber = store.NewChildNumber(),
-                    NickName = name,
-                    TargetGradeCode = grade,
-                    StyleCode = "02",
-                    ProductLineCode = "02"
-                });
-            }
+                AplChildrenSeqNumber = "2",
+                ChildrenSeqNumber = store.NewChildNumber(),
+                NickName = "たろう",
+                TargetGradeCode = "5",
+                StyleCode = "02",
+                ProductLineCode = "02"
+            });
         });
         device.Tap("OK");
         device.Tap("ログイン");

@@ -148,7 +148,7 @@ public class SignInTests
     private static Device StartAccountRegistrationAsGuest(Action<ApiServer.Store> setup = null)
     {
         var device = Flows.StartAsGuest(setup: setup);
-        device.Tap(4);
+        Flows.OpenAccountTabAsGuest(device);
         device.Tap("アカウント情報");
         device.Tap("電話番号");
         return device;

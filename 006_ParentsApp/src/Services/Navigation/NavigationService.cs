@@ -116,15 +116,9 @@ public class NavigationService : INavigationService
         return Task.CompletedTask;
     }
 
-    public async Task RemoveBackStackAsync()
+    public Task RemoveBackStackAsync()
     {
-        await RemoveAllBackStackAsync();
-        var stack = MainPage?.Navigation.NavigationStack;
-        while (stack?.Count > 1)
-        {
-            MainPage.Navigation.RemovePage(stack[0]);
-            stack = MainPage.Navigation.NavigationStack;
-        }
+        return RemoveAllBackStackAsync();
     }
 
     public async Task RemoveAllBackStackAsync()
