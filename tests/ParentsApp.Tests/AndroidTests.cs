@@ -58,9 +58,14 @@ public class AndroidTests
     }
 
     [Fact]
-    public void AppLinksOpenTheAccountScreensAndTheCampaignCodeEntry()
+    public void AppLinksOpenAnArticleTheAccountScreensAndTheCampaignCodeEntry()
     {
         using var device = Flows.StartSignedIn();
+
+        device.Send("open https://app-links.example/app/?to=info_list&content_id=A1001");
+        Assert.StartsWith("== CustomWebView", device.Page);
+        Assert.Contains("/contents/articles/A1001.html", device.Screen);
+        device.Back();
 
         device.Send("open https://app-links.example/app/?to=setting_account");
         Assert.Contains("[4] マイページ*", device.Screen);
