@@ -2,6 +2,7 @@ using System.Collections;
 using System.Reflection;
 using System.Text;
 using System.Windows.Input;
+using CommunityToolkit.Mvvm.Messaging;
 using Microsoft.Maui.Controls.Internals;
 using Mopups.Services;
 
@@ -263,6 +264,14 @@ public sealed class Screen
             case TimePicker time:
                 text.AppendLine($"{indent}[{Add(v => time.Time = TimeSpan.Parse(v))}] (time) {time.Time}");
                 return;
+            case ParentsApp.Views.CustomCamera.CameraPreview camera:
+                // The camera's preview, in place of its Android renderer: the shutter takes the
+                // picture that PARENTSAPP_PHOTO names.
+                if (camera.CameraViewModelForCustomRenderer.IsPreviewVisible)
+                {
+                    text.AppendLine($"{indent}[{Add(_ => TakePhoto())}] (camera) shutter");
+                }
+                return;
             case ParentsApp.Controls.HybridWebView hybrid when hybrid.Source == null:
                 // What the Android renderer loads: the app's page among its assets.
                 text.AppendLine($"{indent}(web) file:///android_asset/Content/{hybrid.Uri}");
@@ -438,6 +447,23 @@ public sealed class Screen
         {
             ((IEntry)entry).Completed();
         }
+    }
+
+    /// <summary>
+    /// Saves the picture as a new file in the app's cache and hands it to the camera view model
+    /// as the Android camera does after a shot.
+    /// </summary>
+    private static void TakePhoto()
+    {
+        var picture = Environment.GetEnvironmentVariable("PARENTSAPP_PHOTO");
+        if (string.IsNullOrEmpty(picture))
+        {
+            Console.WriteLine("[host] the camera has no picture: set PARENTSAPP_PHOTO");
+            return;
+        }
+        var path = Path.Combine(FileSystem.CacheDirectory, $"camera_{DateTime.Now:yyyyMMddHHmmssfff}{Path.GetExtension(picture)}");
+        File.Copy(picture, path);
+        WeakReferenceMessenger.Default.Send(new ParentsApp.Models.Messenger.CapturedPhotoTagByCameraMessage(new ParentsApp.Models.Print.PhotoData { filePath = path }));
     }
 
     private static int PickIndex(List<string> items, string value)

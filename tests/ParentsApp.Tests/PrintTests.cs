@@ -99,6 +99,28 @@ public class PrintTests
     }
 
     [Fact]
+    public void PhotosTakenWithTheCameraAreKeptWithThePrintButNotARetakenOne()
+    {
+        using var device = Flows.StartOnPrints();
+        device.Tap("プリントを登録");
+        device.Tap("OK");
+        device.Tap("撮影する");
+        device.Tap("(camera) shutter");
+        device.Tap("撮り直す");
+        device.Tap("(camera) shutter");
+        device.Tap("もう1枚撮影");
+        Assert.Contains("2枚目", device.Screen);
+        device.Tap("(camera) shutter");
+        device.Tap("次へ");
+        device.Type("(editor)", "カメラのプリント");
+
+        device.Tap("> 登録");
+
+        Flows.OpenPrint(device, "カメラのプリント");
+        Assert.Equal(2, device.Screen.Split('\n').Count(l => l.Contains("/Photo/")));
+    }
+
+    [Fact]
     public void SearchByTagAndByMemoFindsThePrint()
     {
         using var device = Flows.StartOnPrints();
