@@ -89,15 +89,17 @@ public class ArticlesTests
         Assert.DoesNotContain("コメントを公開", device.Screen);
     }
 
-    [Fact]
-    public void ThePrefectureFilterNarrowsTheCommentsToThePrefecturesChosen()
+    [Theory]
+    [InlineData("> 都道府県", "近畿", "大阪府")]
+    [InlineData("> お子さま学年", "小学生", "小学4年生")]
+    public void ThePrefectureAndGradeFiltersNarrowTheCommentsToTheItemsChosen(string filter, string group, string item)
     {
         using var device = Flows.OpenArticleComments();
 
         device.Tap("BoxView");
-        device.Tap("> 都道府県");
-        device.Tap("近畿");
-        device.Tap("大阪府");
+        device.Tap(filter);
+        device.Tap(group);
+        device.Tap(item);
         device.Tap("絞り込み");
         device.Tap("絞り込み");
 

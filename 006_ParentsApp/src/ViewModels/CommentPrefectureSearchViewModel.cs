@@ -1,26 +1,18 @@
-using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using System.Threading.Tasks;
 using System.Windows.Input;
+using ParentsApp.Models.Comment;
 using ParentsApp.ViewModelHelpers;
-using ParentsApp.ViewModels.Base;
 
 namespace ParentsApp.ViewModels
 {
     /// <summary>
     /// コメント絞り込みの都道府県選択画面。地域ごとのアコーディオンで都道府県を選び、絞り込み画面の条件に戻す
     /// </summary>
-    public class CommentPrefectureSearchViewModel : ViewModelBase
+    public class CommentPrefectureSearchViewModel : CommentAccordionSearchViewModelBase
     {
         private readonly CommentPrefectureSearchViewModelHelper viewModelHelper;
-
-        private CommentSearchViewModel commentSearchViewModel;
-
-        private List<ObservableCollection<AccordionCellLayout>> areaList = new List<ObservableCollection<AccordionCellLayout>>();
-
-        private bool isTapped;
 
         public CommentPrefectureSearchViewModel()
         {
@@ -41,16 +33,6 @@ namespace ParentsApp.ViewModels
 
         public ObservableCollection<AccordionCellLayout> KyushuOkinawaArea { get; } = new ObservableCollection<AccordionCellLayout>();
 
-        public bool IsTapped
-        {
-            get => isTapped;
-            set
-            {
-                isTapped = value;
-                RaisePropertyChanged(() => IsTapped);
-            }
-        }
-
         public ICommand SwitchHokkaidoTohokuCheckBoxCommand => new Command<string>(index => SwitchCheckBox(HokkaidoTohokuArea, index));
 
         public ICommand SwitchKantoCheckBoxCommand => new Command<string>(index => SwitchCheckBox(KantoArea, index));
@@ -65,83 +47,13 @@ namespace ParentsApp.ViewModels
 
         public ICommand SwitchKyushuOkinawaCheckBoxCommand => new Command<string>(index => SwitchCheckBox(KyushuOkinawaArea, index));
 
-        public ICommand CloseViewCommand => new Command(
-            async () =>
-            {
-                IsTapped = true;
-                await NavigationService.NavigateFromModalToPreviousPage();
-                ((Command)CloseViewCommand).ChangeCanExecute();
-                IsTapped = false;
-            },
-            () => !IsTapped);
+        protected override List<ObservableCollection<AccordionCellLayout>> CreateAccordionCellList() => viewModelHelper.CreateAccordionCellList();
 
-        public ICommand ClearConditionsCommand => new Command(
-            () =>
-            {
-                foreach (var layout in areaList.SelectMany(area => area))
-                {
-                    layout.SetChecks(null);
-                }
-            });
+        protected override IEnumerable<string> GetSelectedValues(CommentSearchModel searchModel) => searchModel?.PrefectureList?.Select(x => x.Value);
 
-        public ICommand SearchCommentByConditionCommand => new Command(
-            async () =>
-            {
-                IsTapped = true;
-                await SearchCommentByConditionAsync();
-                ((Command)SearchCommentByConditionCommand).ChangeCanExecute();
-                IsTapped = false;
-            },
-            () => !IsTapped);
-
-        /// <summary>
-        /// 絞り込み画面のViewModelを受け取り、選択済みの都道府県にチェックを付ける
-        /// </summary>
-        public override Task InitializeAsync(object navigationData)
+        protected override void SetConditions(CommentSearchModel searchModel, IEnumerable<AccordionCellLayoutItem> checkedItems)
         {
-            commentSearchViewModel = navigationData as CommentSearchViewModel;
-            areaList = viewModelHelper.CreateAccordionCellList();
-
-            var selectedValues = commentSearchViewModel?.SearchModel?.PrefectureList?.Select(x => x.Value);
-            foreach (var layout in areaList.SelectMany(area => area))
-            {
-                layout.SetChecks(selectedValues);
-            }
-
-            return Task.CompletedTask;
-        }
-
-        private static void SwitchCheckBox(ObservableCollection<AccordionCellLayout> area, string index)
-        {
-            if (int.TryParse(index, out var itemIndex))
-            {
-                area.FirstOrDefault()?.SwitchCheck(itemIndex);
-            }
-        }
-
-        /// <summary>
-        /// チェックした都道府県を絞り込み画面の条件にして、この画面を閉じる
-        /// </summary>
-        private async Task SearchCommentByConditionAsync()
-        {
-            try
-            {
-                if (commentSearchViewModel != null)
-                {
-                    commentSearchViewModel.SearchModel.PrefectureList = areaList
-                        .SelectMany(area => area)
-                        .SelectMany(layout => layout.CheckedItems)
-                        .Select(item => item.Prefecture)
-                        .ToList();
-                    commentSearchViewModel.UpdateDetailLabels();
-                }
-
-                await NavigationService.NavigateFromModalToPreviousPage();
-            }
-            catch (Exception ex)
-            {
-                await HandleException(ex, true);
-            }
+            searchModel.PrefectureList = checkedItems.Select(item => item.Prefecture).ToList();
         }
     }
 }
