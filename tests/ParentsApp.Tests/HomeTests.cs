@@ -112,7 +112,7 @@ public class HomeTests
     }
 
     [Fact]
-    public void TheCourseShortcutOfALinkedMemberOpensTheCourseModalAfterTheChildsPassword()
+    public void TheCourseShortcutOfALinkedMemberOpensTheCourseModalAfterTheChildsPasswordAndItsButtonTheCoursePage()
     {
         using var device = Flows.StartSignedIn(Flows.LinkFirstChild);
         device.Tap("コース登録");
@@ -122,7 +122,9 @@ public class HomeTests
         device.Tap("> 確認");
 
         Assert.StartsWith("== CourseRegistrationView", device.Page);
-        Assert.Contains("登録・変更", device.Screen);
+        // The page shows in front of the modal, or where it opens under it, once the modal is closed.
+        var shown = device.Tap("登録・変更") + device.Tap("header_close.png");
+        Assert.Matches(@"\(web\) http://127\.0\.0\.1:\d+/auth/appsso/sso\?.*next=http%3A%2F%2F127\.0\.0\.1%3A\d+%2Fpages%2Fcourse%2Fcourse\.html", shown);
     }
 
     [Fact]

@@ -298,7 +298,7 @@ public static class HomeEndpoints
 
     /// <summary>
     /// A copy of a seed item as the app reads it: without the seed's own filter fields (grades,
-    /// styles, and the named ones), with a URL given as a path made absolute on this server.
+    /// styles, and the named ones), with a URL or link given as a path made absolute on this server.
     /// </summary>
     private static JsonObject Output(HttpRequest request, JsonNode item, params string[] drop)
     {
@@ -309,7 +309,7 @@ public static class HomeEndpoints
             {
                 continue;
             }
-            output[key] = key.EndsWith("URL") && (string)value is { } path && path.StartsWith('/')
+            output[key] = (key.EndsWith("URL") || key.EndsWith("Link")) && (string)value is { } path && path.StartsWith('/')
                 ? $"{request.Scheme}://{request.Host}{path}"
                 : value?.DeepClone();
         }
