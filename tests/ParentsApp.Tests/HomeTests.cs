@@ -30,6 +30,27 @@ public class HomeTests
     }
 
     [Fact]
+    public void EachChildsImportantNoticeOpensItsNews()
+    {
+        using var device = Flows.StartSignedIn(store => store.AccountByPhone(Flows.Phone).Children.Add(new ApiServer.Child
+        {
+            AplChildrenSeqNumber = "2", ChildrenSeqNumber = store.NewChildNumber(), NickName = "たろう", TargetGradeCode = "8", StyleCode = "05", ProductLineCode = "03"
+        }));
+        device.TapItem("システムメンテナンスを行います");
+        Assert.StartsWith("== NewsDetailView", device.Page);
+        Assert.Contains("2025/06/02\n【重要】6月8日（日）未明にシステムメンテナンスを行います", device.Screen);
+
+        device.Tap("header_back.png");
+        device.Tap("Home_ChildSelect");
+        device.TapItem("たろう");
+        device.TapItem("定期テスト対策講座のお知らせ");
+
+        Assert.StartsWith("== NewsDetailView", device.Page);
+        Assert.Contains("【中学生の保護者のかたへ】定期テスト対策講座のお知らせ", device.Screen);
+        Assert.Equal(["5009", "5010"], device.Store.ReadNotices.Values.Single());
+    }
+
+    [Fact]
     public void GuestSeesTheFourFeedsOfTheGradeAndAnItemOpensItsArticle()
     {
         using var device = Flows.StartGuest("中学生", "中学2年生");
