@@ -56,6 +56,15 @@ public partial class Store
     }
 
     /// <summary>
+    /// An article's contentOpenStatus: "1" once its display start date has come, else (or for an
+    /// article the server doesn't have) "0".
+    /// </summary>
+    public static string OpenStatus(JsonNode article)
+    {
+        return article != null && string.CompareOrdinal((string)article["displayStartDate"], DateTime.Now.ToString("yyyy.MM.dd")) <= 0 ? "1" : "0";
+    }
+
+    /// <summary>
     /// True when a seed item is meant for the grade and style: an item without "grades" (or
     /// "styles") is for every grade (or style).
     /// </summary>

@@ -133,6 +133,30 @@ public class HomeTests
     }
 
     [Fact]
+    public void ACommentPostedOnAnArticleShowsInMyArticlesWithItsTitleAndCanBeDeletedThere()
+    {
+        using var device = Flows.OpenArticleComments();
+        device.Tap("あなたの意見をコメントする");
+        device.Type("コメントを入力", "我が家も九九の歌を流しています。");
+        device.Tap("コメントを公開");
+        device.Tap("header_close.png");
+        device.Tap("header_back.png");
+
+        device.Tap("My記事");
+        device.Tap("コメント（1）");
+        Assert.Contains("小学3年生の算数 かけ算のつまずきを家庭で解消するコツ (bold)", device.Screen);
+        Assert.Contains("我が家も九九の歌を流しています。", device.Screen);
+
+        device.Tap("my_comment_trash.png");
+        device.Tap("削除");
+        Assert.StartsWith("== alert: コメントを削除しました", device.Page);
+        device.Tap("OK");
+
+        Assert.Contains("コメント（0）", device.Screen);
+        Assert.DoesNotContain(device.Store.Comments, c => (string)c["comment"] == "我が家も九九の歌を流しています。");
+    }
+
+    [Fact]
     public void TheCourseShortcutOfALinkedMemberOpensTheCourseModalAfterTheChildsPasswordAndItsButtonTheCoursePage()
     {
         using var device = Flows.StartSignedIn(Flows.LinkFirstChild);

@@ -142,9 +142,10 @@ public static class ArticleEndpoints
     }
 
     /// <summary>
-    /// An article's comments, narrowed to the requested prefectures and grades, by likes or
-    /// newest (sortOrderType 0/1). Page 0 has 30 rows; a later page has the 100 rows after the
-    /// last row the app shows (lastRowCommentSeqNumber).
+    /// An article's comments, or with myCommentFlag "1" the parent's own comments on every
+    /// article, each with its article's title and open state, narrowed to the requested
+    /// prefectures and grades, by likes or newest (sortOrderType 0/1). Page 0 has 30 rows; a
+    /// later page has the 100 rows after the last row the app shows (lastRowCommentSeqNumber).
     /// </summary>
     private static IResult ListComments(Store store, JsonNode body)
     {
@@ -155,8 +156,9 @@ public static class ArticleEndpoints
         var page = int.TryParse((string)body?["scrollCount"], out var n) ? n : 0;
         lock (store.Lock)
         {
-            var ofArticle = store.Comments.Where(c => (string)c["contentSeqNo"] == content).ToList();
-            var found = ofArticle
+            var mine = (string)body?["myCommentFlag"] == "1";
+            var asked = store.Comments.Where(c => mine ? (string)c["guardianSeqNumber"] == guardian : (string)c["contentSeqNo"] == content).ToList();
+            var found = asked
                 .Where(c => prefectures.Count == 0 || prefectures.Contains((string)c["prefectureCode"]))
                 .Where(c => grades.Count == 0 || Strings(c["gradeCodeList"]).Any(grades.Contains))
                 .ToList();
@@ -169,11 +171,13 @@ public static class ArticleEndpoints
             {
                 searchResultCount = found.Count.ToString(),
                 allRecordReturnFlag = start + rows.Count >= found.Count ? "1" : "0",
-                postDoneFlag = ofArticle.Any(c => (string)c["guardianSeqNumber"] == guardian) ? "1" : "0",
+                postDoneFlag = asked.Any(c => (string)c["guardianSeqNumber"] == guardian) ? "1" : "0",
                 commentInfoList = rows.Select(c => new
                 {
                     commentSeqNumber = (string)c["commentSeqNumber"],
-                    contentSeqNo = content,
+                    contentSeqNo = (string)c["contentSeqNo"],
+                    contentTitle = (string)store.Article((string)c["contentSeqNo"])?["contentTitle"],
+                    contentOpenStatus = Store.OpenStatus(store.Article((string)c["contentSeqNo"])),
                     profileName = (string)c["profileName"],
                     prefectureCode = (string)c["prefectureCode"],
                     gradeCodeList = Strings(c["gradeCodeList"]),

@@ -279,7 +279,7 @@ public static class HomeEndpoints
                 f.createDate,
                 contentTitle = (string)f.article["contentTitle"],
                 articleURL = (string)Output(request, f.article)["articleURL"],
-                contentOpenStatus = string.CompareOrdinal((string)f.article["displayStartDate"], DateTime.Now.ToString("yyyy.MM.dd")) <= 0 ? "1" : "0"
+                contentOpenStatus = Store.OpenStatus(f.article)
             })
             .ToList();
         return Envelope.Ok(new { favoriteCount = list.Count.ToString(), favoriteList = list });
