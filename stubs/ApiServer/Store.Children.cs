@@ -45,6 +45,18 @@ public partial class Store
     }
 
     /// <summary>
+    /// Sets the parent's address code with the zip code and prefecture of the address master
+    /// (none when the master doesn't have the code).
+    /// </summary>
+    public void SetAddress(Account account, string addressCode)
+    {
+        var address = FindAddresses(null, addressCode).FirstOrDefault();
+        account.AddressCode = (string)address?["addressCode"];
+        account.ZipCode = (string)address?["zipCode"];
+        account.PrefectureCode = (string)address?["prefectureCode"];
+    }
+
+    /// <summary>
     /// The seed member with this number, or null.
     /// </summary>
     public JsonObject Member(string number)

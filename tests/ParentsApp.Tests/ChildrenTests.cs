@@ -112,6 +112,24 @@ public class ChildrenTests
         Assert.Equal(("3310100002", "7000001", "33"), (account.AddressCode, account.ZipCode, account.PrefectureCode));
     }
 
+    [Fact]
+    public void AGuestsDeliveryAddressAndPrefectureSurviveRegistration()
+    {
+        using var device = Flows.StartAsGuest();
+        Flows.OpenAccountTabAsGuest(device);
+        device.Tap("情報設定");
+        device.Type("AccountDeliveryInfo_ZipCodeInput", "7000001");
+        device.Tap("岡山県岡山市北区宿本町");
+        device.Tap("AccountDeliveryInfo_SaveButton");
+        device.Tap("アカウント情報");
+        device.Tap("電話番号");
+
+        Flows.Register(device, "08011112222", "pass1234");
+
+        var account = device.Store.AccountByPhone("08011112222");
+        Assert.Equal(("3310100002", "7000001", "33"), (account.AddressCode, account.ZipCode, account.PrefectureCode));
+    }
+
     /// <summary>
     /// The app offers the add button below 9 children; a ninth child added meanwhile (on another
     /// device) makes the server refuse both a registration and a member link.

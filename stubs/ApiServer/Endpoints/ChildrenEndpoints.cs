@@ -57,10 +57,7 @@ public static class ChildrenEndpoints
                 }
                 if (body?["addressCode"] is JsonNode addressCode)
                 {
-                    var address = store.FindAddresses(null, (string)addressCode).FirstOrDefault();
-                    account.AddressCode = (string)address?["addressCode"];
-                    account.ZipCode = (string)address?["zipCode"];
-                    account.PrefectureCode = (string)address?["prefectureCode"];
+                    store.SetAddress(account, (string)addressCode);
                 }
                 return Envelope.Ok(new
                 {

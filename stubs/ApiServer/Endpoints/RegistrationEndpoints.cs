@@ -50,7 +50,7 @@ public static class RegistrationEndpoints
                 var account = store.NewAccount((string)body["telephoneNumber"], (string)body["password"], guest?.Number);
                 store.Guests.Remove(account.GuardianSeqNumber);
                 account.ApplicationKubun = guest?.ApplicationKubun ?? account.ApplicationKubun;
-                account.AddressCode = (string)body["addressCode"];
+                store.SetAddress(account, (string)body["addressCode"]);
                 account.Interests = (body["interestCodeList"] as JsonArray ?? []).Select(i => (string)i["interestCode"]).ToList();
                 foreach (var child in body["childrenList"] as JsonArray ?? [])
                 {
