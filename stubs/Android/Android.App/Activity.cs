@@ -4,7 +4,10 @@
 // and the new one is created, started and resumed. An intent for the activity on top whose launch
 // mode or flags say single top goes to that activity's OnNewIntent instead. An activity that
 // finishes is destroyed and the one under it resumes. It receives the answer to a permission
-// request that names it.
+// request that names it. The launcher's intent (new task) for the task's root activity brings the
+// task to the front as it is. Another app's activity (the browser, ...) comes in front of the task,
+// whose top activity pauses and stops; the back key returns from it. The back key goes to what is in
+// front: that other app, or the task's resumed activity (OnBackPressed); the home screen ignores it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,6 +24,8 @@ namespace Android.App
 	public class Activity : ContextWrapper
 	{
 		static readonly List<Activity> task = new List<Activity> ();
+		static bool other_app_in_front;
+		static Activity? returns_to;
 
 		Window? window;
 
@@ -67,8 +72,7 @@ namespace Android.App
 			if (top == null || top.State == "CREATED")
 				return false;
 			top.Pause ();
-			top.OnStop ();
-			top.State = "CREATED";
+			top.Stop ();
 			return true;
 		}
 
@@ -94,6 +98,10 @@ namespace Android.App
 		}
 
 		protected virtual void OnStart ()
+		{
+		}
+
+		protected virtual void OnRestart ()
 		{
 		}
 
@@ -131,10 +139,12 @@ namespace Android.App
 			if (type == null)
 				return false;
 			var top = task.LastOrDefault ();
-			if (top != null && top.State == "CREATED") {
-				top.OnStart ();
-				top.Resume ();
-			}
+			other_app_in_front = false;
+			returns_to = null;
+			if (top != null && top.State == "CREATED")
+				top.ComeBack ();
+			if (top != null && (intent.Flags & ActivityFlags.NewTask) != 0 && task [0].GetType () == type)
+				return true;
 			var launchMode = type.GetCustomAttribute<ActivityAttribute> ()?.LaunchMode;
 			if (top != null && top.GetType () == type && (launchMode == LaunchMode.SingleTop || (intent.Flags & ActivityFlags.SingleTop) != 0)) {
 				top.Pause ();
@@ -156,6 +166,37 @@ namespace Android.App
 			activity.OnStart ();
 			activity.Resume ();
 			return true;
+		}
+
+		/// <summary>
+		/// Another app's activity, which no activity of this app takes, comes in front: the task's top
+		/// activity pauses and stops until the back key returns from that app.
+		/// </summary>
+		internal static void StartOtherApp ()
+		{
+			var top = task.LastOrDefault ();
+			if (!other_app_in_front)
+				returns_to = top?.State == "RESUMED" ? top : null;
+			other_app_in_front = true;
+			top?.Pause ();
+			top?.Stop ();
+		}
+
+		/// <summary>
+		/// The back key on what is in front: another app is left for the activity it came over (or
+		/// the home screen); the app's resumed activity handles it.
+		/// </summary>
+		internal static void BackKey ()
+		{
+			var top = task.LastOrDefault ();
+			if (other_app_in_front) {
+				other_app_in_front = false;
+				if (returns_to == top && top?.State == "CREATED")
+					top.ComeBack ();
+				returns_to = null;
+			} else if (top?.State == "RESUMED") {
+				top.OnBackPressed ();
+			}
 		}
 
 		static Type? Resolve (Intent intent)
@@ -193,6 +234,22 @@ namespace Android.App
 				return;
 			State = "STARTED";
 			OnPause ();
+		}
+
+		void Stop ()
+		{
+			if (State != "STARTED")
+				return;
+			State = "CREATED";
+			OnStop ();
+		}
+
+		void ComeBack ()
+		{
+			OnRestart ();
+			State = "STARTED";
+			OnStart ();
+			Resume ();
 		}
 	}
 }

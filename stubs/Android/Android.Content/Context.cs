@@ -1,7 +1,8 @@
 // Stand-in for Mono.Android's Android.Content.Context: an Android context. This stand-in is one
 // device: the system services, the permissions this app holds (none until RequestPermissions grants
-// them) and the activities it starts: the app's own go to its task (Activity), the others are printed
-// to standard output as "[activity] intent".
+// them) and the activities it starts: the app's own go to its task (Activity), the others come in
+// front of it and are printed to standard output as "[activity] intent", or "[browser] url" for a
+// web page, which the device's browser views.
 using System;
 using System.Collections.Generic;
 using Android.App;
@@ -63,8 +64,11 @@ namespace Android.Content
 
 		public virtual void StartActivity (Intent intent)
 		{
-			if (!Activity.Start (intent))
-				Console.WriteLine ($"[activity] {intent}");
+			if (Activity.Start (intent))
+				return;
+			var web = intent.Action == Intent.ActionView && (intent.DataString?.StartsWith ("http://") == true || intent.DataString?.StartsWith ("https://") == true);
+			Console.WriteLine (web ? $"[browser] {intent.DataString}" : $"[activity] {intent}");
+			Activity.StartOtherApp ();
 		}
 
 		/// <summary>
