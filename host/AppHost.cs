@@ -13,8 +13,8 @@ namespace ParentsApp.Host;
 /// <summary>
 /// Does Android's part for the app: the main thread and dispatcher, the device services, creating
 /// MainApplication (which registers the Droid services and builds the MauiApp), the app's window
-/// and its created/activated/resumed lifecycle. Then it is the device's screen: Render prints the
-/// page on top, Tap/Type/Back act on it.
+/// (created; the activity that shows it drives the rest of its lifecycle). Then it is the device's
+/// screen: Render prints the page on top, Tap/Type/Back act on it.
 /// </summary>
 public sealed class AppHost
 {
@@ -94,13 +94,21 @@ public sealed class AppHost
             ShowAlertsOnScreen();
 
             ((IWindow)window).Created();
-            ((IWindow)window).Activated();
-            ((IWindow)window).Resumed();
 
             // Then Android's launcher starts the app's launcher activity (MainActivity): created,
-            // started and resumed.
-            StartActivity(LauncherIntent());
+            // started and resumed, which activates the window.
+            StartActivity(IconIntent());
         });
+        WaitIdle();
+    }
+
+    /// <summary>
+    /// The user taps the app's icon in the launcher: the launcher starts the launcher activity; a
+    /// task of the app in the background comes to the front and resumes.
+    /// </summary>
+    public void TapAppIcon()
+    {
+        Ui.Invoke(() => StartActivity(IconIntent()));
         WaitIdle();
     }
 
@@ -162,6 +170,11 @@ public sealed class AppHost
 
     private static Android.Content.Intent LauncherIntent() =>
         new Android.Content.Intent(Android.Content.Intent.ActionMain).AddCategory(Android.Content.Intent.CategoryLauncher);
+
+    /// <summary>
+    /// What the launcher sends for the app's icon: the launcher intent in a new task.
+    /// </summary>
+    private static Android.Content.Intent IconIntent() => LauncherIntent().SetFlags(Android.Content.ActivityFlags.NewTask);
 
     private static void StartActivity(Android.Content.Intent intent) => Android.App.Application.Context.StartActivity(intent);
     /// The app's animations (TranslateTo, FadeTo...) find their animation manager through the
