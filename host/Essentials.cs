@@ -11,8 +11,9 @@ namespace ParentsApp.Host;
 /// <summary>
 /// The device services that plain net10.0 MAUI leaves unimplemented, as Android provides them:
 /// preferences and secure storage in files under the device's data folder, app and device
-/// information, a connected network, a browser, launcher and share sheet that print what
-/// they would open, and a file picker that picks the file named by PARENTSAPP_PHOTO.
+/// information, a connected network, a browser and launcher that start Android's view intent for a
+/// link, a share sheet that prints what it would share, and a file picker that picks the file named
+/// by PARENTSAPP_PHOTO.
 /// </summary>
 public static class Essentials
 {
@@ -28,8 +29,8 @@ public static class Essentials
         Set(typeof(DeviceInfo), "SetCurrent", new AndroidDeviceInfo());
         Set(typeof(DeviceDisplay), "SetCurrent", new PhoneDisplay());
         Set(typeof(Connectivity), "SetCurrent", new Online());
-        Set(typeof(Browser), "SetDefault", new PrintingBrowser(print));
-        Set(typeof(Launcher), "SetDefault", new PrintingLauncher(print));
+        Set(typeof(Browser), "SetDefault", new ViewIntentBrowser());
+        Set(typeof(Launcher), "SetDefault", new ViewIntentLauncher(print));
         Set(typeof(Share), "SetDefault", new PrintingShare(print));
         Set(typeof(Clipboard), "SetDefault", new MemoryClipboard());
         Set(typeof(FilePicker), "SetDefault", new NamedFilePicker());
@@ -156,19 +157,26 @@ public static class Essentials
         public event EventHandler<ConnectivityChangedEventArgs> ConnectivityChanged { add { } remove { } }
     }
 
-    private class PrintingBrowser(Action<string> print) : IBrowser
+    /// <summary>
+    /// As MAUI's Android browser and launcher open a link: Android's view intent for it, in a new
+    /// task; the device's browser (or the app whose link it is) takes it.
+    /// </summary>
+    private static Task<bool> StartViewIntent(Uri uri)
     {
-        public Task<bool> OpenAsync(Uri uri, BrowserLaunchOptions options)
-        {
-            print($"[browser] {uri}");
-            return Task.FromResult(true);
-        }
+        var intent = new Android.Content.Intent(Android.Content.Intent.ActionView, Android.Net.Uri.Parse(uri.AbsoluteUri));
+        Android.App.Application.Context.StartActivity(intent.SetFlags(Android.Content.ActivityFlags.NewTask));
+        return Task.FromResult(true);
     }
 
-    private class PrintingLauncher(Action<string> print) : ILauncher
+    private class ViewIntentBrowser : IBrowser
+    {
+        public Task<bool> OpenAsync(Uri uri, BrowserLaunchOptions options) => StartViewIntent(uri);
+    }
+
+    private class ViewIntentLauncher(Action<string> print) : ILauncher
     {
         public Task<bool> CanOpenAsync(Uri uri) => Task.FromResult(true);
-        public Task<bool> OpenAsync(Uri uri) { print($"[launch] {uri}"); return Task.FromResult(true); }
+        public Task<bool> OpenAsync(Uri uri) => StartViewIntent(uri);
         public Task<bool> OpenAsync(OpenFileRequest request) { print($"[launch] {request.File?.FullPath}"); return Task.FromResult(true); }
         public Task<bool> TryOpenAsync(Uri uri) => OpenAsync(uri);
     }

@@ -3,7 +3,8 @@ using ParentsApp.Host;
 // The start: dotnet run --project host [--server http://127.0.0.1:5080] [--data <device data folder>]
 // Start the stub server first (README). Then the page on top is printed after each change, and
 // lines are read from standard input: tap N, type N text, back, quit; push {extras} (a push
-// notification tapped), open URL (a link opened from another app), notify N (notification N tapped).
+// notification tapped), open URL (a link opened from another app), notify N (notification N tapped),
+// launch (the app's icon tapped).
 var server = Option("--server") ?? "http://127.0.0.1:5080";
 var data = Option("--data") ?? Path.Combine(Path.GetTempPath(), "parentsapp-device");
 
@@ -40,8 +41,11 @@ while ((line = Console.ReadLine()) != null)
         case "notify" when parts.Length >= 2 && int.TryParse(parts[1], out var notification):
             host.Notify(notification);
             break;
+        case "launch":
+            host.TapAppIcon();
+            break;
         default:
-            Console.WriteLine("commands: tap N | type N text | back | push {extras} | open URL | notify N | quit");
+            Console.WriteLine("commands: tap N | type N text | back | push {extras} | open URL | notify N | launch | quit");
             Console.WriteLine(">");
             continue;
     }

@@ -124,6 +124,11 @@ public sealed class Screen
     {
         actions.Clear();
         var text = new StringBuilder();
+        if (!window.IsActivated)
+        {
+            // The app's activity is not in front: the home screen or another app is.
+            return "== (the app is in the background)\n";
+        }
         if (Pending != null)
         {
             text.AppendLine($"== {Pending.Kind}: {Pending.Title}");
@@ -175,23 +180,25 @@ public sealed class Screen
     }
 
     /// <summary>
-    /// The Android back key: answers a dialog with its cancel choice, closes the top popup, or lets
-    /// the window handle it (pops the top modal or page).
+    /// The Android back key: on the app's screen it answers a dialog with its cancel choice or
+    /// closes the top popup; else Android sends it to what is in front (the app's activity, whose
+    /// OnBackPressed handles it, or another app).
     /// </summary>
     public string Back()
     {
-        if (Pending != null)
+        if (window.IsActivated && Pending != null)
         {
             Answer(Pending.CancelResult);
             return null;
         }
         var popups = MopupService.Instance.PopupStack;
-        if (popups.Count > 0)
+        if (window.IsActivated && popups.Count > 0)
         {
             MopupService.Instance.RemovePageAsync(popups[^1]);
             return null;
         }
-        return ((IWindow)window).BackButtonClicked() ? null : "[host] back: the app would close";
+        new Android.App.Instrumentation().SendKeyDownUpSync(Android.Views.Keycode.Back);
+        return null;
     }
 
     private void Answer(object result)
