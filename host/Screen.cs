@@ -160,6 +160,11 @@ public sealed class Screen
         }
         else
         {
+            // The navigation bar above a page of a navigation page shows the page's title view.
+            if (page.Parent is NavigationPage && NavigationPage.GetHasNavigationBar(page) && NavigationPage.GetTitleView(page) is { } titleView)
+            {
+                Walk(titleView, text, 0);
+            }
             Walk(page, text, 0);
         }
         return text.ToString();
