@@ -166,7 +166,7 @@ public class AccountTests
         using var device = Flows.StartOnAccountMenu();
         device.Tap("通知設定");
         device.Tap("(switch) on");
-        device.Back();
+        device.Tap("header_back.png");
 
         device.Tap("通知設定");
 

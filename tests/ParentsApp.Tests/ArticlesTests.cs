@@ -206,7 +206,7 @@ public class ArticlesTests
         Assert.StartsWith("== CustomWebView \"みんなの掲示板\"", device.Page);
         Assert.Matches(@"\(web\) https://127\.0\.0\.1:\d+/qa/question/detail/Q302\?", device.Screen);
 
-        device.Back();
+        device.Tap("header_close.png");
         device.Tap("教育情報");
         device.Tap("中学受験 算数の勉強");
         device.Tap("パスワードを忘れた方");

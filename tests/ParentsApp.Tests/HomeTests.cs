@@ -61,7 +61,7 @@ public class HomeTests
         device.Tap("まなびQ&A");
         Assert.Contains("/pages/menu/qa.html?gnn=3&transit=app", device.Screen);
 
-        device.Back();
+        device.Tap("header_close.png");
         device.Tap("全メニュー");
         Assert.StartsWith("== HomeAllMenuView", device.Page);
         device.Tap("ママ・パパリアルアンケート");
@@ -101,7 +101,7 @@ public class HomeTests
         Assert.Contains("[toast] My記事にお気に入り登録しました", device.Screen);
         Assert.Equal(["A1001"], favorites.Keys);
 
-        device.Back();
+        device.Tap("header_close.png");
         device.Tap("My記事");
         Assert.Contains("お気に入り（1）", device.Screen);
         device.Tap("my_comment_trash.png");

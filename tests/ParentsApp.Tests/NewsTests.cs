@@ -28,7 +28,7 @@ public class NewsTests
         Assert.StartsWith("== NewsDetailView", device.Page);
         Assert.Contains(Campaign, device.Screen);
 
-        device.Back();
+        device.Tap("header_back.png");
         Assert.Contains(Campaign + "\n", device.Screen);
     }
 
@@ -38,7 +38,7 @@ public class NewsTests
         using var device = Flows.StartSignedIn();
         device.TapTab("お知らせ");
         device.TapListItem(Campaign);
-        device.Back();
+        device.Tap("header_back.png");
 
         device.TapTab("ホーム");
         device.TapTab("お知らせ");
@@ -57,7 +57,7 @@ public class NewsTests
         Assert.DoesNotContain("チャレンジ 1月号教材", device.Screen);
 
         device.TapListItem(Campaign);
-        device.Back();
+        device.Tap("header_back.png");
         device.TapTab("ホーム");
         device.TapTab("お知らせ");
 

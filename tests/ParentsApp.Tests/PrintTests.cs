@@ -188,7 +188,7 @@ public class PrintTests
         Assert.Contains($"(switch) {setting}", device.Screen);
         device.Tap("(switch)");
         Thread.Sleep(1500);
-        device.Back();
+        device.Tap("header_back.png");
         device.Tap("プリント管理設定");
 
         Assert.Contains($"(switch) {changed}", device.Screen);

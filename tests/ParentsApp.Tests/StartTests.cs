@@ -21,7 +21,7 @@ public class StartTests
     }
 
     [Fact]
-    public void DuringTheMaintenanceWindowTheMaintenanceScreenCoversTheApp()
+    public void TheBackKeyLeavesTheMaintenanceScreenClosesAModalAndReturnsFromTheStoreToTheForcedUpdate()
     {
         using var device = Device.Start(store =>
         {
@@ -35,6 +35,29 @@ public class StartTests
 
         Assert.StartsWith("== MaintenanceView", device.Page);
         Assert.Contains("2026/12/13 01:00 ~ 2026/12/13 05:00", device.Screen);
+
+        device.Back();
+        Assert.StartsWith("== (the app is in the background)", device.Page);
+        device.Send("launch");
+        Assert.StartsWith("== MaintenanceView", device.Page);
+
+        device.Store.Version["maintenance"]["is_display"] = "0";
+        device.Back();
+        device.Send("launch");
+        Flows.WaitFor(device, "StartUpView");
+        device.Tap("ログイン");
+        device.Tap("パスワードを忘れたかた");
+        Assert.StartsWith("== PasswordRemindView", device.Page);
+        device.Back();
+        Assert.StartsWith("== SignInView", device.Page);
+
+        device.Store.Version["android"]["force_update_ver"] = "99.0.0";
+        device.Back();
+        device.Send("launch");
+        device.Tap("今すぐアップデート");
+        Assert.Contains("[browser] http://localhost:5080/pages/store.html", device.Screen);
+        device.Back();
+        Assert.StartsWith("== alert: 更新のお知らせ", device.Page);
     }
 
     [Fact]
