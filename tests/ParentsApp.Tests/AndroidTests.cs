@@ -23,6 +23,19 @@ public class AndroidTests
     }
 
     [Fact]
+    public void AGuestsNewsPushOpensTheNewsDetailAndClosesBackToTheApp()
+    {
+        using var device = Flows.StartAsGuestWithThirdGrader();
+
+        device.Send("""push {"to":{"page":"NewsDetail","navigationData":{"id":"5008","learning":["00"],"grade":["3"],"formerMemberKubun":"0"}},"body":"お知らせ"}""");
+        Flows.WaitFor(device, "NewsDetailView");
+        Assert.Contains("こどもちゃれんじ 体験教材プレゼント", device.Screen);
+
+        device.Tap("header_close.png");
+        Assert.Contains("[1] ホーム*", device.Screen);
+    }
+
+    [Fact]
     public void ALearningPushOpensItsPageForTheChildItNames()
     {
         using var device = Flows.StartSignedIn();

@@ -258,7 +258,7 @@ public class NavigationService : INavigationService
 
     public async Task NavigationManualSignInAsync(bool isRedrawMainView)
     {
-        if (await ViewModelLocator.Resolve<IAuthService>().requiredManualSignedIn())
+        if (!appCacheService.IsNoAuth && await ViewModelLocator.Resolve<IAuthService>().requiredManualSignedIn())
         {
             await ReplaceRootPage<SignInViewModel>(null);
         }
@@ -270,7 +270,7 @@ public class NavigationService : INavigationService
 
     public async Task<bool> IsNavigateSignInAndNavigationAsync()
     {
-        if (await ViewModelLocator.Resolve<IAuthService>().requiredManualSignedIn())
+        if (!appCacheService.IsNoAuth && await ViewModelLocator.Resolve<IAuthService>().requiredManualSignedIn())
         {
             await ReplaceRootPage<SignInViewModel>(null);
             return true;
