@@ -54,6 +54,18 @@ public class HomeTests
     }
 
     [Fact]
+    public void ACommunityQuestionsTagOpensTheBoardsSearchForTheTag()
+    {
+        using var device = Flows.StartGuest("小学生", "小学3年生");
+        device.Tap("掲示板");
+
+        device.Tap("#算数");
+
+        Assert.StartsWith("== CustomWebView \"みんなの掲示板\"", device.Page);
+        Assert.Matches(@"\(web\) https://127\.0\.0\.1:\d+/qa/question/result\?keyword=%23%E7%AE%97%E6%95%B0&", device.Screen);
+    }
+
+    [Fact]
     public void AShortcutAndTheAllServicesMenuOpenTheirPages()
     {
         using var device = Flows.StartSignedIn();

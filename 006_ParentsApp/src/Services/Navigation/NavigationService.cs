@@ -227,7 +227,7 @@ public class NavigationService : INavigationService
         var url = CommunityUtil.GetCommunityUrl(communityPage, id, isAuthenticatedOnMyList);
         if (query?.Count > 0)
         {
-            url = UriHelper.CombineQuery(url, string.Join("&", query.Select(q => $"{q.Key}={Uri.EscapeDataString(q.Value ?? string.Empty)}")));
+            url = UriHelper.CombineQuery(url, string.Join("&", query.Select(q => $"{q.Key}={q.Value}")));
         }
         await NavigateToWebViewAsync(new WebViewRequestModel { ContentUrl = url, IsSetParentInfoCookie = true }, false, isModal);
     }
