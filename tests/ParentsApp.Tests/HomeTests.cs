@@ -134,9 +134,12 @@ public class HomeTests
         device.Tap("> 確認");
 
         Assert.StartsWith("== CourseRegistrationView", device.Page);
-        // The page shows in front of the modal, or where it opens under it, once the modal is closed.
-        var shown = device.Tap("登録・変更") + device.Tap("header_close.png");
-        Assert.Matches(@"\(web\) http://127\.0\.0\.1:\d+/auth/appsso/sso\?.*next=http%3A%2F%2F127\.0\.0\.1%3A\d+%2Fpages%2Fcourse%2Fcourse\.html", shown);
+        device.Tap("登録・変更");
+        Assert.StartsWith("== CustomWebView", device.Page);
+        Assert.Matches(@"\(web\) http://127\.0\.0\.1:\d+/auth/appsso/sso\?.*next=http%3A%2F%2F127\.0\.0\.1%3A\d+%2Fpages%2Fcourse%2Fcourse\.html", device.Screen);
+
+        device.Tap("header_close.png");
+        Assert.StartsWith("== CourseRegistrationView", device.Page);
     }
 
     [Fact]

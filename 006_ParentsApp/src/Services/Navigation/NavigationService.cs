@@ -299,7 +299,8 @@ public class NavigationService : INavigationService
 
     public async Task NavigateToWebViewAsync(WebViewRequestModel parameter, bool hasComment = false, bool isIOSModal = false)
     {
-        var isModal = isIOSModal && Microsoft.Maui.Devices.DeviceInfo.Current.Platform == DevicePlatform.iOS;
+        // A page asked for from a modal shows in front of it.
+        var isModal = isIOSModal && Microsoft.Maui.Devices.DeviceInfo.Current.Platform == DevicePlatform.iOS || TopModalNavigation != null;
         if (hasComment)
         {
             await (isModal ? NavigateToModalAsync<CommentWebViewModel>(parameter) : NavigateToAsync<CommentWebViewModel>(parameter));
