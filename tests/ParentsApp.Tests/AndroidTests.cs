@@ -48,13 +48,16 @@ public class AndroidTests
     }
 
     [Fact]
-    public void APrintReminderOpensThePrintTab()
+    public void APrintReminderOpensThePrintTabWhichListsEachPrintOnce()
     {
-        using var device = Flows.StartSignedIn();
+        using var device = Flows.StartOnPrints();
+        Flows.RegisterPrint(device, "算数プリント");
+        device.Tap(1);
 
         device.Send("""push {"ParamNotificationType":"PrintManager","ParamNotificationId":7}""");
 
         Assert.Contains("[2] プリント*", device.Screen);
+        Assert.Single(device.Screen.Split('\n'), l => l.Contains("算数プリント"));
     }
 
     [Fact]

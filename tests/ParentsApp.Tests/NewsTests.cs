@@ -15,20 +15,20 @@ public class NewsTests
         {
             AplChildrenSeqNumber = "2", ChildrenSeqNumber = store.NewChildNumber(), NickName = "そら", TargetGradeCode = "8", StyleCode = "05"
         }));
+        device.Tap("Home_ChildSelect");
+        device.TapItem("そら");
         device.TapTab("お知らせ");
-        Assert.Contains(Campaign + " (bold)", device.Screen);
-        Assert.DoesNotContain("中学講座", device.Screen);
-
-        device.Tap("そら");
         Assert.Contains("中学講座 定期テスト対策教材のご案内", device.Screen);
         Assert.DoesNotContain(Campaign, device.Screen);
 
         device.Tap("はな");
+        Assert.Contains(Campaign + " (bold)", device.Screen);
+        Assert.DoesNotContain("中学講座", device.Screen);
         device.TapListItem(Campaign);
         Assert.StartsWith("== NewsDetailView", device.Page);
         Assert.Contains(Campaign, device.Screen);
 
-        device.Back();
+        device.Tap("header_back.png");
         Assert.Contains(Campaign + "\n", device.Screen);
     }
 

@@ -7,7 +7,8 @@ namespace ParentsApp.Views;
 
 /// <summary>
 /// The tabs: Home, Print, News and Account. ChangeTabMessage selects a tab by TabIndexEnum value.
-/// The tab on top initializes its view model when it is selected and each time the tabs appear.
+/// The tab on top initializes its view model when it is selected and each time the tabs appear,
+/// but for NewsView, which does so in its own OnAppearing.
 /// </summary>
 public partial class MainView : TabbedPage
 {
@@ -20,6 +21,11 @@ public partial class MainView : TabbedPage
     }
 
     public bool IsViewInitialized { get; private set; }
+
+    /// <summary>
+    /// The initialization of the tab last shown, for a caller that goes on with the tab after it.
+    /// </summary>
+    public Task TabInitialization { get; private set; } = Task.CompletedTask;
 
     /// <summary>
     /// The page of a tab, or null for a value with no tab of its own.
@@ -50,7 +56,10 @@ public partial class MainView : TabbedPage
 
     private void InitializeCurrentTab()
     {
-        _ = (CurrentPage?.BindingContext as ViewModelBase)?.InitializeAsync(null);
+        if (CurrentPage != NewsView)
+        {
+            TabInitialization = (CurrentPage?.BindingContext as ViewModelBase)?.InitializeAsync(null) ?? Task.CompletedTask;
+        }
     }
 
     public void SelectTab(TabIndexEnum tabIndex)

@@ -209,6 +209,8 @@ public class NavigationService : INavigationService
         await NavigateToMainView(TabIndexEnum.Print);
         if (ViewUtil.GetMainView(TabIndexEnum.Print)?.BindingContext is PrintItemsViewModel printItemsViewModel && int.TryParse(id, out var printId))
         {
+            // Showing the tab initialized it; the print opens after that, not at the same time.
+            await ((MainView)MainPage.RootPage).TabInitialization;
             await printItemsViewModel.InitializeAsync(printId);
         }
     }
