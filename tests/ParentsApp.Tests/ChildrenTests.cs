@@ -94,6 +94,7 @@ public class ChildrenTests
 
         var child = Assert.Single(device.Store.AccountByPhone(Flows.Phone).Children);
         Assert.Equal(("はなこ", "4", "02"), (child.NickName, child.TargetGradeCode, child.StyleCode));
+        Assert.Contains("> はなこ", device.Screen);
         Assert.DoesNotContain("そら", device.Screen);
     }
 

@@ -123,7 +123,7 @@ public class SettingsService : ISettingsService
 
     public string AdviceLikeDictionary
     {
-        get => preferences.Get(nameof(AdviceLikeDictionary), (string)null);
+        get => preferences.Get(nameof(AdviceLikeDictionary), string.Empty);
         set => preferences.Set(nameof(AdviceLikeDictionary), value);
     }
 
