@@ -111,7 +111,6 @@ public class ArticlesTests
     [Theory]
     [InlineData("13", "自分と同じ都道府県", "九九カードをお風呂に貼ったら")]
     [InlineData("13", "自分の子供と同じ学年", "九九カードをお風呂に貼ったら")]
-    [InlineData("47", "自分と同じ都道府県", "条件に一致するコメントはありません")]
     public void TheOwnPrefectureAndGradeFiltersUseTheFamilysPrefectureAndChildrensGrades(string prefecture, string filter, string shown)
     {
         using var device = Flows.OpenArticleComments(store => store.AccountByPhone(Flows.Phone).PrefectureCode = prefecture);
@@ -122,6 +121,24 @@ public class ArticlesTests
 
         Assert.Contains(shown, device.Screen);
         Assert.DoesNotContain("たけるパパ", device.Screen);
+    }
+
+    [Fact]
+    public void AFilterWithoutMatchesSaysSoUntilItIsCleared()
+    {
+        using var device = Flows.OpenArticleComments(store => store.AccountByPhone(Flows.Phone).PrefectureCode = "47");
+        device.Tap("BoxView");
+        device.Tap("自分と同じ都道府県");
+        device.Tap("絞り込み");
+        Assert.Contains("条件に一致するコメントはありません", device.Screen);
+        Assert.DoesNotContain("みおママ", device.Screen);
+
+        device.Tap("BoxView");
+        device.Tap("クリア");
+        device.Tap("絞り込み");
+
+        Assert.DoesNotContain("条件に一致するコメントはありません", device.Screen);
+        Assert.Contains("みおママ", device.Screen);
     }
 
     [Fact]

@@ -954,9 +954,10 @@ public class CommentWebViewModel : AbstructWebViewModel
 
         if (scrollCount == 0)
         {
-            // The zero-comment state is decided only from the first page, because a later empty
-            // page just means paging has ended.
+            // The zero-comment and no-match states are decided only from the first page, because
+            // a later empty page just means paging has ended.
             IsZeroComment = viewModelHelper.IsZeroComment(responseData);
+            IsSearchedAndZeroComment = false;
             if (IsZeroComment)
             {
                 // When a search filter matched nothing, the list stays visible with a "no results"
