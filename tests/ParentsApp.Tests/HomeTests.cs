@@ -75,6 +75,18 @@ public class HomeTests
     }
 
     [Fact]
+    public void ACommunityQuestionsTagOpensTheBoardsSearchForTheTag()
+    {
+        using var device = Flows.StartGuest("小学生", "小学3年生");
+        device.Tap("掲示板");
+
+        device.Tap("#算数");
+
+        Assert.StartsWith("== CustomWebView \"みんなの掲示板\"", device.Page);
+        Assert.Matches(@"\(web\) https://127\.0\.0\.1:\d+/qa/question/result\?keyword=%23%E7%AE%97%E6%95%B0&", device.Screen);
+    }
+
+    [Fact]
     public void AShortcutAndTheAllServicesMenuOpenTheirPages()
     {
         using var device = Flows.StartSignedIn();
@@ -167,9 +179,12 @@ public class HomeTests
         device.Tap("> 確認");
 
         Assert.StartsWith("== CourseRegistrationView", device.Page);
-        // The page shows in front of the modal, or where it opens under it, once the modal is closed.
-        var shown = device.Tap("登録・変更") + device.Tap("header_close.png");
-        Assert.Matches(@"\(web\) http://127\.0\.0\.1:\d+/auth/appsso/sso\?.*next=http%3A%2F%2F127\.0\.0\.1%3A\d+%2Fpages%2Fcourse%2Fcourse\.html", shown);
+        device.Tap("登録・変更");
+        Assert.StartsWith("== CustomWebView", device.Page);
+        Assert.Matches(@"\(web\) http://127\.0\.0\.1:\d+/auth/appsso/sso\?.*next=http%3A%2F%2F127\.0\.0\.1%3A\d+%2Fpages%2Fcourse%2Fcourse\.html", device.Screen);
+
+        device.Tap("header_close.png");
+        Assert.StartsWith("== CourseRegistrationView", device.Page);
     }
 
     [Fact]

@@ -209,6 +209,8 @@ public class NavigationService : INavigationService
         await NavigateToMainView(TabIndexEnum.Print);
         if (ViewUtil.GetMainView(TabIndexEnum.Print)?.BindingContext is PrintItemsViewModel printItemsViewModel && int.TryParse(id, out var printId))
         {
+            // Showing the tab initialized it; the print opens after that, not at the same time.
+            await ((MainView)MainPage.RootPage).TabInitialization;
             await printItemsViewModel.InitializeAsync(printId);
         }
     }
@@ -227,7 +229,7 @@ public class NavigationService : INavigationService
         var url = CommunityUtil.GetCommunityUrl(communityPage, id, isAuthenticatedOnMyList);
         if (query?.Count > 0)
         {
-            url = UriHelper.CombineQuery(url, string.Join("&", query.Select(q => $"{q.Key}={Uri.EscapeDataString(q.Value ?? string.Empty)}")));
+            url = UriHelper.CombineQuery(url, string.Join("&", query.Select(q => $"{q.Key}={q.Value}")));
         }
         await NavigateToWebViewAsync(new WebViewRequestModel { ContentUrl = url, IsSetParentInfoCookie = true }, false, isModal);
     }
@@ -258,7 +260,7 @@ public class NavigationService : INavigationService
 
     public async Task NavigationManualSignInAsync(bool isRedrawMainView)
     {
-        if (await ViewModelLocator.Resolve<IAuthService>().requiredManualSignedIn())
+        if (!appCacheService.IsNoAuth && await ViewModelLocator.Resolve<IAuthService>().requiredManualSignedIn())
         {
             await ReplaceRootPage<SignInViewModel>(null);
         }
@@ -270,7 +272,7 @@ public class NavigationService : INavigationService
 
     public async Task<bool> IsNavigateSignInAndNavigationAsync()
     {
-        if (await ViewModelLocator.Resolve<IAuthService>().requiredManualSignedIn())
+        if (!appCacheService.IsNoAuth && await ViewModelLocator.Resolve<IAuthService>().requiredManualSignedIn())
         {
             await ReplaceRootPage<SignInViewModel>(null);
             return true;
@@ -299,7 +301,8 @@ public class NavigationService : INavigationService
 
     public async Task NavigateToWebViewAsync(WebViewRequestModel parameter, bool hasComment = false, bool isIOSModal = false)
     {
-        var isModal = isIOSModal && Microsoft.Maui.Devices.DeviceInfo.Current.Platform == DevicePlatform.iOS;
+        // A page asked for from a modal shows in front of it.
+        var isModal = isIOSModal && Microsoft.Maui.Devices.DeviceInfo.Current.Platform == DevicePlatform.iOS || TopModalNavigation != null;
         if (hasComment)
         {
             await (isModal ? NavigateToModalAsync<CommentWebViewModel>(parameter) : NavigateToAsync<CommentWebViewModel>(parameter));
