@@ -216,7 +216,8 @@ public sealed class Screen
         var indent = new string(' ', depth * 2);
         if (element is View view && Tappable(view) is { } tap)
         {
-            text.AppendLine($"{indent}[{Add(_ => tap())}] > {Summary(view)}");
+            // A disabled view, or one in a disabled parent (IsEnabled follows the parent's), takes no tap.
+            text.AppendLine($"{indent}[{Add(_ => { if (view.IsEnabled) tap(); })}] > {Summary(view)}{(view.IsEnabled ? "" : " (disabled)")}");
             depth++;
             indent += "  ";
         }
@@ -234,7 +235,7 @@ public sealed class Screen
                 text.AppendLine($"{indent}[{Add(_ => Click(button))}] (button) {button.Text}{(button.IsEnabled ? "" : " (disabled)")}");
                 return;
             case ImageButton imageButton:
-                text.AppendLine($"{indent}[{Add(_ => ((IButton)imageButton).Clicked())}] (image button) {Source(imageButton.Source)}");
+                text.AppendLine($"{indent}[{Add(_ => { if (imageButton.IsEnabled) ((IButton)imageButton).Clicked(); })}] (image button) {Source(imageButton.Source)}{(imageButton.IsEnabled ? "" : " (disabled)")}");
                 return;
             case Entry entry:
                 text.AppendLine($"{indent}[{Add(v => SetText(entry, v))}] (entry{Id(entry)}) {entry.Placeholder}: \"{(entry.IsPassword ? new string('*', entry.Text?.Length ?? 0) : entry.Text)}\"");

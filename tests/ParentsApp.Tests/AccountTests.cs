@@ -43,6 +43,19 @@ public class AccountTests
     }
 
     [Fact]
+    public void AGuestsGreyedOutProfileRowTakesNoTap()
+    {
+        using var device = Flows.StartAsGuest();
+        Flows.OpenAccountTabAsGuest(device);
+        device.Tap("アカウント情報");
+
+        device.Tap("> プロフィール");
+
+        Assert.StartsWith("== AccountInformationChangeView", device.Page);
+        Assert.Contains("> プロフィール (disabled)", device.Screen);
+    }
+
+    [Fact]
     public void TheProfileNameIsChanged()
     {
         using var device = Flows.StartOnAccountMenu();
