@@ -90,6 +90,7 @@ public sealed class AppHost
             {
                 Screen.EnablePlatform(e.Element);
                 FinishScrollRequests(e.Element);
+                Carousels.Follow(e.Element);
             };
             ShowAlertsOnScreen();
 

@@ -307,6 +307,11 @@ public sealed class Screen
                 var at = index;
                 text.AppendLine($"{new string(' ', depth * 2)}[{Add(_ => select(item, at))}] - item {index + 1}");
             }
+            else if (owner is CarouselView carousel)
+            {
+                // The carousel shows its current item; the others are beside it, off the screen.
+                text.AppendLine($"{new string(' ', depth * 2)}- item {index + 1}{(Equals(item, carousel.CurrentItem) ? " (shown)" : "")}");
+            }
             if (itemView != null)
             {
                 Walk(itemView, text, depth + 1);

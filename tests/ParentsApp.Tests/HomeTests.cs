@@ -54,6 +54,18 @@ public class HomeTests
     }
 
     [Fact]
+    public void TheShownBannerOfATwoBannerCarouselOpensItsLink()
+    {
+        using var device = Flows.StartGuest("小学生", "小学3年生");
+        var banner = device.Screen.Split('\n').SkipWhile(l => !l.Contains("(shown)")).First(l => l.Contains("/banners/b010"));
+
+        device.Tap(banner);
+
+        Assert.StartsWith("== CustomWebView", device.Page);
+        Assert.Contains(banner.Contains("b0101") ? "/banners/summer-research.html" : "/banners/english-start.html", device.Screen);
+    }
+
+    [Fact]
     public void AShortcutAndTheAllServicesMenuOpenTheirPages()
     {
         using var device = Flows.StartSignedIn();
