@@ -241,6 +241,19 @@ public sealed class AppHost
         }
     }
 
+    /// <summary>
+    /// The user scrolls the list that holds item N down until the item is in view: the rows come
+    /// into view one after another, about twenty a second, as a swipe brings them.
+    /// </summary>
+    public void Scroll(int number)
+    {
+        while (Ui.Invoke(() => Task.FromResult(screen.ScrollToward(number))))
+        {
+            Thread.Sleep(50);
+        }
+        WaitIdle();
+    }
+
     public Page TopPage => Ui.Invoke(() => Task.FromResult(screen.TopPage));
 
     public void Tap(int number) => Do(() => screen.Tap(number));

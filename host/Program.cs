@@ -2,8 +2,9 @@ using ParentsApp.Host;
 
 // The start: dotnet run --project host [--server http://127.0.0.1:5080] [--data <device data folder>]
 // Start the stub server first (README). Then the page on top is printed after each change, and
-// lines are read from standard input: tap N, type N text, back, quit; push {extras} (a push
-// notification tapped), open URL (a link opened from another app), notify N (notification N tapped).
+// lines are read from standard input: tap N, type N text, scroll N (the list down to item N), back,
+// quit; push {extras} (a push notification tapped), open URL (a link opened from another app),
+// notify N (notification N tapped).
 var server = Option("--server") ?? "http://127.0.0.1:5080";
 var data = Option("--data") ?? Path.Combine(Path.GetTempPath(), "parentsapp-device");
 
@@ -28,6 +29,9 @@ while ((line = Console.ReadLine()) != null)
         case "type" when parts.Length >= 2 && int.TryParse(parts[1], out var field):
             host.Type(field, parts.Length == 3 ? parts[2] : string.Empty);
             break;
+        case "scroll" when parts.Length >= 2 && int.TryParse(parts[1], out var row):
+            host.Scroll(row);
+            break;
         case "back":
             host.Back();
             break;
@@ -41,7 +45,7 @@ while ((line = Console.ReadLine()) != null)
             host.Notify(notification);
             break;
         default:
-            Console.WriteLine("commands: tap N | type N text | back | push {extras} | open URL | notify N | quit");
+            Console.WriteLine("commands: tap N | type N text | scroll N | back | push {extras} | open URL | notify N | quit");
             Console.WriteLine(">");
             continue;
     }

@@ -26,6 +26,7 @@ public sealed class Screen
 
     private readonly Window window;
     private readonly List<Action<string>> actions = new();
+    private readonly List<Element> targets = new();
     private readonly Dictionary<(Element, object), View> itemViews = new();
 
     public Screen(Window window)
@@ -123,6 +124,7 @@ public sealed class Screen
     public string Render()
     {
         actions.Clear();
+        targets.Clear();
         var text = new StringBuilder();
         if (Pending != null)
         {
@@ -201,9 +203,25 @@ public sealed class Screen
         dialog.Complete(result);
     }
 
-    private int Add(Action<string> action)
+    /// <summary>
+    /// Scrolls the list that holds item N (the app's virtual list) one row toward it; false once
+    /// the item is in view, or when it is in no such list.
+    /// </summary>
+    public bool ScrollToward(int number)
+    {
+        var target = number >= 1 && number <= targets.Count ? targets[number - 1] : null;
+        var list = target;
+        while (list != null && list is not VirtualListView)
+        {
+            list = list.Parent;
+        }
+        return list is VirtualListView virtualList && virtualList.ScrollToward(target);
+    }
+
+    private int Add(Action<string> action, Element target = null)
     {
         actions.Add(action);
+        targets.Add(target);
         return actions.Count;
     }
 
@@ -217,7 +235,7 @@ public sealed class Screen
         if (element is View view && Tappable(view) is { } tap)
         {
             // A disabled view, or one in a disabled parent (IsEnabled follows the parent's), takes no tap.
-            text.AppendLine($"{indent}[{Add(_ => { if (view.IsEnabled) tap(); })}] > {Summary(view)}{(view.IsEnabled ? "" : " (disabled)")}");
+            text.AppendLine($"{indent}[{Add(_ => { if (view.IsEnabled) tap(); }, view)}] > {Summary(view)}{(view.IsEnabled ? "" : " (disabled)")}");
             depth++;
             indent += "  ";
         }
@@ -305,7 +323,7 @@ public sealed class Screen
             if (select != null)
             {
                 var at = index;
-                text.AppendLine($"{new string(' ', depth * 2)}[{Add(_ => select(item, at))}] - item {index + 1}");
+                text.AppendLine($"{new string(' ', depth * 2)}[{Add(_ => select(item, at), itemView)}] - item {index + 1}");
             }
             else if (owner is CarouselView carousel)
             {

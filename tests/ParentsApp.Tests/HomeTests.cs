@@ -66,6 +66,29 @@ public class HomeTests
     }
 
     [Fact]
+    public void ScrollingTheEducationFeedToTheEndOfItsFirstPageLoadsTheSecond()
+    {
+        using var device = Flows.StartGuest("小学生", "小学3年生", store =>
+        {
+            for (var i = 1; i <= 25; i++)
+            {
+                var article = store.Article("A1001").DeepClone();
+                article["contentSeqNo"] = $"X{i}";
+                article["contentTitle"] = $"追加記事{i:00}";
+                article["displayStartDate"] = $"2024.12.{31 - i:00}";
+                article["pickupFlag"] = "0";
+                store.HomeFeeds["articles"].AsArray().Add(article);
+            }
+        });
+        device.Tap("教育情報");
+        Assert.DoesNotContain("追加記事08", device.Screen);
+
+        device.Send($"scroll {device.Number("2024.12.24")}");
+
+        Assert.Contains("追加記事25", device.Screen);
+    }
+
+    [Fact]
     public void AShortcutAndTheAllServicesMenuOpenTheirPages()
     {
         using var device = Flows.StartSignedIn();

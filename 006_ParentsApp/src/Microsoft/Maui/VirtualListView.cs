@@ -1,19 +1,26 @@
 // Stand-in for the VirtualListView package's list control (the package is not served here): it
 // lays out its adapter's items as a plain vertical list of the cells that the template selector
-// makes, with a section header per section when SectionHeaderTemplate is set. It stands in the
-// app, not in stubs/VirtualListView, because it binds to the vendored adapter interface.
+// makes, with a section header per section when SectionHeaderTemplate is set. No row is on a
+// screen until the user scrolls (ScrollToward): rows then come into view one at a time and each
+// raises ItemAppearing, as the platform list's rows do. It stands in the app, not in
+// stubs/VirtualListView, because it binds to the vendored adapter interface.
 using ParentsApp.Libs.VirtualListView.Adapter;
 
 namespace Microsoft.Maui.Controls
 {
     /// <summary>
-    /// Shows every item of the adapter; each shown item raises ItemAppearing once per layout.
+    /// Shows every item of the adapter; an item raises ItemAppearing when the user scrolls it into view.
     /// </summary>
     public partial class VirtualListView : ScrollView
     {
         public static readonly BindableProperty AdapterProperty =
             BindableProperty.Create(nameof(Adapter), typeof(IVirtualListViewAdapter<VirtualListCellData>), typeof(VirtualListView),
-                propertyChanged: (bindable, oldValue, newValue) => ((VirtualListView)bindable).InvalidateData());
+                propertyChanged: (bindable, oldValue, newValue) =>
+                {
+                    // A new adapter shows from its first row.
+                    ((VirtualListView)bindable).rowsInView = 0;
+                    ((VirtualListView)bindable).InvalidateData();
+                });
 
         private readonly VerticalStackLayout itemsLayout = new VerticalStackLayout();
 
@@ -22,9 +29,14 @@ namespace Microsoft.Maui.Controls
         private VirtualListViewItemTemplateSelector itemTemplateSelector;
 
         /// <summary>
-        /// Counts the layouts, so that appearing events of a replaced layout stop.
+        /// The item rows of the layout (cell, item, index in its section), top to bottom.
         /// </summary>
-        private int layoutCount;
+        private readonly List<(View cell, object item, int index)> rows = new();
+
+        /// <summary>
+        /// How many rows, from the top, the user has scrolled into view.
+        /// </summary>
+        private int rowsInView;
 
         public VirtualListView()
         {
@@ -71,9 +83,8 @@ namespace Microsoft.Maui.Controls
         /// </summary>
         public void InvalidateData()
         {
-            var layout = ++layoutCount;
             itemsLayout.Children.Clear();
-            var shownItems = new List<(object item, int index)>();
+            rows.Clear();
             var adapter = Adapter;
             if (adapter != null && itemTemplateSelector != null)
             {
@@ -88,20 +99,30 @@ namespace Microsoft.Maui.Controls
                         var item = adapter.Item(section, index);
                         if (AddCell(itemTemplateSelector.SelectTemplate(item, section, index), item))
                         {
-                            shownItems.Add((item, index));
+                            rows.Add(((View)itemsLayout.Children[^1], item, index));
                         }
                     }
                 }
             }
+            // The list keeps its scroll position over a new layout.
+            rowsInView = Math.Min(rowsInView, rows.Count);
             InvalidateMeasure();
-            foreach (var (item, index) in shownItems)
+        }
+
+        /// <summary>
+        /// The user scrolls down toward the row that holds the element: the next row comes into
+        /// view and raises ItemAppearing. False once that row is in view, or when no row holds it.
+        /// </summary>
+        public bool ScrollToward(Element element)
+        {
+            var row = rows.FindIndex(r => Holds(r.cell, element));
+            if (row < rowsInView)
             {
-                if (layout != layoutCount)
-                {
-                    break;
-                }
-                ItemAppearing?.Invoke(this, new ItemVisibilityEventArgs(item, index));
+                return false;
             }
+            var (_, item, index) = rows[rowsInView++];
+            ItemAppearing?.Invoke(this, new ItemVisibilityEventArgs(item, index));
+            return true;
         }
 
         /// <summary>
@@ -117,6 +138,10 @@ namespace Microsoft.Maui.Controls
         /// </summary>
         public void SetScrollPosY(int y)
         {
+            if (y <= 0)
+            {
+                rowsInView = 0;
+            }
             SetScrolledPosition(ScrollX, y);
         }
 
@@ -125,10 +150,26 @@ namespace Microsoft.Maui.Controls
         /// </summary>
         public void SetScrollPosition(int position)
         {
+            if (position <= 0)
+            {
+                rowsInView = 0;
+            }
             if (position >= 0 && position < itemsLayout.Children.Count && itemsLayout.Children[position] is VisualElement cell)
             {
                 SetScrolledPosition(ScrollX, cell.Y);
             }
+        }
+
+        private static bool Holds(View cell, Element element)
+        {
+            for (var parent = element; parent != null; parent = parent.Parent)
+            {
+                if (parent == cell)
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
         private bool AddCell(DataTemplate template, object bindingContext)
