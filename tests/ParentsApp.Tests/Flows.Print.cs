@@ -82,15 +82,12 @@ public static partial class Flows
     }
 
     /// <summary>
-    /// Picks the album's photo; the first pick only asks for the storage permission.
+    /// Picks the album's photo; the first pick asks for the storage permission, and the album
+    /// opens again once the user has allowed it.
     /// </summary>
     public static void PickPhoto(Device device)
     {
         device.Tap("アルバムから選ぶ");
-        if (device.Screen.Contains("プリントの写真を追加してください"))
-        {
-            device.Tap("アルバムから選ぶ");
-        }
     }
 
     /// <summary>

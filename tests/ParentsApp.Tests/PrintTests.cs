@@ -99,6 +99,22 @@ public class PrintTests
     }
 
     [Fact]
+    public void TheFirstAlbumPickAsksForThePermissionAndTheReopenedAlbumAddsThePhotoOnce()
+    {
+        using var device = Flows.StartOnPrints();
+        device.Tap("プリントを登録");
+        device.Tap("OK");
+
+        device.Tap("アルバムから選ぶ");
+        Assert.Contains("[dialog]", device.Screen);
+        device.Type("(editor)", "算数プリント");
+        device.Tap("> 登録");
+
+        Flows.OpenPrint(device, "算数プリント");
+        Assert.Single(device.Screen.Split('\n'), l => l.Contains("/Photo/"));
+    }
+
+    [Fact]
     public void PhotosTakenWithTheCameraAreKeptWithThePrintButNotARetakenOne()
     {
         using var device = Flows.StartOnPrints();
