@@ -1,12 +1,14 @@
 using ParentsApp.Host;
 
 // The start: dotnet run --project host [--server http://127.0.0.1:5080] [--data <device data folder>]
+// [--install-link <the link the app was installed from>]
 // Start the stub server first (README). Then the page on top is printed after each change, and
 // lines are read from standard input: tap N, type N text, scroll N (the list down to item N), back,
 // quit; push {extras} (a push notification tapped), open URL (a link opened from another app),
 // notify N (notification N tapped).
 var server = Option("--server") ?? "http://127.0.0.1:5080";
 var data = Option("--data") ?? Path.Combine(Path.GetTempPath(), "parentsapp-device");
+Com.Appsflyer.AppsFlyerSdk.InstallLink = Option("--install-link");
 
 var host = AppHost.Start(data, server);
 Console.WriteLine(host.Render());

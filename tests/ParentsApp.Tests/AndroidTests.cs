@@ -58,6 +58,18 @@ public class AndroidTests
     }
 
     [Fact]
+    public void AfterAnInstallThroughALinkTheStartScreenLeadsToTheLinksPageThenHome()
+    {
+        using var device = Flows.StartGuest("小学生", "小学3年生", options: "--install-link https://app-links.example/app/?to=faq");
+
+        Flows.WaitFor(device, "CustomWebView");
+        Assert.Contains("/pages/menu/qa.html", device.Screen);
+        device.Tap("header_close.png");
+
+        Assert.StartsWith("== MainView", device.Page);
+    }
+
+    [Fact]
     public void AppLinksOpenAnArticleTheAccountScreensAndTheCampaignCodeEntry()
     {
         using var device = Flows.StartSignedIn();

@@ -17,13 +17,13 @@ public sealed class Device : IDisposable
     private readonly Process process;
     private readonly string dataDir;
 
-    private Device(ApiServer.Store store, string serverUrl, WebApplication server)
+    private Device(ApiServer.Store store, string serverUrl, WebApplication server, string options)
     {
         Store = store;
         Server = server;
         dataDir = Directory.CreateTempSubdirectory("parentsapp-device").FullName;
         var host = HostPath();
-        process = Process.Start(new ProcessStartInfo("dotnet", $"\"{host}\" --server {serverUrl} --data \"{dataDir}\"")
+        process = Process.Start(new ProcessStartInfo("dotnet", $"\"{host}\" --server {serverUrl} --data \"{dataDir}\" {options}")
         {
             RedirectStandardInput = true,
             RedirectStandardOutput = true,
@@ -51,16 +51,17 @@ public sealed class Device : IDisposable
     public StringBuilder Errors { get; } = new();
 
     /// <summary>
-    /// Starts the stub server (seed data as shipped, or changed by setup) and the app on it.
+    /// Starts the stub server (seed data as shipped, or changed by setup) and the app on it, with
+    /// the host's options if any.
     /// </summary>
-    public static Device Start(Action<ApiServer.Store> setup = null)
+    public static Device Start(Action<ApiServer.Store> setup = null, string options = null)
     {
         var server = ApiServer.ApiServerApp.Build(["--urls", "http://127.0.0.1:0"]);
         var store = server.Services.GetRequiredService<ApiServer.Store>();
         setup?.Invoke(store);
         server.StartAsync().GetAwaiter().GetResult();
         var url = server.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>().Addresses.First();
-        return new Device(store, url, server);
+        return new Device(store, url, server, options);
     }
 
     public string Send(string command)

@@ -9,11 +9,11 @@ public static partial class Flows
 {
     /// <summary>
     /// A guest who answers the start screen's questionnaire (school stage, then grade, not taking
-    /// a course) and agrees to the terms; the device is left on the home tab.
+    /// a course) and agrees to the terms; the device is left on the home tab (options: the host's).
     /// </summary>
-    public static Device StartGuest(string stage, string grade, Action<ApiServer.Store> setup = null)
+    public static Device StartGuest(string stage, string grade, Action<ApiServer.Store> setup = null, string options = null)
     {
-        var device = Device.Start(setup);
+        var device = Device.Start(setup, options);
         device.Tap("はじめる");
         device.Tap(stage);
         device.Tap(grade);

@@ -22,5 +22,10 @@ namespace Java.Interop
 		public JniArgumentValue (IntPtr value) : this () { l = value; }
 		public JniArgumentValue (JniObjectReference value) : this () { l = value.Handle; }
 		public JniArgumentValue (IJavaPeerable? value) : this () { l = value == null ? IntPtr.Zero : value.PeerReference.Handle; }
+
+		/// <summary>
+		/// The object reference the slot holds.
+		/// </summary>
+		internal IntPtr ObjectHandle => l;
 	}
 }
