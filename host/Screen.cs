@@ -26,6 +26,7 @@ public sealed class Screen
 
     private readonly Window window;
     private readonly List<Action<string>> actions = new();
+    private readonly List<Element> targets = new();
     private readonly Dictionary<(Element, object), View> itemViews = new();
 
     public Screen(Window window)
@@ -123,6 +124,7 @@ public sealed class Screen
     public string Render()
     {
         actions.Clear();
+        targets.Clear();
         var text = new StringBuilder();
         if (!window.IsActivated)
         {
@@ -213,9 +215,25 @@ public sealed class Screen
         dialog.Complete(result);
     }
 
-    private int Add(Action<string> action)
+    /// <summary>
+    /// Scrolls the list that holds item N (the app's virtual list) one row toward it; false once
+    /// the item is in view, or when it is in no such list.
+    /// </summary>
+    public bool ScrollToward(int number)
+    {
+        var target = number >= 1 && number <= targets.Count ? targets[number - 1] : null;
+        var list = target;
+        while (list != null && list is not VirtualListView)
+        {
+            list = list.Parent;
+        }
+        return list is VirtualListView virtualList && virtualList.ScrollToward(target);
+    }
+
+    private int Add(Action<string> action, Element target = null)
     {
         actions.Add(action);
+        targets.Add(target);
         return actions.Count;
     }
 
@@ -228,7 +246,8 @@ public sealed class Screen
         var indent = new string(' ', depth * 2);
         if (element is View view && Tappable(view) is { } tap)
         {
-            text.AppendLine($"{indent}[{Add(_ => tap())}] > {Summary(view)}");
+            // A disabled view, or one in a disabled parent (IsEnabled follows the parent's), takes no tap.
+            text.AppendLine($"{indent}[{Add(_ => { if (view.IsEnabled) tap(); }, view)}] > {Summary(view)}{(view.IsEnabled ? "" : " (disabled)")}");
             depth++;
             indent += "  ";
         }
@@ -246,7 +265,7 @@ public sealed class Screen
                 text.AppendLine($"{indent}[{Add(_ => Click(button))}] (button) {button.Text}{(button.IsEnabled ? "" : " (disabled)")}");
                 return;
             case ImageButton imageButton:
-                text.AppendLine($"{indent}[{Add(_ => ((IButton)imageButton).Clicked())}] (image button) {Source(imageButton.Source)}");
+                text.AppendLine($"{indent}[{Add(_ => { if (imageButton.IsEnabled) ((IButton)imageButton).Clicked(); })}] (image button) {Source(imageButton.Source)}{(imageButton.IsEnabled ? "" : " (disabled)")}");
                 return;
             case Entry entry:
                 text.AppendLine($"{indent}[{Add(v => SetText(entry, v))}] (entry{Id(entry)}) {entry.Placeholder}: \"{(entry.IsPassword ? new string('*', entry.Text?.Length ?? 0) : entry.Text)}\"");
@@ -316,7 +335,12 @@ public sealed class Screen
             if (select != null)
             {
                 var at = index;
-                text.AppendLine($"{new string(' ', depth * 2)}[{Add(_ => select(item, at))}] - item {index + 1}");
+                text.AppendLine($"{new string(' ', depth * 2)}[{Add(_ => select(item, at), itemView)}] - item {index + 1}");
+            }
+            else if (owner is CarouselView carousel)
+            {
+                // The carousel shows its current item; the others are beside it, off the screen.
+                text.AppendLine($"{new string(' ', depth * 2)}- item {index + 1}{(Equals(item, carousel.CurrentItem) ? " (shown)" : "")}");
             }
             if (itemView != null)
             {

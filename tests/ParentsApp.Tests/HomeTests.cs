@@ -87,6 +87,41 @@ public class HomeTests
     }
 
     [Fact]
+    public void TheShownBannerOfATwoBannerCarouselOpensItsLink()
+    {
+        using var device = Flows.StartGuest("小学生", "小学3年生");
+        var banner = device.Screen.Split('\n').SkipWhile(l => !l.Contains("(shown)")).First(l => l.Contains("/banners/b010"));
+
+        device.Tap(banner);
+
+        Assert.StartsWith("== CustomWebView", device.Page);
+        Assert.Contains(banner.Contains("b0101") ? "/banners/summer-research.html" : "/banners/english-start.html", device.Screen);
+    }
+
+    [Fact]
+    public void ScrollingTheEducationFeedToTheEndOfItsFirstPageLoadsTheSecond()
+    {
+        using var device = Flows.StartGuest("小学生", "小学3年生", store =>
+        {
+            for (var i = 1; i <= 25; i++)
+            {
+                var article = store.Article("A1001").DeepClone();
+                article["contentSeqNo"] = $"X{i}";
+                article["contentTitle"] = $"追加記事{i:00}";
+                article["displayStartDate"] = $"2024.12.{31 - i:00}";
+                article["pickupFlag"] = "0";
+                store.HomeFeeds["articles"].AsArray().Add(article);
+            }
+        });
+        device.Tap("教育情報");
+        Assert.DoesNotContain("追加記事08", device.Screen);
+
+        device.Send($"scroll {device.Number("2024.12.24")}");
+
+        Assert.Contains("追加記事25", device.Screen);
+    }
+
+    [Fact]
     public void AShortcutAndTheAllServicesMenuOpenTheirPages()
     {
         using var device = Flows.StartSignedIn();
