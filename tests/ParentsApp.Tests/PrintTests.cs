@@ -231,6 +231,24 @@ public class PrintTests
         Assert.DoesNotContain("[notification 2]", device.Screen);
     }
 
+    [Fact]
+    public void AnEditedReminderNotifiesOnceAtItsNewTime()
+    {
+        using var device = Flows.StartOnPrints();
+        var now = DateTime.Now;
+        var reminder = now.Date.AddHours(now.Hour).AddMinutes(now.Minute + 2);
+        Flows.RegisterPrint(device, "算数プリント", reminder: reminder);
+        Flows.OpenPrint(device, "算数プリント");
+        device.Tap("編集");
+        device.Type("(time)", reminder.AddMinutes(1).ToString("HH:mm"));
+        device.Tap("変更を保存する");
+
+        Thread.Sleep(reminder.AddSeconds(5) - DateTime.Now);
+        Assert.DoesNotContain("[notification", device.Tap("header_back.png"));
+        Thread.Sleep(reminder.AddMinutes(1).AddSeconds(5) - DateTime.Now);
+        Assert.Single(device.Tap("登録日順").Split('\n'), l => l.StartsWith("[notification 1]"));
+    }
+
     [Theory]
     [InlineData(1, "前回の保存データから復元しました", true)]
     [InlineData(2, "プリントの読み込みに失敗しました", false)]

@@ -1337,6 +1337,8 @@ namespace ParentsApp.ViewModels
             itemModel.IsRemind = IsReminderEnabled;
             var id = itemModel.Id;
             var service = DependencyService.Get<ILocalPushService>();
+            // A print keeps one pending reminder, the one saved last.
+            service.CancelLocalRichPush(id);
 
             if (IsReminderEnabled)
             {
@@ -1353,10 +1355,8 @@ namespace ParentsApp.ViewModels
             }
             else
             {
-                // With the reminder off, the stored time is reset to now and any notification
-                // already scheduled for this id is cancelled.
+                // With the reminder off, the stored time is reset to now.
                 itemModel.RemindDateTime = DateTime.Now;
-                service.CancelLocalRichPush(id);
             }
 
             if (MemoText != null)
