@@ -141,6 +141,25 @@ public class AccountTests
         Assert.Equal(Flows.Password, device.Store.AccountByPhone(Flows.Phone).Password);
     }
 
+    [Fact]
+    public void ThePasswordIsChangedAfterAPhoneNumberChange()
+    {
+        using var device = Flows.StartOnAccountMenu();
+        device.Tap("アカウント情報");
+        device.Tap("電話番号");
+        Flows.TypeEntries(device, "08011112222", "08011112222");
+        device.Tap("> 電話番号を変更");
+        Flows.TypeCode(device, device.Store.AuthCodes["08011112222"].Code);
+        device.Tap("アカウント情報");
+        device.Tap("パスワード");
+        Flows.TypeEntries(device, Flows.Password, "efgh5678", "efgh5678");
+
+        device.Tap("> パスワードを変更");
+
+        Assert.Contains("[toast] パスワードを登録完了しました。", device.Screen);
+        Assert.Equal("efgh5678", device.Store.AccountByPhone("08011112222").Password);
+    }
+
     [Theory]
     [InlineData("SPRING26", "(web) http://localhost:5080/pages/campaign/spring.html")]
     [InlineData("EHON2026", "[browser] http://localhost:5080/pages/campaign/ehon.html")]

@@ -3,7 +3,8 @@ namespace ApiServer;
 /// <summary>
 /// The auth server (form posts, no envelope): sign in (appapi/authapi), sign out (appapi/logout),
 /// renew a session (appapi/update) and a one-time key for single sign-on (appapi/onetimekey). A
-/// parent signs in with the phone number, a member child with the member number.
+/// parent signs in with the phone number or with the login id a sign-in answers (the guardian
+/// number, which stays when the phone number changes), a member child with the member number.
 /// </summary>
 public static class AuthEndpoints
 {
@@ -16,7 +17,7 @@ public static class AuthEndpoints
             var createSession = form["create_session"] != "OFF";
             lock (store.Lock)
             {
-                var account = store.AccountByPhone(id);
+                var account = store.AccountByPhone(id) ?? store.Accounts.Values.FirstOrDefault(a => a.GuardianSeqNumber == id);
                 if (account != null)
                 {
                     if (account.FailedSignIns >= Store.SignInAttemptLimit)
@@ -29,7 +30,7 @@ public static class AuthEndpoints
                         return Results.Json(new { result = "NG", resultcode = account.FailedSignIns >= Store.SignInAttemptLimit ? "AUTH0002" : "AUTH0001" });
                     }
                     account.FailedSignIns = 0;
-                    return SignedIn(store, createSession ? store.NewSession(account) : null, id, id);
+                    return SignedIn(store, createSession ? store.NewSession(account) : null, account.GuardianSeqNumber, id);
                 }
                 if (store.MemberPassword(id) is { } memberPassword && memberPassword == password)
                 {
@@ -63,7 +64,7 @@ public static class AuthEndpoints
                 }
                 old.Ended = true;
                 var renewed = store.NewSession(old.Account, old.MemberNumber);
-                return SignedIn(store, renewed, old.Account?.Phone ?? old.MemberNumber, old.Account?.Phone ?? old.MemberNumber);
+                return SignedIn(store, renewed, old.Account?.GuardianSeqNumber ?? old.MemberNumber, old.Account?.Phone ?? old.MemberNumber);
             }
         });
 
