@@ -5,7 +5,8 @@ namespace ApiServer;
 /// <summary>
 /// Stands in for the home content backend: the dashboard seed (notices, banners, shortcut and
 /// all-services menus, course modals) from home.json, the feeds' seed (articles, campaigns and
-/// events, community questions) from home-feeds.json, and each parent's favorite articles.
+/// events, community questions) from home-feeds.json, and each parent's favorite articles and
+/// campaigns.
 /// </summary>
 public partial class Store
 {
@@ -34,7 +35,7 @@ public partial class Store
     }
 
     /// <summary>
-    /// Favorite articles by guardian number: article number → date added (yyyyMMddHHmmss).
+    /// Favorite articles and campaigns by guardian number: content number → date added (yyyyMMddHHmmss).
     /// </summary>
     public Dictionary<string, Dictionary<string, string>> Favorites { get; } = new();
 
@@ -53,6 +54,14 @@ public partial class Store
     public JsonObject Article(string contentSeqNo)
     {
         return HomeFeeds["articles"].AsArray().Select(a => a.AsObject()).FirstOrDefault(a => (string)a["contentSeqNo"] == contentSeqNo);
+    }
+
+    /// <summary>
+    /// An article or a campaign: the contents a parent can keep as favorites.
+    /// </summary>
+    public JsonObject Content(string contentSeqNo)
+    {
+        return Article(contentSeqNo) ?? HomeFeeds["campaigns"].AsArray().Select(c => c.AsObject()).FirstOrDefault(c => (string)c["contentSeqNo"] == contentSeqNo);
     }
 
     /// <summary>

@@ -179,6 +179,23 @@ public class HomeTests
         Assert.Empty(favorites);
     }
 
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void AFavoriteCampaignShowsInMyArticles(bool signedIn)
+    {
+        using var device = signedIn ? Flows.StartSignedIn() : Flows.StartGuest("小学生", "小学3年生");
+        device.Tap("キャンペーン");
+        device.TapItem("夏の読書感想文キャンペーン");
+        device.Tap("webview_favorite_off.png");
+        device.Tap("header_close.png");
+
+        device.Tap("My記事");
+
+        Assert.Contains("お気に入り（1）", device.Screen);
+        Assert.Contains("小学生向け 夏の読書感想文キャンペーン", device.Screen);
+    }
+
     [Fact]
     public void ACommentPostedOnAnArticleShowsInMyArticlesWithItsTitleAndCanBeDeletedThere()
     {

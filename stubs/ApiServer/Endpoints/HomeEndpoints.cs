@@ -5,7 +5,7 @@ namespace ApiServer;
 /// <summary>
 /// Stands in for the home backend of the app server: the dashboard (noauth/home/getNewInfo), the
 /// menus (noauth/menu/getInfo, modalsearch/getInfo), the feeds ([noauth/]educationtablist/getInfo,
-/// [noauth/]education/getInfo, [noauth/]campaignevent/getInfo) and favorite articles
+/// [noauth/]education/getInfo, [noauth/]campaignevent/getInfo) and favorite articles and campaigns
 /// (favorite/getList, favorite/getContentList, favorite/updateInfo). Everything is filtered from
 /// the seed by the grade and style of the child the request names. The community questions of
 /// the home feed are served with the search's (ArticleEndpoints).
@@ -200,7 +200,7 @@ public static class HomeEndpoints
             }
             var body = await Envelope.ReadBody(request);
             string serial = (string)body?["contentSeqNo"], state = (string)body?["favoriteState"];
-            if (store.Article(serial) == null)
+            if (store.Content(serial) == null)
             {
                 return Envelope.Error(Envelope.Abnormal, "", "no such article");
             }
@@ -270,7 +270,7 @@ public static class HomeEndpoints
     private static IResult FavoriteList(HttpRequest request, Store store, List<(string serial, string createDate)> saved)
     {
         var list = saved
-            .Select(f => (f.createDate, article: store.Article(f.serial)))
+            .Select(f => (f.createDate, article: store.Content(f.serial)))
             .Where(f => f.article != null)
             .OrderByDescending(f => f.createDate)
             .Select(f => new
