@@ -29,6 +29,12 @@ public sealed class Screen
     private readonly List<Element> targets = new();
     private readonly Dictionary<(Element, object), View> itemViews = new();
 
+    /// <summary>
+    /// How many rows, from the top, the user has scrolled into view in each ListView or
+    /// CollectionView, with the items source they are rows of.
+    /// </summary>
+    private readonly Dictionary<Element, (IEnumerable source, int rows)> rowsInView = new();
+
     public Screen(Window window)
     {
         this.window = window;
@@ -216,18 +222,67 @@ public sealed class Screen
     }
 
     /// <summary>
-    /// Scrolls the list that holds item N (the app's virtual list) one row toward it; false once
-    /// the item is in view, or when it is in no such list.
+    /// Scrolls the list that holds item N (the app's virtual list, a ListView or a CollectionView)
+    /// one row toward it; false once the item is in view, or when it is in no such list.
     /// </summary>
     public bool ScrollToward(int number)
     {
         var target = number >= 1 && number <= targets.Count ? targets[number - 1] : null;
         var list = target;
-        while (list != null && list is not VirtualListView)
+        while (list != null && list is not (VirtualListView or ListView or CollectionView))
         {
             list = list.Parent;
         }
-        return list is VirtualListView virtualList && virtualList.ScrollToward(target);
+        switch (list)
+        {
+            case VirtualListView virtualList:
+                return virtualList.ScrollToward(target);
+            case ListView listView:
+                // The row's cell comes into view and raises ItemAppearing, as the platform's list does.
+                return ScrollRows(listView, listView.ItemsSource, 1, target, (items, row) => listView.SendCellAppearing((Cell)Cell(listView, items[row]).Parent));
+            case CollectionView collection:
+                // The list reports its scrolling with the items in view, from the top down to the new row.
+                var span = collection.ItemsLayout is GridItemsLayout grid ? grid.Span : 1;
+                return ScrollRows(collection, collection.ItemsSource, span, target, (items, row) =>
+                {
+                    var last = Math.Min((row + 1) * span, items.Count) - 1;
+                    collection.SendScrolled(new ItemsViewScrolledEventArgs { FirstVisibleItemIndex = 0, CenterItemIndex = last / 2, LastVisibleItemIndex = last });
+                });
+            default:
+                return false;
+        }
+    }
+
+    /// <summary>
+    /// Brings the list's next row (of span items) into view, unless the row that holds the element
+    /// already is. No row is in view until the user scrolls; the list keeps its position when its
+    /// items change, and a new items source shows from its first row.
+    /// </summary>
+    private bool ScrollRows(Element list, IEnumerable source, int span, Element target, Action<List<object>, int> appear)
+    {
+        var items = source?.Cast<object>().ToList() ?? [];
+        var index = items.FindIndex(item => itemViews.TryGetValue((list, item), out var view) && Holds(view, target));
+        var (shown, inView) = rowsInView.GetValueOrDefault(list);
+        inView = shown == source ? Math.Min(inView, (items.Count + span - 1) / span) : 0;
+        var scrolls = index >= inView * span;
+        rowsInView[list] = (source, scrolls ? inView + 1 : inView);
+        if (scrolls)
+        {
+            appear(items, inView);
+        }
+        return scrolls;
+    }
+
+    private static bool Holds(Element view, Element element)
+    {
+        for (var parent = element; parent != null; parent = parent.Parent)
+        {
+            if (parent == view)
+            {
+                return true;
+            }
+        }
+        return false;
     }
 
     private int Add(Action<string> action, Element target = null)

@@ -67,6 +67,24 @@ public class ArticlesTests
     }
 
     [Fact]
+    public void ScrollingTheCommentListLoadsTheCommentsAfterTheFirstThirty()
+    {
+        using var device = Flows.OpenArticleComments(store =>
+        {
+            for (var n = 4; n <= 40; n++)
+            {
+                store.AddComment("1001", "19000100", "ゆうママ", "13", "1", ["3"], $"{n}番目のコメントです。");
+            }
+        });
+        Assert.Contains("コメント（40）", device.Screen);
+        Assert.Equal(27, device.Screen.Split("番目のコメントです。").Length - 1);
+
+        device.Send($"scroll {device.Number("- item 30")}");
+
+        Assert.Equal(37, device.Screen.Split("番目のコメントです。").Length - 1);
+    }
+
+    [Fact]
     public void AnEmptyCommentIsNotPosted()
     {
         using var device = Flows.OpenArticleComments();

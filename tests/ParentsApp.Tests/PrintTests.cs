@@ -1,3 +1,5 @@
+using System.Text.RegularExpressions;
+
 namespace ParentsApp.Tests;
 
 /// <summary>
@@ -156,6 +158,49 @@ public class PrintTests
         Assert.Contains("検索結果 1枚", device.Screen);
         Assert.Contains("音楽だより", device.Screen);
         Assert.DoesNotContain("算数プリント", device.Screen);
+    }
+
+    [Fact]
+    public void ScrollingShowsThePrintsAndMemoSearchHitsAfterTheFirstFifty()
+    {
+        using var device = Flows.StartOnPrints();
+        Flows.RegisterPrint(device, "1枚目 音楽");
+        var file = Directory.GetFiles(Flows.PrintData(device), "print*.json", SearchOption.AllDirectories).Order().Last();
+        var info = System.Text.Json.Nodes.JsonNode.Parse(File.ReadAllText(file));
+        var prints = info["Prints"].AsArray();
+        for (var n = 2; n <= 57; n++)
+        {
+            var print = prints[0].DeepClone();
+            print["Id"] = n;
+            print["Text"] = n <= 55 ? $"{n}枚目 音楽" : $"{n}枚目";
+            prints.Add(print);
+        }
+        File.WriteAllText(file, info.ToJsonString());
+        int Shown() => Regex.Matches(device.Screen, @"\d+枚目").Select(m => m.Value).Distinct().Count();
+        // The list shows its cards after a wait that grows with the prints (10 ms each); "tap 0"
+        // taps nothing and prints the screen again.
+        void Wait()
+        {
+            Thread.Sleep(1000);
+            device.Send("tap 0");
+        }
+        device.Tap(1);
+        device.Tap(2);
+        Wait();
+        Assert.Contains("プリント一覧 57枚", device.Screen);
+        Assert.Equal(50, Shown());
+
+        device.Send($"scroll {device.Number("print_star_off.png", 50)}");
+        Assert.Equal(57, Shown());
+
+        device.Tap("検索");
+        device.Tap("タイトル･メモで探す");
+        device.Type("メモの内容を検索", "音楽");
+        Wait();
+        Assert.Contains("検索結果 55枚", device.Screen);
+        Assert.Equal(50, Shown());
+        device.Send($"scroll {device.Number("print_star_off.png", 50)}");
+        Assert.Equal(55, Shown());
     }
 
     [Fact]
