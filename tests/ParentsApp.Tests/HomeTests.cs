@@ -182,7 +182,7 @@ public class HomeTests
     [Theory]
     [InlineData(false)]
     [InlineData(true)]
-    public void AFavoriteCampaignShowsInMyArticles(bool signedIn)
+    public void AFavoriteCampaignShowsInMyArticlesAndOpensFromThere(bool signedIn)
     {
         using var device = signedIn ? Flows.StartSignedIn() : Flows.StartGuest("小学生", "小学3年生");
         device.Tap("キャンペーン");
@@ -194,6 +194,9 @@ public class HomeTests
 
         Assert.Contains("お気に入り（1）", device.Screen);
         Assert.Contains("小学生向け 夏の読書感想文キャンペーン", device.Screen);
+
+        device.TapItem("小学生向け 夏の読書感想文キャンペーン");
+        Assert.Matches(@"\(web\) https?://127\.0\.0\.1:\d+/contents/campaigns/C1001\.html\?", device.Screen);
     }
 
     [Fact]

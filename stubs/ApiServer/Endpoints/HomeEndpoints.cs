@@ -5,8 +5,9 @@ namespace ApiServer;
 /// <summary>
 /// Stands in for the home backend of the app server: the dashboard (noauth/home/getNewInfo), the
 /// menus (noauth/menu/getInfo, modalsearch/getInfo), the feeds ([noauth/]educationtablist/getInfo,
-/// [noauth/]education/getInfo, [noauth/]campaignevent/getInfo) and favorite articles and campaigns
-/// (favorite/getList, favorite/getContentList, favorite/updateInfo). Everything is filtered from
+/// [noauth/]education/getInfo, which also opens a campaign, [noauth/]campaignevent/getInfo) and
+/// favorite articles and campaigns (favorite/getList, favorite/getContentList,
+/// favorite/updateInfo). Everything is filtered from
 /// the seed by the grade and style of the child the request names. The community questions of
 /// the home feed are served with the search's (ArticleEndpoints).
 /// </summary>
@@ -126,7 +127,7 @@ public static class HomeEndpoints
                     return refusal;
                 }
                 var body = await Envelope.ReadBody(request);
-                var article = store.Article((string)body?["contentSeqNo"]);
+                var article = store.Content((string)body?["contentSeqNo"]);
                 return Envelope.Ok(new
                 {
                     allRecordReturnFlag = "1",
