@@ -7,7 +7,7 @@ namespace ApiServer;
 /// The app server's news (おしらせ): the notices of news.json, each aimed at children by grade and
 /// style and at parents by interest and prefecture (a list left out aims at everyone), shown from
 /// their display start date; which notices each parent has read; each parent's community board
-/// notices (掲示板), newest first.
+/// notices (掲示板), newest first, which start as the communityNoticeList of news.json.
 /// </summary>
 public partial class Store
 {
@@ -32,6 +32,22 @@ public partial class Store
     /// Each parent's community board notices (noticeSeqNumber, noticeCategory, question...), newest first.
     /// </summary>
     public Dictionary<string, List<JsonObject>> CommunityNotices { get; } = new();
+
+    /// <summary>
+    /// A parent's community board notices (by guardian number): news.json's until the parent has
+    /// a list of their own.
+    /// </summary>
+    public List<JsonObject> CommunityNoticesOf(string guardianNumber)
+    {
+        lock (Lock)
+        {
+            if (!CommunityNotices.TryGetValue(guardianNumber, out var list))
+            {
+                CommunityNotices[guardianNumber] = list = Load("news.json")["communityNoticeList"].AsArray().Select(n => n.AsObject()).ToList();
+            }
+            return list;
+        }
+    }
 
     /// <summary>
     /// The notices shown now to a child of the grade and style, whose parent has the interests and

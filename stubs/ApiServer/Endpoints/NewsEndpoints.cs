@@ -54,7 +54,7 @@ public static class NewsEndpoints
             var after = (string)body?["lastRowNoticeSeqNumber"];
             lock (store.Lock)
             {
-                var all = store.CommunityNotices.GetValueOrDefault(account.GuardianSeqNumber) ?? new();
+                var all = store.CommunityNoticesOf(account.GuardianSeqNumber);
                 var rest = all.SkipWhile(n => !string.IsNullOrEmpty(after) && (string)n["noticeSeqNumber"] != after)
                     .Skip(string.IsNullOrEmpty(after) ? 0 : 1).ToList();
                 return Envelope.Ok(new
