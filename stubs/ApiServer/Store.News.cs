@@ -34,8 +34,8 @@ public partial class Store
     public Dictionary<string, List<JsonObject>> CommunityNotices { get; } = new();
 
     /// <summary>
-    /// A parent's community board notices (by guardian number): news.json's until the parent has
-    /// a list of their own.
+    /// A parent's community board notices (by guardian number), copied from news.json the first
+    /// time they are asked for.
     /// </summary>
     public List<JsonObject> CommunityNoticesOf(string guardianNumber)
     {

@@ -7,9 +7,9 @@ namespace ApiServer;
 /// menus (noauth/menu/getInfo, modalsearch/getInfo), the feeds ([noauth/]educationtablist/getInfo,
 /// [noauth/]education/getInfo, which also opens a campaign, [noauth/]campaignevent/getInfo) and
 /// favorite articles and campaigns (favorite/getList, favorite/getContentList,
-/// favorite/updateInfo). Everything is filtered from
-/// the seed by the grade and style of the child the request names. The community questions of
-/// the home feed are served with the search's (ArticleEndpoints).
+/// favorite/updateInfo). Everything is filtered from the seed by the grade and style of the child
+/// the request names. The community questions of the home feed are served with the search's
+/// (ArticleEndpoints).
 /// </summary>
 public static class HomeEndpoints
 {
