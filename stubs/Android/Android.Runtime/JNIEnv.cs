@@ -27,6 +27,8 @@ namespace Android.Runtime
 
 		public static void DeleteLocalRef (IntPtr jobject) { }
 
+		public static void DeleteGlobalRef (IntPtr jobject) { }
+
 		public static IntPtr NewString (string? text) => text == null ? IntPtr.Zero : NewObject ();
 
 		public static string? GetString (IntPtr value, JniHandleOwnership transfer) => null;
