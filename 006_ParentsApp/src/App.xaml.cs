@@ -220,7 +220,7 @@ namespace ParentsApp
                                     // If the sign-in screen is showing and auto login is off, the
                                     // link is not opened now; the stored query stays for after
                                     // sign-in.
-                                    if (settingService.IsAutoLogin || mainPage.CurrentPage is not SignInView)
+                                    if (settingService.IsAutoLogin || mainPage?.CurrentPage is not SignInView)
                                     {
                                         DeepLinkService.Factory(DeepLinkService.DeeplinkQuery);
                                     }
@@ -242,14 +242,14 @@ namespace ParentsApp
                                         {
                                             // Skips navigation when that page is already current,
                                             // so the same page is not pushed twice.
-                                            if (mainPage.CurrentPage is not ChildEnqueteConfirmView)
+                                            if (mainPage?.CurrentPage is not ChildEnqueteConfirmView)
                                             {
                                                 await navigationService.NavigateToAsync<ChildEnqueteConfirmViewModel>(true); //その他
                                             }
                                         }
                                         else
                                         {
-                                            if (mainPage.CurrentPage is not StartUpView)
+                                            if (mainPage?.CurrentPage is not StartUpView)
                                             {
                                                 await navigationService.NavigateToAsync<StartUpViewModel>(); //参加登録済み（送付情報連携は済み）
                                             }
@@ -269,7 +269,7 @@ namespace ParentsApp
                         {
                             // Any failure in the signed-in flow drops back to sign-in unless
                             // sign-in is already showing.
-                            if (mainPage.CurrentPage is not SignInView)
+                            if (mainPage?.CurrentPage is not SignInView)
                             {
                                 await navigationService.NavigateToAsync<SignInViewModel>();
                             }
