@@ -57,7 +57,7 @@ public class HybridWebView : WebView
         if (action is null || data is null)
             return;
 
-        MainThread.BeginInvokeOnMainThread(() => action(data));
+        MainThread.BeginInvokeOnMainThread(() => action?.Invoke(data));
     }
 
     private void OnNavigating(object sender, WebNavigatingEventArgs e)
