@@ -17,7 +17,7 @@ public class ThresholdToObjectConverter<T> : IValueConverter
             // with "> 3" returns TrueObject.
             string param = parameter as string;
             char signChar = param[0];
-            double getNumber = double.Parse(param.Substring(1).Trim());
+            double getNumber = double.Parse(param.Substring(1).Trim(), CultureInfo.InvariantCulture);
 
             switch (signChar)
             {
