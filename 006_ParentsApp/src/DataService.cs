@@ -37,6 +37,7 @@ namespace ParentsApp
                 {
                     var tresult = await res.Content.ReadAsStringAsync();
                     var Result = JsonConvert.DeserializeObject<Response>(tresult);
+                    return Result;
                 }
             }
             catch (Exception ex)
