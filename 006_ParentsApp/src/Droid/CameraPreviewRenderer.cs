@@ -88,17 +88,20 @@ namespace ParentsApp.Droid
         }
 
         /// <summary>
-        /// Unhooks the handler, disposes and removes the fragment, then disposes this view.
+        /// Unhooks the handler, removes and disposes the fragment, then disposes this view.
         /// </summary>
         public void disposeCamera(CameraPreview cameraPreview)
         {
             cameraPreview.PropertyChanged -= OnElementPropertyChanged;
-            cameraFragment.Dispose();
             // Clearing the field keeps Dispose(true) below from disposing the same fragment again.
-            CameraFragment removeCameraFragment = null;
+            CameraFragment removeCameraFragment = cameraFragment;
+            cameraFragment = null;
+            // The fragment is disposed only after the remove is queued, as a disposed one would
+            // reach the transaction as null.
             FragmentManager.BeginTransaction()
-                .Replace(Id, cameraFragment = removeCameraFragment, "camera")
+                .Remove(removeCameraFragment)
                 .Commit();
+            removeCameraFragment.Dispose();
             ElementChanged?.Invoke(
                         this,
                         new VisualElementChangedEventArgs(cameraPreview, null));
