@@ -19,6 +19,7 @@ namespace Android.Provider
 				public static class InterfaceConsts
 				{
 					public const string DateTaken = "datetaken";
+					public const string MimeType = "mime_type";
 				}
 			}
 		}

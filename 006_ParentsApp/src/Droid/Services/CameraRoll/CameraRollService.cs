@@ -98,7 +98,7 @@ public class CameraRollService : ParentsApp.Services.CameraRoll.ICameraRollServi
             // Inserting the copied path into MediaStore lets the gallery list the file.
             var values = new ContentValues();
             values.Put("_data", outputFilePath);
-            values.Put("vnd.android.cursor.dir/image", "image/jpeg");
+            values.Put(MediaStore.Images.Media.InterfaceConsts.MimeType, "image/jpeg");
             context.ContentResolver.Insert(MediaStore.Images.Media.ExternalContentUri, values);
         }
         else
