@@ -59,7 +59,7 @@ namespace Android.App
 		public ICursor? InvokeQuery (Query query)
 		{
 			lock (downloads)
-				return new StatusCursor (downloads.Where (status => (status & query.StatusFilter) != 0).ToList ());
+				return new StatusCursor (downloads.Where ((status, index) => (query.IdFilter == null || query.IdFilter.Contains (index + 1)) && (status & query.StatusFilter) != 0).ToList ());
 		}
 
 		[Register ("android/app/DownloadManager$Request", DoNotGenerateAcw = true)]
@@ -95,6 +95,14 @@ namespace Android.App
 		public class Query : Java.Lang.Object
 		{
 			internal DownloadStatus StatusFilter { get; private set; } = (DownloadStatus) ~0;
+
+			internal long[]? IdFilter { get; private set; }
+
+			public Query SetFilterById (params long[] ids)
+			{
+				IdFilter = ids;
+				return this;
+			}
 
 			public Query SetFilterByStatus (DownloadStatus flags)
 			{

@@ -15,6 +15,7 @@ namespace ParentsApp.Droid.Services.DownloadListener
     public class DownloadListenerService : Java.Lang.Object, IDownloadListener
     {
         Context context;
+        long downloadId;
 
         public DownloadListenerService(Context context)
         {
@@ -41,7 +42,7 @@ namespace ParentsApp.Droid.Services.DownloadListener
 
                 // The WebView's cookies are passed on so the download carries the same session.
                 request.AddRequestHeader("Cookie", cookie);
-                dm.Enqueue(request);
+                downloadId = dm.Enqueue(request);
                 // Not awaited; polling continues after this method returns, and its exceptions are
                 // not caught here.
                 HandleDownload(dm);
@@ -56,8 +57,9 @@ namespace ParentsApp.Droid.Services.DownloadListener
         {
             //ダウンロード完了または失敗した時に通知する場合はQueryの呼び出し
             DownloadManager.Query query = new DownloadManager.Query();
-            // The query has no id filter, so MoveToFirst reads whichever download comes first, not
-            // necessarily this one.
+            // The query is filtered by the id of the download just enqueued, so MoveToFirst reads
+            // this download.
+            query.SetFilterById(downloadId);
             query.SetFilterByStatus(DownloadStatus.Successful | DownloadStatus.Running | DownloadStatus.Failed | DownloadStatus.Paused | DownloadStatus.Pending);
 
             var isDownLoading = true;
