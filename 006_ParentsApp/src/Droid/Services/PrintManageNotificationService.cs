@@ -87,11 +87,12 @@ namespace ParentsApp.Droid.Services
                                     await navigationService.NavigateToAsync<SignInViewModel>();
                                     await this.navigationService.RemoveBackStackAsync();
                                 });
+                                return;
                             }
                         }
                     }
-                    // This also runs after the sign-in navigation is queued, so both navigations
-                    // reach the main thread in that order.
+                    // This does not run after the sign-in navigation is queued; the saved payload
+                    // is used after login.
                     MainThread.BeginInvokeOnMainThread(async () =>
                     {
                         // 連携情報を保存してから最前面に遷移
