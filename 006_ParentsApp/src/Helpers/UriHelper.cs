@@ -228,10 +228,10 @@ namespace ParentsApp.Helpers
             key += "=";
             foreach (var item in items)
             {
-                if (item.Contains(key))
+                if (item.StartsWith(key, StringComparison.Ordinal))
                 {
-                    // Replace removes every copy of "key=", not just the first.
-                    return item.Replace(key, string.Empty);
+                    // Only the leading "key=" is removed.
+                    return item.Substring(key.Length);
                 }
             }
 
