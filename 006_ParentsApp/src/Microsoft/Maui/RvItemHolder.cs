@@ -51,6 +51,8 @@ namespace Microsoft.Maui
             // no extra child is ever added.
             if (VirtualView == null || VirtualView.Handler == null || NativeView == null)
             {
+                if (NativeView != null)
+                    RemoveView(NativeView);
                 NativeView = newView.ToPlatform(MauiContext);
                 VirtualView = newView;
                 AddView(NativeView);
