@@ -68,6 +68,7 @@ namespace ParentsApp.Pages
             }
             catch (Exception ex)
             {
+                RefreshView.IsRefreshing = false;
                 await DisplayAlert("خطأ", ex.Message, "موافق");
             }
         }
