@@ -67,7 +67,14 @@ namespace ParentsApp.Pages
 
         private async void ListControl_Refreshing(object sender, EventArgs e)
         {
-            await GetData(SearchModel);
+            try
+            {
+                await GetData(SearchModel);
+            }
+            catch (Exception)
+            {
+                ListControl.IsRefreshing = false;
+            }
         }
 
         private async void ToolbarItem_Clicked(object sender, EventArgs e)
@@ -82,7 +89,14 @@ namespace ParentsApp.Pages
         {
             // Storing the new filter makes later pull-to-refresh and reopened searches use it.
             SearchModel = e;
-            await GetData(SearchModel);
+            try
+            {
+                await GetData(SearchModel);
+            }
+            catch (Exception)
+            {
+                ListControl.IsRefreshing = false;
+            }
         }
     }
 }
