@@ -47,7 +47,14 @@ namespace ParentsApp.Pages
 
         private async void ListControl_Refreshing(object sender, EventArgs e)
         {
-            await GetData(SearchModel);
+            try
+            {
+                await GetData(SearchModel);
+            }
+            catch (Exception)
+            {
+                ListControl.IsRefreshing = false;
+            }
         }
 
         private async void ToolbarItem_Clicked(object sender, EventArgs e)
