@@ -41,9 +41,9 @@ namespace ParentsApp.Pages
                     Photo.Source = Tools.LoadImage(clsGeneral.currentUser.UserInfo.AccountImage);
                 }
 
-                // FirstOrDefault returns null when no country has this CountryID, and reading Name
-                // then throws.
-                LblCountry.Text = clsGeneral.Countries.Where(c => c.ID == clsGeneral.currentUser.UserInfo.CountryID).FirstOrDefault().Name;
+                // FirstOrDefault returns null when no country has this CountryID, so Name is read
+                // conditionally.
+                LblCountry.Text = clsGeneral.Countries.Where(c => c.ID == clsGeneral.currentUser.UserInfo.CountryID).FirstOrDefault()?.Name;
                 LblEmailStatusName.Text = clsGeneral.currentUser.UserInfo.EmailStatusName;
                 // These labels are also bound to FullName; setting them here refreshes them even
                 // if BindingContext is the same object as before.
@@ -83,10 +83,9 @@ namespace ParentsApp.Pages
 
             if (re == "حذف الحساب")
             {
-                // The cancel text is passed as the accept button, so DisplayAlert returns false
-                // when the user taps the delete button; the negation is what makes deletion run on
-                // that choice.
-                if (!await DisplayAlert("حذف الحساب", "هل أنت متأكد من الحذف ؟\nسيتم حذف الحساب ولن تستطيع الدخول أو التسجيل مجدداً بنفس البيانات!", "الغاء", "حذف"))
+                // The delete text is passed as the accept button, so DisplayAlert returns true only
+                // when the user taps the delete button; dismissing the dialog counts as cancel.
+                if (await DisplayAlert("حذف الحساب", "هل أنت متأكد من الحذف ؟\nسيتم حذف الحساب ولن تستطيع الدخول أو التسجيل مجدداً بنفس البيانات!", "حذف", "الغاء"))
                 {
                     using (UserDialogs.Instance.Loading("يرجي الانتظار .."))
                     {
