@@ -70,9 +70,9 @@ class ClearButtonClickListener : Java.Lang.Object, View.IOnTouchListener
             {
                 var drawableWith =
                     et.GetCompoundDrawables()[2].Bounds.Width();
-                // The X of the event is view-relative while Right is in parent coordinates, so
-                // this test is only exact when the view sits at the parent's left edge.
-                if (ev.GetX() >= (et.Right - drawableWith))
+                // The X of the event is view-relative, so it is compared with the view's own
+                // width.
+                if (ev.GetX() >= (et.Width - drawableWith))
                 {
                     et.Text = "";
                 }
