@@ -17,12 +17,14 @@ namespace ParentsApp.Platforms.Droid.Handlers;
 
 public class BorderlessPickerHandler : PickerHandler
 {
-    public BorderlessPickerHandler()
+    static BorderlessPickerHandler()
     {
-        // This appends to the shared PickerHandler mapper, so every picker is affected, and each
-        // new instance appends the step again.
+        // This appends to the shared PickerHandler mapper once, and the step only applies to
+        // pickers that use this handler.
         PickerHandler.Mapper.AppendToMapping("MyCustomization", (handler, view) =>
         {
+            if (handler is not BorderlessPickerHandler)
+                return;
             handler.PlatformView.Background = null;
             handler.PlatformView.SetPadding(0, 0, 0, 0);
             handler.PlatformView.Gravity = GravityFlags.CenterHorizontal;
