@@ -216,10 +216,9 @@ namespace ParentsApp.Services.Deeplink
             {
                 // With a deferred query pending, the popup may be closed by the target screen
                 // through CloseLoadingPopupAction, not here.
-                if (!string.IsNullOrEmpty(ViewModelLocator.Resolve<IAppCacheService>().DeferredDeepLinkUriQuery))
+                if (CustomNavigationView is not null && !string.IsNullOrEmpty(ViewModelLocator.Resolve<IAppCacheService>().DeferredDeepLinkUriQuery))
                 {
-                    // If the work failed before CustomNavigationView was set, this line throws
-                    // inside finally.
+                    // CustomNavigationView was set before this point, as checked above.
                     var mainPage = CustomNavigationView.Navigation.NavigationStack[0] as MainView;
                     var uriPathGo = query?.Get("to");
 
