@@ -12,7 +12,7 @@ namespace ParentsApp.Models.Email
 
         // レスポンスデータ
         [JsonProperty("resData")]
-        public EmailUpdateResponseDataModel ResponseDeata { get; set; }
+        public EmailUpdateResponseDataModel ResponseData { get; set; }
     }
 
     // メールアドレスの更新endpointのレスポンスボディが持つデータを扱うモデル

@@ -45,7 +45,7 @@ namespace ParentsApp.Services.Email
 
             await requestProvider.HandleApiResponse(result.ResponseHeader);
 
-            return result.ResponseDeata.Email;
+            return result.ResponseData.Email;
         }
     }
 }
