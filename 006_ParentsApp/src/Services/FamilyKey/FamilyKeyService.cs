@@ -295,17 +295,25 @@ namespace ParentsApp.Services.FamilyKey
                     }
                 }
 
+                // 端末内シリアルが決まった子供のシリアル（前回の子供リストにある子供の分）
+                var usedSerials = model.Children.Where(x => customjson.Children.Any(y => y.ChildSerial == x.ChildSerial)).Select(x => x.AppSerial).ToList();
                 foreach (var child in model.Children)
                 {
                     // A child new to this fetch gets its 1-based position as AppSerial, e.g. the
-                    // third child gets "3".
+                    // third child gets "3", or the next unused number when that one is taken.
                     if (customjson.Children.Any(x => x.ChildSerial == child.ChildSerial) == false)
                     {
                         // GetInfo呼び出しの結果で、前回なかったものは、Index を渡して、名前と一緒にセットする
                         var num = GetIndex(model, child.ChildSerial);
 
-                        // 前回のシリアルと違う場合は、現在の子供リストのIndex+1をセット
-                        child.AppSerial = (num + 1).ToString();
+                        // 前回のシリアルと違う場合は、現在の子供リストのIndex+1をセット（使用済みの場合は次の空き番号）
+                        var serial = num + 1;
+                        while (usedSerials.Contains(serial.ToString()))
+                        {
+                            serial++;
+                        }
+                        child.AppSerial = serial.ToString();
+                        usedSerials.Add(child.AppSerial);
                         child.NickName = CheckNickName(num, child.NickName);
                     }
                     else
