@@ -67,12 +67,12 @@ namespace ParentsApp.Services.IconAction
                     request.Child = familyKeyInfo?.Children[diplayModel];
 
                     // A member counts as linked only with a non-empty customer number; a member
-                    // without one is also handled as a non-member.
+                    // without one is handled as a non-linked member.
                     if (request.Child?.RegistrationStatus == Const.REGISTER_STATUS_MEMBER && !string.IsNullOrEmpty(request.Child.CustomerNumber))
                     {
                         IconActionService = new IconActionForAuthLinkedMemberService(request);
                     }
-                    else if (request.Child?.RegistrationStatus == Const.REGISTER_STATUS_NOT_MEMBER)
+                    else if (request.Child?.RegistrationStatus == Const.REGISTER_STATUS_MEMBER)
                     {
                         IconActionService = new IconActionForAuthNonLinkedMemberService(request);
                     }
