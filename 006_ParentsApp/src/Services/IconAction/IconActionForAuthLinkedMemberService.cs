@@ -175,9 +175,17 @@ namespace ParentsApp.Services.IconAction
                 return;
             }
             var combindeUrl = UriHelper.CombineQuery(url, QueryParamsForMeasure);
-            // Unlike the other single sign-on paths, an empty result is not rerouted to the
-            // password prompt. It is passed straight to the browser.
+            // An empty result is sent back to the same home password check modal with the
+            // original url. Otherwise the result opens in the external browser.
             var contentLearningResult = await chileSingleSignOnService.Execute(combindeUrl);
+            if (string.IsNullOrEmpty(contentLearningResult))
+            {
+                var retryModal = new HomePasswordCheckModalView();
+                ModalService.SetupAnimation(retryModal);
+                await (retryModal.BindingContext as ViewModels.Home.Modal.HomePasswordCheckModalViewModel).InitializeAsync(new PasswordPopupRequestModel() { IconNo = (int)IconNoEnum.LearningState, Origin = (int)TabIndexEnum.Home, ReturnCode = string.Empty, URL = url });
+                await AppEssentialService.DisplayPagePopUpView(retryModal, false);
+                return;
+            }
             await AppEssentialService.OpenAsync(contentLearningResult, new BrowserLaunchOptions { LaunchMode = BrowserLaunchMode.External, TitleMode = BrowserTitleMode.Show });
         }
 
