@@ -40,7 +40,7 @@ namespace ParentsApp.Services.NotificationHandle
                 #region Main code
 
                 // The finally closes the popup as soon as this task completes. The main-thread
-                // work queued inside is not awaited, so the popup may close before the News tab
+                // work queued inside is awaited, so the popup stays open until the News tab
                 // finishes loading.
                 await Task.Run(async () =>
                 {
@@ -57,7 +57,7 @@ namespace ParentsApp.Services.NotificationHandle
                     }
 
                     await OpenPopup();
-                    MainThread.BeginInvokeOnMainThread(async () =>
+                    await MainThread.InvokeOnMainThreadAsync(async () =>
                     {
                         Microsoft.Maui.Controls.Page page = await ViewModelLocator.Resolve<INavigationService>().ReplaceRootPage<MainViewModel>();
 
