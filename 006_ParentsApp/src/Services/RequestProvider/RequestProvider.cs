@@ -91,7 +91,7 @@ namespace ParentsApp.Services.RequestProvider
                 using (await AuthAsyncLock.LockAsync())
                 {
                     // The noAuthToken is passed into the retry's header slot, so the retry sends
-                    // it as a header name with a new GUID value rather than as API-KEY.
+                    // it as API-KEY as well.
                     result = RetryGetAsyncByPost<TResult>(uri, obj, e.HttpStatusCode, noAuthToken);
                 }
             }
@@ -326,7 +326,7 @@ namespace ParentsApp.Services.RequestProvider
                 HttpClient httpClient = CreateHttpClient(newSessionIdStr);
                 if (!string.IsNullOrEmpty(header))
                 {
-                    AddHeaderParameter(httpClient, header);
+                    AddNoAuthTokenParameter(httpClient, header);
                 }
 
                 var content = new StringContent(JsonConvert.SerializeObject(obj));
