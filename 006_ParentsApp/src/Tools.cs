@@ -76,7 +76,7 @@ namespace ParentsApp
         {
             var charList = CharList.ToCharArray();
             var stack = new Stack<char>();
-            while (input > decimal.One)
+            while (input >= decimal.One)
             {
                 stack.Push(charList[(long)(input % 36)]);
                 input /= 36;
