@@ -242,7 +242,7 @@ namespace ParentsApp.ViewModels
                     }
                     else
                     {
-                        Info.Children.Select(x => new ObservableCollection<ChildrenModel>());
+                        Info.Children = new List<ChildKeyInfoModel>();
                     }
                     if (Info.Interests?.Count != null)
                     {
@@ -250,7 +250,7 @@ namespace ParentsApp.ViewModels
                     }
                     else
                     {
-                        Info.Interests.Select(x => new ObservableCollection<InterestTypeModel>());
+                        Info.Interests = new List<InterestTypeModel>();
                     }
 
                     // An empty address code or the all-zero code means no saved address, so no
@@ -301,7 +301,7 @@ namespace ParentsApp.ViewModels
             // be shown again.
             if (AppCacheService.IsFromDeferredDeepLink())
             {
-                await accountSettingViewModel?.ShowTutorialAsync();
+                await (accountSettingViewModel?.ShowTutorialAsync() ?? Task.CompletedTask);
                 accountSettingViewModel = null;
             }
             await NavigationService.NavigateToPreviousPage();
@@ -537,8 +537,8 @@ namespace ParentsApp.ViewModels
                 catch (Exception e)
                 {
                     // This error code gets its own alert with REGISTER_OVERFLOW_MESSAGE; any other
-                    // failure goes to HandleException. In both cases the method returns here, so
-                    // IsBusy is not reset on this path.
+                    // failure goes to HandleException. In both cases IsBusy is cleared and the
+                    // method returns here.
                     if (e is ServiceWebApiException && ((ServiceWebApiException)e).ErrorCode == "W_CM0001_0001")
                     {
                         await AppEssentialService.DisplayAlert(Const.URL_ERROR_POPUP_TITLE, Const.REGISTER_OVERFLOW_MESSAGE, "OK");
@@ -547,6 +547,7 @@ namespace ParentsApp.ViewModels
                     {
                         await HandleException(e, true);
                     }
+                    IsBusy = false;
                     return;
                 }
 
