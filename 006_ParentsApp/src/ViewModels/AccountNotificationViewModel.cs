@@ -18,6 +18,7 @@ public class AccountNotificationViewModel : ViewModelBase
     readonly string viewName = "push_status";
 
     private bool isTapped;
+    private ICommand backPageCommand;
 
     private readonly string NewsNotificationMainLabel = "お子さま別のお知らせ";
     private readonly string NewsNotificationSubLabel = "お子さま別に最適な教育情報・キャンペーン・イベントを通知します。";
@@ -67,13 +68,14 @@ public class AccountNotificationViewModel : ViewModelBase
         }
     }
 
-    public ICommand BackPageCommand => new Command(
+    public ICommand BackPageCommand => backPageCommand ??= new Command(
         async () =>
         {
             IsTapped = true;
-            await BackPageAsync();
             ((Command)BackPageCommand).ChangeCanExecute();
+            await BackPageAsync();
             IsTapped = false;
+            ((Command)BackPageCommand).ChangeCanExecute();
         },
         () => !IsTapped
     );
