@@ -699,8 +699,8 @@ namespace ParentsApp.ViewModels
                     if (Child.RegistrationStatus == Const.REGISTER_STATUS_ENQUETE)
                     {
                         // The new child's AppSerial is the count of existing children before it is
-                        // appended. With three children already stored, it becomes "3".
-                        appChildSerial = childrenData.Count().ToString();
+                        // appended, plus one. With three children already stored, it becomes "4".
+                        appChildSerial = (childrenData.Count() + 1).ToString();
                         deliveryInfoChildren.Add(new DeliveryInfoChildRequestModel
                         {
                             AppSerial = appChildSerial,
@@ -810,6 +810,7 @@ namespace ParentsApp.ViewModels
                 }
                 catch (Exception ex)
                 {
+                    IsBusy = false;
                     await HandleException(ex, true);
                     return;
                 }
