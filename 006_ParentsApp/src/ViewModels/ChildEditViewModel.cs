@@ -1184,9 +1184,8 @@ namespace ParentsApp.ViewModels
         /// <summary>
         /// Drops every stored like record whose first "___" field equals the given child serial.
         /// Records are split on "..." and only those with exactly AdviceInfoNum (2) "___" fields
-        /// are kept, so a malformed record is silently discarded. Kept records are re-joined with a
-        /// "___" prefix rather than "...", so the rebuilt string does not use the separator it was
-        /// split on.
+        /// are kept, so a malformed record is silently discarded. Kept records are re-joined with
+        /// "...", the same separator they were split on.
         /// </summary>
         private void DeleteAdviceLikeDictionary(string key)
         {
@@ -1201,7 +1200,7 @@ namespace ParentsApp.ViewModels
                 {
                     if (detailRecords[0] != key)
                     {
-                        resultDictionary += "___" + record;
+                        resultDictionary += (string.IsNullOrEmpty(resultDictionary) ? string.Empty : "...") + record;
                     }
                 }
             }
