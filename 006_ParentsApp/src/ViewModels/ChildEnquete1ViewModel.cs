@@ -80,6 +80,10 @@ public class ChildEnquete1ViewModel : ViewModelBase
 
     private bool isShownBackButton = true;
 
+    private Command<string> tapSchoolCommand;
+
+    private Command<string> tapGradeCommand;
+
     /// <summary>
     /// コンストラクタ
     /// </summary>
@@ -256,15 +260,16 @@ public class ChildEnquete1ViewModel : ViewModelBase
     {
         get
         {
-            return new Command<string>(async (string model) =>
+            return tapSchoolCommand ??= new Command<string>(async (string model) =>
             {
                 // IsTapped makes CanExecute return false, so a second tap while the awaited work
                 // runs is refused. It is reset only after the await, so an exception there would
                 // leave it set.
                 IsTapped = true;
-                await TapSchoolAsync(model);
                 ((Command)TapSchoolCommand).ChangeCanExecute();
+                await TapSchoolAsync(model);
                 IsTapped = false;
+                ((Command)TapSchoolCommand).ChangeCanExecute();
             }, (model) => !IsTapped);
         }
     }
@@ -276,15 +281,16 @@ public class ChildEnquete1ViewModel : ViewModelBase
     {
         get
         {
-            return new Command<string>(async (string model) =>
+            return tapGradeCommand ??= new Command<string>(async (string model) =>
             {
                 // Unlike a school tap, a grade tap always moves to the next page once the choice
                 // is cached.
                 IsTapped = true;
+                ((Command)TapGradeCommand).ChangeCanExecute();
                 TapGrade(model);
                 await (OnNextPage?.Invoke() ?? Task.CompletedTask);
-                ((Command)TapGradeCommand).ChangeCanExecute();
                 IsTapped = false;
+                ((Command)TapGradeCommand).ChangeCanExecute();
             }, (model) => !IsTapped);
         }
     }
