@@ -59,6 +59,8 @@ public class ChildEnquete2ViewModel : ViewModelBase
     private ObservableCollection<bool> challengeTypeVisibleList;
     private ChildEnquete2ViewModelHelper _helper;
     private EnqueteModel _childEnqute;
+    private ICommand _tapChallengeTakingCommand;
+    private ICommand _tapChallengeTypeCommand;
     /// <summary>
     /// Per-stage visibility of the eight course buttons, built once in the constructor and looked
     /// up by the cached school.
@@ -180,12 +182,13 @@ public class ChildEnquete2ViewModel : ViewModelBase
     {
         get
         {
-            return new Command<string>(async (string value) =>
+            return _tapChallengeTakingCommand ??= new Command<string>(async (string value) =>
             {
                 IsTapped = true;
-                await TapChallengeTakingAsync(value);
                 ((Command)TapChallengeTakingCommand).ChangeCanExecute();
+                await TapChallengeTakingAsync(value);
                 IsTapped = false;
+                ((Command)TapChallengeTakingCommand).ChangeCanExecute();
             }, (value) => !IsTapped);
         }
     }
@@ -197,12 +200,13 @@ public class ChildEnquete2ViewModel : ViewModelBase
     {
         get
         {
-            return new Command<string>(async (string value) =>
+            return _tapChallengeTypeCommand ??= new Command<string>(async (string value) =>
             {
                 IsTapped = true;
-                await TapChallengeTypeAsync(value);
                 ((Command)TapChallengeTypeCommand).ChangeCanExecute();
+                await TapChallengeTypeAsync(value);
                 IsTapped = false;
+                ((Command)TapChallengeTypeCommand).ChangeCanExecute();
             }, (value) => !IsTapped);
         }
     }
