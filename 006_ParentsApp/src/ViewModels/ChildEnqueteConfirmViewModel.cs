@@ -373,7 +373,7 @@ namespace ParentsApp.ViewModels
                         if (!CheckNickname()) return;
                         // ChildData rows are copied back by position, so row i must belong to
                         // childrenInfo[i].
-                        for (var i = 0; i < childrenInfo.Count; i++)
+                        for (var i = 0; i < ChildData.Count; i++)
                         {
                             childrenInfo[i].NickName = ChildData[i].InputNickName;
                         }
