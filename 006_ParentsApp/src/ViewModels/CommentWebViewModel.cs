@@ -1017,8 +1017,12 @@ public class CommentWebViewModel : AbstructWebViewModel
 
         // The last row's serial and like count are the paging keys sent with the next page
         // request.
-        lastRowCommentSerial = commentResponseList[commentResponseList.Count - 1].CommentSerial;
-        lastRowLikedCount = commentResponseList[commentResponseList.Count - 1].LikedCount;
+        if (commentResponseList.Count > 0)
+        {
+            lastRowCommentSerial = commentResponseList[commentResponseList.Count - 1].CommentSerial;
+            lastRowLikedCount = commentResponseList[commentResponseList.Count - 1].LikedCount;
+        }
+
         isAllReturnRecord = responseData.ResponseData.AllRecordReturnFlag == TrueString;
         return true;
     }
