@@ -1169,7 +1169,7 @@ namespace ParentsApp.ViewModels
                         // Registration status "3" is treated as member-registered here. Any other
                         // status goes through the member confirmation instead of opening the
                         // article.
-                        if (account.Children[settings.DisplayChildren].RegistrationStatus != "3")
+                        if (account.Children[Math.Min(settings.DisplayChildren, account.Children.Count - 1)].RegistrationStatus != "3")
                         {
                             await CommonUtil.EducationConfirmMemberAsync(education, action);
                             return;
@@ -1201,7 +1201,7 @@ namespace ParentsApp.ViewModels
                 IsPasswordRequired = false;
                 childEducationModel = null;
 
-                var currentUser = familyKeyInfo.Children[SettingsService.DisplayChildren];
+                var currentUser = familyKeyInfo.Children[Math.Min(SettingsService.DisplayChildren, familyKeyInfo.Children.Count - 1)];
                 var requestModel = new WebViewRequestModel()
                 {
                     ContentUrl = contentUrl,
