@@ -345,7 +345,7 @@ namespace ParentsApp.ViewModels.Home.InfoArea.Base
                 responseData = this.responseData;
             }
             // An empty response shows only the no-article title, with no empty cell after it.
-            if (responseData.Count == 0)
+            if (responseData == null || responseData.Count == 0)
             {
                 return new(new VirtualListCellData[] {
                     new CampaignTitleCellData
