@@ -120,6 +120,13 @@ namespace ParentsApp.ViewModels.Home.InfoArea
                     return;
                 }
 
+                // A flagged refresh must fetch again rather than reuse a preloaded response.
+                if (this.IsListRefreshRequired is true)
+                {
+                    this.responseData = null;
+                    this.IsVisibleIndicator = true;
+                }
+
                 // A new collection starts with "すべて" selected, so re-initialising resets the
                 // filter.
                 this.CategoryList = new CategoryCollection();
