@@ -178,9 +178,9 @@ namespace ParentsApp.ViewModels.Home.Modal
             // 受け取り
             iconId = originIconId;
             IsShownCautionModal = isShown;
-            // Writes the field rather than the property, so no change notification is raised and a
-            // bound checkbox keeps its old state until the property is set again.
-            isCheckedCautionModal = false;
+            // Writes the property, so a change notification is raised and a bound checkbox is
+            // cleared as well.
+            IsCheckedCautionModal = false;
             CautionModalMessage = modalMessage;
             LinkTextCautionModal = linkText;
             urlCautionModalLink = urlLink;
