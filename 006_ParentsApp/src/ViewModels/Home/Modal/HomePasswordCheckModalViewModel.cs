@@ -238,13 +238,13 @@ namespace ParentsApp.ViewModels.Home.Modal
         /// <summary>認証画面「OK」ボタンタップ時の処理</summary>
         private async Task RegisterChildPassword()
         {
-            IsBusy = true;
             // Validates again on OK rather than trusting the last ValidatePasswordCommand result.
             // Login is attempted only when this passes.
             IsValid = helper.ValidatePassword(Password);
 
             if (IsValid)
             {
+                IsBusy = true;
                 try
                 {
                     // ログイン認証
