@@ -166,8 +166,8 @@ namespace ParentsApp.ViewModels.Home.NoticeArea
                     ContentSerial = contentSerial
                 };
                 var response = await _newsService.GetNewsItemAsync(request, Session.Id);
-                // Assumes at least one item and one news entry; an empty response throws here.
-                var title = response.FirstOrDefault().News.FirstOrDefault().Title;
+                // An empty response or an item without news entries yields a null title.
+                var title = response.FirstOrDefault()?.News?.FirstOrDefault()?.Title;
 
                 // 緊急のお知らせ計測
                 await _helper.EmergensyArticleMeasureEvent(EmergencyEventName, contentSerial, title, childSerial, !AppCacheService.IsNoAuth);
@@ -179,7 +179,7 @@ namespace ParentsApp.ViewModels.Home.NoticeArea
                     ContentSerial = contentSerial
                 };
                 var response = await _newsService.GetNewsItemNoAuthAsync(request);
-                var title = response.FirstOrDefault().News.FirstOrDefault().Title;
+                var title = response.FirstOrDefault()?.News?.FirstOrDefault()?.Title;
 
                 // 緊急のお知らせ計測
                 await _helper.EmergensyArticleMeasureEvent(EmergencyEventName, contentSerial, title, childSerial, !AppCacheService.IsNoAuth);
