@@ -432,8 +432,8 @@ namespace ParentsApp.ViewModels
                     return;
                 // The same row index can raise the appearing event more than once, for example on
                 // re-layout. Remembering the last index means one row triggers at most one page
-                // request. The index is not reset when the list is cleared, so a fresh list whose
-                // last row has the same index will not page from that row.
+                // request. The index is reset when the list is cleared, so a fresh list can page
+                // again from its last row.
                 if (index == preIndexByCommentedList)
                 {
                     return;
@@ -1105,6 +1105,7 @@ namespace ParentsApp.ViewModels
         private void ClearMyCommentListArticle()
         {
             isSetCommentCount = false;
+            preIndexByCommentedList = 0;
             lastRowCommentSerial = string.Empty;
             lastRowLikeCount = string.Empty;
             CommentedListScrollCount = 0;
