@@ -499,7 +499,7 @@ public class HomeViewModel : TappableViewModel
                 BannerAreaViewModel?.BannerLocationInit();
             }
             // 現在表示している学年
-            currentChildSchoolYear = new PickerData(SchoolYearType.GetValues().FirstOrDefault(x => x.Value == GetCurrentChild().SchoolYear));
+            currentChildSchoolYear = new PickerData(SchoolYearType.GetValues().FirstOrDefault(x => x.Value == GetCurrentChild()?.SchoolYear));
 
             // The push and e-mail prompts are skipped while the app is opened from a deep link or
             // a push notification.
@@ -708,7 +708,7 @@ public class HomeViewModel : TappableViewModel
         // This returns null when no entry matches the current child. SingleOrDefault throws if
         // more than one entry matches.
         return infos.SingleOrDefault(x =>
-            x.ChildrenSeqNumber == GetCurrentChild().ChildSerial);
+            x.ChildrenSeqNumber == GetCurrentChild()?.ChildSerial);
     }
 
     private HomeRequestModel HomeDataByUnRegisteredAccount()
@@ -740,8 +740,8 @@ public class HomeViewModel : TappableViewModel
         _children = _familyKeyInfo.Children;
 
         // When the cached key info has no parent serial or no children, it is fetched from the
-        // server and cached again. Any failure keeps the cached value. _children was already taken
-        // from the cache before this refresh.
+        // server and cached again. Any failure keeps the cached value. _children is taken again
+        // from the refreshed value.
         if (string.IsNullOrEmpty(_familyKeyInfo.ParentSerial) || _familyKeyInfo.Children == null)
         {
             try
@@ -749,6 +749,7 @@ public class HomeViewModel : TappableViewModel
                 var dummy = await _familyKeyService.GetFamilyKeyInfoAsync(Session.Id);
                 await _familyKeyService.PushFamilyKeyInfoAsync(dummy);
                 _familyKeyInfo = dummy;
+                _children = dummy.Children;
             }
             catch
             {
@@ -853,12 +854,17 @@ public class HomeViewModel : TappableViewModel
 
     private ChildKeyInfoModel GetCurrentChild()
     {
-        // Only the upper bound is clamped here. The static SettingsService is read rather than the
-        // injected one.
+        // The index is clamped to the list, and null is returned when there are no children. The
+        // static SettingsService is read rather than the injected one.
         var selectedIndex = SettingsService.DisplayChildren;
+
+        if (_children.Count == 0)
+            return null;
 
         if (selectedIndex >= _children.Count)
             selectedIndex = _children.Count - 1;
+        else if (selectedIndex < 0)
+            selectedIndex = 0;
 
         return _children[selectedIndex];
     }
