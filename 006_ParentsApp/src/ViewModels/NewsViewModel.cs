@@ -309,11 +309,12 @@ public class NewsViewModel : ViewModelBase
                 }
             }
 
-            // If the stored index points past the child tabs, it is reset to the saved display
-            // setting. A community push skips this check and stays on tab 0.
-            if (!isCommunityPushNotification && childKeyInfoList.Count <= this.SelectedTabIndex)
+            // If the stored index points past the child tabs, it is reset to the first child tab,
+            // or to the community tab when there is no child. A community push skips this check
+            // and stays on tab 0.
+            if (!isCommunityPushNotification && childKeyInfoList.Count < this.SelectedTabIndex)
             {
-                this.SelectedTabIndex = SettingsService.DisplayChildren + 1;
+                this.SelectedTabIndex = childKeyInfoList.Count > 0 ? 1 : 0;
             }
 
             // タブを作成
@@ -651,7 +652,7 @@ public class NewsViewModel : ViewModelBase
             if (this.currentTab == tab)
             {
                 // BadgeNews is bound to the UI, so it is changed on the main thread.
-                MainThread.BeginInvokeOnMainThread(() => { this.currentTab.BadgeNews = 0; });
+                await MainThread.InvokeOnMainThreadAsync(() => { tab.BadgeNews = 0; });
                 
                 if (tab is ChildTabViewModel childTabViewModel)
                 {
