@@ -722,13 +722,13 @@ namespace ParentsApp.ViewModels
                 try
                 {
                     IEnumerable<AddressModel> result = await _addressService.GetAddressInfoAsync(new AddressRequestModel { ZipCode = Child.ZipCode.Value }, Session.Id);
-                    addressModel = result;
                     // When no addresses come back, loadedAddresses keeps any earlier list. Lookup
                     // failures are swallowed, so the user sees no error.
-                    if (addressModel.Count() == 0)
+                    if (result.Count() == 0)
                     {
                         return;
                     }
+                    addressModel = result;
                     loadedAddresses = addressModel.Select(x => x.Address).ToArray();
                     await SelectAddressesAsync();
                 }
