@@ -288,10 +288,13 @@ namespace ParentsApp.ViewModels
             InitializeView();
 
             //構図合わせカメラを開く
-            CheckAddPhotosCount();
+            var canAddPhoto = await CheckAddPhotosCount();
             InitialzeAddAsyncReactiveCommand();
             IsStartVisible = false;
-            OnAddCamera?.Invoke();
+            if (canAddPhoto)
+            {
+                OnAddCamera?.Invoke();
+            }
 
             if (PrintCameraModel.PrintCameraTransitionSource == PrintCameraTransitionSource.PrintItemDetailView)
             {
