@@ -19,6 +19,9 @@ public class StartUpViewModel : ViewModelBase
     private readonly IGuardianSeqNumberService guardianSeqNumberService;
 
     private bool isTapped;
+    private Command navigateToChildEnqueteViewCommand;
+    private Command navigateToSignInViewCommand;
+    private Command pushPermissionFacilitationCommand;
     private bool isPushBackGround;
     private bool isPushPermissionFacilitation;
 
@@ -116,9 +119,10 @@ public class StartUpViewModel : ViewModelBase
     {
         get
         {
-            return new Command(async () =>
+            return navigateToChildEnqueteViewCommand ??= new Command(async () =>
                 {
                     IsTapped = true;
+                    navigateToChildEnqueteViewCommand.ChangeCanExecute();
                     
                     await NavigateToChildEnqueteViewAsync();
 
@@ -133,9 +137,10 @@ public class StartUpViewModel : ViewModelBase
     {
         get
         {
-            return new Command(async () =>
+            return navigateToSignInViewCommand ??= new Command(async () =>
                 {
                     IsTapped = true;
+                    navigateToSignInViewCommand.ChangeCanExecute();
                     
                     await NavigateToSignInViewAsync();
 
@@ -150,9 +155,10 @@ public class StartUpViewModel : ViewModelBase
     {
         get
         {
-            return new Command(async () =>
+            return pushPermissionFacilitationCommand ??= new Command(async () =>
                 {
                     IsTapped = true;
+                    pushPermissionFacilitationCommand.ChangeCanExecute();
                     
                     await PushPermissionFacilitationAsync();
 
