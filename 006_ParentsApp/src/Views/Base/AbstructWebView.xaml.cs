@@ -32,6 +32,8 @@ public partial class AbstructWebView : ContentPage
 
     private CommonWebView webView;
 
+    private readonly List<IDisposable> commandSubscriptions = new List<IDisposable>();
+
     private AbstructWebViewModel viewModel;
     /// <summary>
     /// WebView表示で使用するViewModelのインスタンス
@@ -101,27 +103,33 @@ public partial class AbstructWebView : ContentPage
         this.webView.PropertyChanged -= WebView_PropertyChanged;
         this.webView.PropertyChanged += WebView_PropertyChanged;
 
+        foreach (var subscription in commandSubscriptions)
+        {
+            subscription.Dispose();
+        }
+        commandSubscriptions.Clear();
+
         // 戻るの実装
-        viewModel.GoBackCommand.Subscribe(async x =>
+        commandSubscriptions.Add(viewModel.GoBackCommand.Subscribe(async x =>
         {
             OnBack();
             await Task.CompletedTask;
-        });
-        viewModel.GoFowardCommand.Subscribe(async x =>
+        }));
+        commandSubscriptions.Add(viewModel.GoFowardCommand.Subscribe(async x =>
         {
             OnFoward();
             await Task.CompletedTask;
-        });
-        viewModel.ExportCommand.Subscribe(async x =>
+        }));
+        commandSubscriptions.Add(viewModel.ExportCommand.Subscribe(async x =>
         {
             this.OnExportCommand(this, null);
             await Task.CompletedTask;
-        });
-        viewModel.RefreshCommand.Subscribe(async x =>
+        }));
+        commandSubscriptions.Add(viewModel.RefreshCommand.Subscribe(async x =>
         {
             this.OnRefresh(this, null);
             await Task.CompletedTask;
-        });
+        }));
 
 #pragma warning disable CS8604 // Possible null reference argument.
         // Android-specific: pages loaded over HTTPS may not pull HTTP sub-resources.
