@@ -14,6 +14,9 @@ namespace ParentsApp.Views
         // ViewModelの初期化処理についてはAndroidのみ行うか否か
         private static bool isViewModelInitializedForAndroid = false;
 
+        // キーボードメッセージの受信者（プロセス中保持される）
+        private static readonly object keyboardMessageRecipient = new object();
+
         /// <summary>
         /// SetScrollLocationYで取得したScrollView.ScrollYの値を保持する
         /// </summary>
@@ -35,10 +38,10 @@ namespace ParentsApp.Views
             if (!isViewModelInitializedForAndroid
                 && DeviceUtils.IsAndroid())
             {
-                if (!WeakReferenceMessenger.Default.IsRegistered<AndroidKeyBoardLayoutMessage>(this))
+                if (!WeakReferenceMessenger.Default.IsRegistered<AndroidKeyBoardLayoutMessage>(keyboardMessageRecipient))
                 {
                     WeakReferenceMessenger.Default.Register<AndroidKeyBoardLayoutMessage>(
-                        this,
+                        keyboardMessageRecipient,
                         (r, isOpened) =>
                         {
                             KeyboardEventHandler(isOpened.Value);
