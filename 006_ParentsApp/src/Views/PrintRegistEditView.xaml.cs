@@ -11,6 +11,8 @@ public partial class PrintRegistEditView : ContentPage
 	private PrintRegistEditViewModel viewModel;
 	private double nowScrollY = 0;
 
+	// キーボードメッセージの受信者（プロセス中保持される）
+	private static readonly object keyboardMessageRecipient = new object();
 
 
 
@@ -35,12 +37,12 @@ public partial class PrintRegistEditView : ContentPage
 		}
 
 		// The flag is static, so only the first page instance built in the process registers for
-		// keyboard messages.
+		// keyboard messages; the recipient is static too, so the registration outlives that page.
 		if (isViewModelInitializedForAndroid == false && DeviceUtils.IsAndroid())
 		{
-			if (!WeakReferenceMessenger.Default.IsRegistered<AndroidKeyBoardLayoutMessage>(this))
+			if (!WeakReferenceMessenger.Default.IsRegistered<AndroidKeyBoardLayoutMessage>(keyboardMessageRecipient))
 			{
-				WeakReferenceMessenger.Default.Register<AndroidKeyBoardLayoutMessage>(this, (r, isOpened) =>
+				WeakReferenceMessenger.Default.Register<AndroidKeyBoardLayoutMessage>(keyboardMessageRecipient, (r, isOpened) =>
 				{
 					KeyboardClosedEventHandler(isOpened.Value);
 				});
