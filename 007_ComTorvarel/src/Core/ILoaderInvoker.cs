@@ -69,6 +69,14 @@ internal class ILoaderInvoker : global::Java.Lang.Object, global::Com.Torvarel.C
 		class_ref = JNIEnv.NewGlobalRef (lref);
 		JNIEnv.DeleteLocalRef (lref);
 	}
+
+	protected override void Dispose (bool disposing)
+	{
+		if (class_ref != IntPtr.Zero)
+			JNIEnv.DeleteGlobalRef (class_ref);
+		class_ref = IntPtr.Zero;
+		base.Dispose (disposing);
+	}
 	static Delegate? cb_loadFromAsset_Ljava_lang_String_;
 #pragma warning disable 0169
 	/// <summary>

@@ -64,6 +64,14 @@ internal class ILoggingInvoker : global::Java.Lang.Object, global::Com.Torvarel.
 		class_ref = JNIEnv.NewGlobalRef (lref);
 		JNIEnv.DeleteLocalRef (lref);
 	}
+
+	protected override void Dispose (bool disposing)
+	{
+		if (class_ref != IntPtr.Zero)
+			JNIEnv.DeleteGlobalRef (class_ref);
+		class_ref = IntPtr.Zero;
+		base.Dispose (disposing);
+	}
 	static Delegate? cb_dev_Ljava_lang_String_Ljava_lang_String_;
 #pragma warning disable 0169
 	/// <summary>

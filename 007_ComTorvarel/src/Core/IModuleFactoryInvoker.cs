@@ -57,6 +57,14 @@ internal class IModuleFactoryInvoker : global::Java.Lang.Object, global::Com.Tor
 		class_ref = JNIEnv.NewGlobalRef (lref);
 		JNIEnv.DeleteLocalRef (lref);
 	}
+
+	protected override void Dispose (bool disposing)
+	{
+		if (class_ref != IntPtr.Zero)
+			JNIEnv.DeleteGlobalRef (class_ref);
+		class_ref = IntPtr.Zero;
+		base.Dispose (disposing);
+	}
 	static Delegate? cb_create_Lcom_torvarel_core_TorvarelContext_;
 #pragma warning disable 0169
 	static Delegate GetCreate_Lcom_torvarel_core_TorvarelContext_Handler ()

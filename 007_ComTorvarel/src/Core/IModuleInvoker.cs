@@ -57,6 +57,14 @@ internal class IModuleInvoker : global::Java.Lang.Object, global::Com.Torvarel.C
 		class_ref = JNIEnv.NewGlobalRef (lref);
 		JNIEnv.DeleteLocalRef (lref);
 	}
+
+	protected override void Dispose (bool disposing)
+	{
+		if (class_ref != IntPtr.Zero)
+			JNIEnv.DeleteGlobalRef (class_ref);
+		class_ref = IntPtr.Zero;
+		base.Dispose (disposing);
+	}
 	static Delegate? cb_getEnabled;
 #pragma warning disable 0169
 	static Delegate GetGetEnabledHandler ()

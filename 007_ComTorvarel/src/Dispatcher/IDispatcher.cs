@@ -64,6 +64,14 @@ namespace Com.Torvarel.Dispatcher
 			JNIEnv.DeleteLocalRef (local_ref);
 		}
 
+		protected override void Dispose (bool disposing)
+		{
+			if (class_ref != IntPtr.Zero)
+				JNIEnv.DeleteGlobalRef (class_ref);
+			class_ref = IntPtr.Zero;
+			base.Dispose (disposing);
+		}
+
 		static Delegate? cb_getEnabled;
 #pragma warning disable 0169
 		/// <summary>

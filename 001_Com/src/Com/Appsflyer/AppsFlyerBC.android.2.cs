@@ -72,6 +72,9 @@ namespace Com.Appsflyer
 
         protected override void Dispose (bool disposing)
         {
+            if (class_ref != IntPtr.Zero)
+                JNIEnv.DeleteGlobalRef (class_ref);
+            class_ref = IntPtr.Zero;
             base.Dispose (disposing);
         }
 
@@ -140,6 +143,9 @@ namespace Com.Appsflyer
 
         protected override void Dispose (bool disposing)
         {
+            if (class_ref != IntPtr.Zero)
+                JNIEnv.DeleteGlobalRef (class_ref);
+            class_ref = IntPtr.Zero;
             base.Dispose (disposing);
         }
 
@@ -466,6 +472,9 @@ namespace Com.Appsflyer
 
         protected override void Dispose (bool disposing)
         {
+            if (class_ref != IntPtr.Zero)
+                JNIEnv.DeleteGlobalRef (class_ref);
+            class_ref = IntPtr.Zero;
             base.Dispose (disposing);
         }
 

@@ -72,6 +72,14 @@ namespace Com.Torvarel.Core.Validation {
 			JNIEnv.DeleteLocalRef (local_ref);
 		}
 
+		protected override void Dispose (bool disposing)
+		{
+			if (class_ref != IntPtr.Zero)
+				JNIEnv.DeleteGlobalRef (class_ref);
+			class_ref = IntPtr.Zero;
+			base.Dispose (disposing);
+		}
+
 		/// <summary>
 		/// The delegate is cached in a static field so it stays reachable for as long as Java may
 		/// call back through it.
