@@ -55,6 +55,11 @@ public class AndroidTests
         device.Tap(1);
 
         device.Send("""push {"ParamNotificationType":"PrintManager","ParamNotificationId":7}""");
+        // Without auto login the reminder waits for sign-in, then opens the print tab.
+        Assert.StartsWith("== SignInView", device.Page);
+        device.Type("SignIn_UserIdInput", Flows.Phone);
+        device.Type("SignIn_PasswordInput", Flows.Password);
+        device.Tap("SignIn_LoginButton");
 
         Assert.Contains("[2] プリント*", device.Screen);
         Assert.Single(device.Screen.Split('\n'), l => l.Contains("算数プリント"));
