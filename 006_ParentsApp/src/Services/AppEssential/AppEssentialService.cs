@@ -531,13 +531,12 @@ namespace ParentsApp.Services.AppEssential
 
             foreach (var queryValue in queryValues)
             {
-                // This is a substring match, so the key "viewer" also matches "xviewer=..."; the
-                // first matching pair wins.
-                if (queryValue.Contains(key))
+                // The pair must start with "key=", so the key "viewer" does not match
+                // "xviewer=..."; the first matching pair wins.
+                if (queryValue.StartsWith(key, StringComparison.Ordinal))
                 {
-                    // Replace removes every occurrence of "key=" in the pair, not only the leading
-                    // one.
-                    return queryValue.Replace(key, string.Empty);
+                    // Only the leading "key=" is removed.
+                    return queryValue.Substring(key.Length);
                 }
             }
 
