@@ -67,7 +67,14 @@ namespace ParentsApp.Pages
         private async void Page_Search(object sender, ParentGetDataRequestModel e)
         {
             SearchModel = e;
-            await GetData(SearchModel);
+            try
+            {
+                await GetData(SearchModel);
+            }
+            catch (Exception)
+            {
+                ListControl.IsRefreshing = false;
+            }
         }
     }
 }
