@@ -243,6 +243,27 @@ public class HomeTests
     }
 
     [Fact]
+    public void TheLearningStateAsksForTheChildsPasswordAgainWhenTheChildsSessionHasExpired()
+    {
+        using var device = Flows.StartSignedIn(Flows.LinkFirstChild);
+        device.Tap("学習状況");
+        device.Tap("OK");
+        device.Type("(entry) パスワード", "member01");
+        device.Tap("> 確認");
+        Assert.Matches(@"\[browser\] .*/auth/appsso/sso\?.*study\.html", device.Screen);
+        device.Back();
+        lock (device.Store.Lock)
+        {
+            device.Store.Sessions.Values.Single(s => s.MemberNumber == "1000000001").Expired = true;
+        }
+
+        device.Tap("学習状況");
+        device.Tap("OK");
+
+        Assert.StartsWith("== HomePasswordCheckModalView", device.Page);
+    }
+
+    [Fact]
     public void ClosingThePasswordPopupOpensTheMembersArticleWithoutSignOn()
     {
         using var device = Flows.StartSignedIn(Flows.LinkFirstChild);
