@@ -99,6 +99,25 @@ public class ChildrenTests
     }
 
     [Fact]
+    public void AChildAddedOnAnotherDeviceInTheDeletedChildsPlaceGetsASerialOfItsOwn()
+    {
+        using var device = Flows.StartSignedIn(store => AddChildren(store, "そら"));
+        var account = device.Store.AccountByPhone(Flows.Phone);
+        lock (device.Store.Lock)
+        {
+            account.Children.RemoveAt(0);
+        }
+        AddChildren(device.Store, "たろう");
+
+        device.Tap(4); // マイページ
+        device.Tap("そら");
+        device.Type("ChildEdit_DisplayNameInput", "そらこ");
+        device.Tap("ChildEdit_SaveButton");
+
+        Assert.Equal(["2", "3"], account.Children.Select(c => c.AplChildrenSeqNumber));
+    }
+
+    [Fact]
     public void TheDeliveryAddressIsFoundByZipCodeAndSaved()
     {
         using var device = Flows.StartSignedIn();
