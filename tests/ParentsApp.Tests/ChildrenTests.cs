@@ -51,6 +51,18 @@ public class ChildrenTests
     }
 
     [Fact]
+    public void AChildAddedBySignedInParentTakesTheNextPositionNumber()
+    {
+        using var device = Flows.StartSignedIn();
+        Flows.OpenAddChild(device, "そら", "1-2歳", "受講していない");
+        device.Tap("AddChild_RegisterButton");
+        device.Tap("閉じる");
+
+        var account = device.Store.AccountByPhone(Flows.Phone);
+        Assert.Equal(["1", "2"], account.Children.Select(c => c.AplChildrenSeqNumber));
+    }
+
+    [Fact]
     public void ANonMemberChildIsRegisteredWithNameBirthdayAndAddress()
     {
         using var device = Flows.StartSignedIn();
