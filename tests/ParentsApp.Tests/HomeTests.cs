@@ -224,6 +224,34 @@ public class HomeTests
     }
 
     [Fact]
+    public void MyCommentsLoadTheRestOnScrollAgainAfterTheListIsReloaded()
+    {
+        using var device = Flows.StartSignedIn(store =>
+        {
+            var account = store.AccountByPhone(Flows.Phone);
+            for (var n = 1; n <= 35; n++)
+            {
+                store.AddComment("1001", account.GuardianSeqNumber, "はなママ", "13", "1", ["3"], $"{n}番目のコメントです。");
+            }
+        });
+        device.Tap("My記事");
+        device.Tap("コメント（35）");
+        device.Send($"scroll {device.Number("- item 30")}");
+        Assert.Contains("35番目のコメントです。", device.Screen);
+        device.TapItem("1番目のコメントです。");
+        device.Tap("コメント（");
+        device.Tap("trash.png");
+        device.Tap("削除");
+        device.Tap("header_close.png");
+        Assert.Contains("コメント（34）", device.Screen);
+        Assert.DoesNotContain("35番目のコメントです。", device.Screen);
+
+        device.Send($"scroll {device.Number("- item 30")}");
+
+        Assert.Contains("35番目のコメントです。", device.Screen);
+    }
+
+    [Fact]
     public void TheCourseShortcutOfALinkedMemberOpensTheCourseModalAfterTheChildsPasswordAndItsButtonTheCoursePage()
     {
         using var device = Flows.StartSignedIn(Flows.LinkFirstChild);
