@@ -91,6 +91,22 @@ public class ChildrenTests
     }
 
     [Fact]
+    public void AnAddressPickedAgainAfterAZipCodeWithoutAddressesIsTaken()
+    {
+        using var device = Flows.StartSignedIn();
+        Flows.OpenAddChild(device, "じろう", "小学3年生", "小学講座-チャレンジ");
+        device.Tap("AddChild_NonMemberButton");
+        device.Type("NonMemberChildRegistration_ZipCodeInput", "1500001");
+        device.Tap("東京都渋谷区神宮前");
+        device.Type("NonMemberChildRegistration_ZipCodeInput", "1500000");
+        device.Tap("東京都渋谷区神宮前"); // the address, which opens the earlier addresses
+        device.Tap("東京都渋谷区神宮前");
+
+        Assert.StartsWith("== NonMemberChildRegistrationView", device.Page);
+        Assert.Contains("> 東京都渋谷区神宮前", device.Screen);
+    }
+
+    [Fact]
     public void AChildsNameAndGradeAreEditedAndAnotherChildIsDeleted()
     {
         using var device = Flows.StartSignedIn(store => AddChildren(store, "そら"));
