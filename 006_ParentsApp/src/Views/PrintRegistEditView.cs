@@ -1,9 +1,0 @@
-using Microsoft.Maui.Controls;
-using ParentsApp.Helpers;
-
-namespace ParentsApp.Views
-{
-    public partial class PrintRegistEditView : ContentPage
-    {
-    }
-}
