@@ -1,7 +1,7 @@
 namespace ParentsApp.Tests;
 
 /// <summary>
-/// Jobs 26 and 30-40: the account tab and the screens it opens.
+/// The account tab and the screens it opens.
 /// </summary>
 public class AccountTests
 {

@@ -1,7 +1,7 @@
 namespace ParentsApp.Tests;
 
 /// <summary>
-/// Job 41: push notifications and app links reach the app through MainActivity as Android hands
+/// Push notifications and app links reach the app through MainActivity as Android hands
 /// them on (host commands push, notify and open), and the notification-handle and deep-link
 /// services open what they name.
 /// </summary>

@@ -1,7 +1,7 @@
 namespace ParentsApp.Tests;
 
 /// <summary>
-/// Jobs 12-17: the article and community search, an article's comments (read, post, like,
+/// The article and community search, an article's comments (read, post, like,
 /// delete, filter, sort, report), in-app web pages with their SSO and browser rules, the FAQ and
 /// community pages.
 /// </summary>

@@ -1,7 +1,7 @@
 namespace ParentsApp.Tests;
 
 /// <summary>
-/// Jobs 3, 27, 28 and 29: the new user's questionnaire, adding and linking children, editing and
+/// The new user's questionnaire, adding and linking children, editing and
 /// deleting a child, and the delivery address; then the children limit and the rules these rest on.
 /// </summary>
 public class ChildrenTests

@@ -1,7 +1,7 @@
 namespace ParentsApp.Tests;
 
 /// <summary>
-/// Jobs 7 to 11: the home dashboard, its feeds, the shortcut and all-services menus, the child's
+/// The home dashboard, its feeds, the shortcut and all-services menus, the child's
 /// password before members' pages, and favorite articles.
 /// </summary>
 public class HomeTests

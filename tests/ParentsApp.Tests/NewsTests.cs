@@ -1,7 +1,7 @@
 namespace ParentsApp.Tests;
 
 /// <summary>
-/// Job 18: the News tab lists each child's news by child tab, a news item opens its detail and is
+/// The News tab lists each child's news by child tab, a news item opens its detail and is
 /// then shown read (the screen marks unread titles "(bold)"); a guest sees the no-auth list. The
 /// 掲示板 tab lists the parent's community notices, each opening its community page.
 /// </summary>

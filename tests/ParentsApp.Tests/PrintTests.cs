@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 namespace ParentsApp.Tests;
 
 /// <summary>
-/// Jobs 19 to 25: printed handouts kept as files on the device, with their photos, children, tags
+/// Printed handouts kept as files on the device, with their photos, children, tags
 /// and reminders; the search, the tag master and the setting to keep photos on the device.
 /// </summary>
 public class PrintTests

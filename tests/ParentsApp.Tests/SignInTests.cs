@@ -1,7 +1,7 @@
 namespace ParentsApp.Tests;
 
 /// <summary>
-/// Jobs 4, 5 and 6: sign in (and the session renewal on HTTP 460), reset a forgotten password with
+/// Sign in (and the session renewal on HTTP 460), reset a forgotten password with
 /// the e-mailed code, register an account with the SMS code.
 /// </summary>
 public class SignInTests

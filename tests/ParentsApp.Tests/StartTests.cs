@@ -3,7 +3,7 @@ using System.Text.Json.Nodes;
 namespace ParentsApp.Tests;
 
 /// <summary>
-/// Jobs 1 and 2: the maintenance notice, the forced and optional update notices, and the start
+/// The maintenance notice, the forced and optional update notices, and the start
 /// screen.
 /// </summary>
 public class StartTests
