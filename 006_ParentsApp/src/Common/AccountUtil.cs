@@ -390,7 +390,7 @@ namespace ParentsApp.Common
 
             FamilyKeyInfoResponseDataModel familyKeyInfo = new FamilyKeyInfoResponseDataModel();
             familyKeyInfo.ParentSerial = settingsService.NoAuthParentSerial;
-            familyKeyInfo.ApplicationKubun = "01";
+            familyKeyInfo.ApplicationKubun = Const.APPKUBUN_MANABI;
             familyKeyInfo.Interests = GetNoAuthInterests();
             familyKeyInfo.AddressCode = settingsService.NoAuthAddressCode;
             familyKeyInfo.PrefCode = settingsService.NoAuthPrefCode;

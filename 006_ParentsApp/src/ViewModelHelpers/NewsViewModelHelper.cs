@@ -81,11 +81,11 @@ namespace ParentsApp.ViewModelHelpers
             //通知分類
             string noticeCategory = null;
             // Only codes "01" and "03" are mapped. Other categories are sent with a null category.
-            if (item.NoticeCategory == "01")
+            if (item.NoticeCategory == Const.NOTICE_CATEGORY_NO_REPLY_TO_QUESTION)
             {
                 noticeCategory = NoticeCategoryReplyToQuestionTealiumName;
             }
-            else if (item.NoticeCategory == "03")
+            else if (item.NoticeCategory == Const.NOTICE_CATEGORY_NO_FAVORITE_TO_REPLY)
             {
                 noticeCategory = NoticeCategoryFavoriteToReplyTealiumName;
             }

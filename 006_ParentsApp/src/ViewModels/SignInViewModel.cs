@@ -434,7 +434,7 @@ namespace ParentsApp.ViewModels
                         {
                             await NavigationService.NavigateToPrintDetail(printPayload?.NavigationData?.Id, session.Id);
                         }
-                        else if (familyKeyInfo?.ApplicationKubun != "01")
+                        else if (familyKeyInfo?.ApplicationKubun != Const.APPKUBUN_MANABI)
                         {
                             //プロモ未同意時
                             if (!SettingsService.IsTermAgreed)

@@ -133,7 +133,7 @@ namespace ParentsApp.Views.Home
         {
             // A zero or negative height hides the strip, but the tutorial frame below is still
             // offset by the value.
-            if (value <= 0)
+            if (value <= ZERO)
             {
                 LowerSafeArea.IsVisible = false;
             }

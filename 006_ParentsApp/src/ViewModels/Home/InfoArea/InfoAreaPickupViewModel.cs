@@ -861,7 +861,7 @@ public class InfoAreaPickupViewModel : BaseInfoAreaViewModel
 
         // Only the value "1" marks the end of the data; any other value, including null, lets
         // paging continue.
-        loadingInfo.IsAllReturnRecord = responseData.AllRecordReturnFlag == "1" ? true : false;
+        loadingInfo.IsAllReturnRecord = responseData.AllRecordReturnFlag == Const.RETURNED_ALL_RECORDS ? true : false;
         return responseData.Educations;
     }
 

@@ -485,7 +485,7 @@ namespace ParentsApp.ViewModels.Home.InfoArea
                         "09", zalritozemiFirstFetchCount, PrefCode, Child, this.loadingInfo.ScrollCount, this.Session);
             }
             // A value of "1" means the server returned every record.
-            this.loadingInfo.IsAllReturnRecord = responseData.AllRecordReturnFlag == "1";
+            this.loadingInfo.IsAllReturnRecord = responseData.AllRecordReturnFlag == Const.RETURNED_ALL_RECORDS;
 
             return responseData.Educations;
         }
