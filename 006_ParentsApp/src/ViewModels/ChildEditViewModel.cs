@@ -576,7 +576,7 @@ namespace ParentsApp.ViewModels
 
                 // A null code is treated like "01". Any other code overrides the registration
                 // status and hides delete.
-                if (Child.ApplicationKubun != "01" && Child.ApplicationKubun != null)
+                if (Child.ApplicationKubun != Const.APPKUBUN_MANABI && Child.ApplicationKubun != null)
                 {
                     Child.RegistrationStatus = Const.REGISTER_STATUS_SHIMAKURA;
                     IsDelete = false;
@@ -825,7 +825,7 @@ namespace ParentsApp.ViewModels
                         // Saving marks the child as "01", the same code InitializeAsync treats as
                         // the normal application type; any other non-null code is shown as
                         // REGISTER_STATUS_SHIMAKURA with delete disabled.
-                        requestItems[index].ApplicationKubun = "01";
+                        requestItems[index].ApplicationKubun = Const.APPKUBUN_MANABI;
 
                         // The update request also carries the parent serial, address code and
                         // interests read just before, so the call does not change them.
@@ -939,7 +939,7 @@ namespace ParentsApp.ViewModels
                     noAuthChildren[childIndex].NickName = DisplayNickName;
                     noAuthChildren[childIndex].SchoolYear = SchoolYearType.FindByName(Child.SchoolYear).Value;
                     noAuthChildren[childIndex].StyleCode = StyleType.FindByName(Child.StyleCode).Value;
-                    noAuthChildren[childIndex].ApplicationKubun = "01";
+                    noAuthChildren[childIndex].ApplicationKubun = Const.APPKUBUN_MANABI;
 
                     // The whole list is re-serialized; local storage is the only copy for
                     // non-login users.

@@ -222,7 +222,7 @@ namespace ParentsApp.ViewModels
 
             // Any application kubun other than "01" reads family key info from the server. A
             // result of "01", or an empty child list, goes straight back through BackPage.
-            if (DeliveryInfoRes.ApplicationKubun != "01")
+            if (DeliveryInfoRes.ApplicationKubun != Const.APPKUBUN_MANABI)
             {
                 var familyKeyInfoDataModel = await _familyKeyService.GetFamilyKeyInfoAsync(session?.Id);
                 if (familyKeyInfoDataModel.Children.Count > 0)
@@ -330,7 +330,7 @@ namespace ParentsApp.ViewModels
                         // 認証なしの親Noを作る
                         var getGuardianSeqNumberRequestModel = new GuardianSeqNumberRequestModel
                         {
-                            ApplicationKubun = "01"
+                            ApplicationKubun = Const.APPKUBUN_MANABI
                         };
                         var guardianSeqNumberService = ViewModelLocator.Resolve<IGuardianSeqNumberService>();
                         var guardianSeqNumberResponseData = await guardianSeqNumberService.GetParentNumber(getGuardianSeqNumberRequestModel);
@@ -540,7 +540,7 @@ namespace ParentsApp.ViewModels
                         NickName = child.NickName,
                         SchoolYearType = child.SchoolYear,
                         StyleType = child.StyleCode,
-                        ApplicationKubun = "01"
+                        ApplicationKubun = Const.APPKUBUN_MANABI
                     });
                 }
 

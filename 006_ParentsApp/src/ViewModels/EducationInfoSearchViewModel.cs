@@ -1169,7 +1169,7 @@ namespace ParentsApp.ViewModels
                         // Registration status "3" is treated as member-registered here. Any other
                         // status goes through the member confirmation instead of opening the
                         // article.
-                        if (account.Children[Math.Min(settings.DisplayChildren, account.Children.Count - 1)].RegistrationStatus != "3")
+                        if (account.Children[Math.Min(settings.DisplayChildren, account.Children.Count - 1)].RegistrationStatus != Const.REGISTER_STATUS_MEMBER)
                         {
                             await CommonUtil.EducationConfirmMemberAsync(education, action);
                             return;

@@ -376,13 +376,13 @@ public class NewsViewModel : ViewModelBase
             var isAuthForCommu = !AppCacheService.IsNoAuth;
             // Categories "01" and "04" open the question detail. "03" opens the reply list. Any
             // other category navigates nowhere.
-            if (communityViewModel.NoticeCategory == "01" || communityViewModel.NoticeCategory == "04")
+            if (communityViewModel.NoticeCategory == Const.NOTICE_CATEGORY_NO_REPLY_TO_QUESTION || communityViewModel.NoticeCategory == Const.NOTICE_CATEGORY_NO_THANK_YOU)
             {
                 await NavigationService.NavigateToCommunity(CommunityPageEnum.QuestionDetail, "information",
                     communityViewModel.QuestionSeqNo,
                     false, isAuthForCommu);
             }
-            else if (communityViewModel.NoticeCategory == "03")
+            else if (communityViewModel.NoticeCategory == Const.NOTICE_CATEGORY_NO_FAVORITE_TO_REPLY)
             {
                 await NavigationService.NavigateToCommunity(CommunityPageEnum.MyListReply, "information", null, false,
                     isAuthForCommu);

@@ -234,7 +234,7 @@ public class StartUpViewModel : ViewModelBase
                 var getParentNumberRequestModel = new Models.GuardianSeqNumber.GuardianSeqNumberRequestModel
                 {
                     // 親番号発行
-                    ApplicationKubun = "01"
+                    ApplicationKubun = Const.APPKUBUN_MANABI
                 };
 
                 var getParentNumberResponseModel = await guardianSeqNumberService.GetParentNumber(getParentNumberRequestModel);

@@ -674,7 +674,7 @@ public partial class HomeView : ContentPage, IHomeTabScrollHelper
     {
         // Each step fades the current view, waits 300 ms for the fade, closes its popup, then
         // opens the next. Steps must come in order, as each uses the view made by the one before.
-        if (num == 1)
+        if (num == TAP_ONE)
         {
             // TutorialView1を非表示にし、TutorialView2を表示する
             this.tutorialView1.FadeTutorialView();
@@ -687,7 +687,7 @@ public partial class HomeView : ContentPage, IHomeTabScrollHelper
             await this.appEssentialService.DisplayPagePopUpView(this.tutorialView2, false);
             this.tutorialView2.ShowTutorialView();
         }
-        else if (num == 2)
+        else if (num == TAP_TWO)
         {
             // TutorialView2を非表示にし、TutorialView3を表示する
             this.tutorialView2.FadeTutorialView();
@@ -700,7 +700,7 @@ public partial class HomeView : ContentPage, IHomeTabScrollHelper
             await this.appEssentialService.DisplayPagePopUpView(this.tutorialView3, false);
             this.tutorialView3.ShowTutorialView();
         }
-        else if (num == 3)
+        else if (num == TAP_THREE)
         {
             // TutorialView3を非表示にし、TutorialView4を表示する
             this.tutorialView3.FadeTutorialView();
@@ -714,7 +714,7 @@ public partial class HomeView : ContentPage, IHomeTabScrollHelper
             await this.tutorialView4.ShowTutorialViewAsync();
             await this.viewModel.SendTealiumTutorial("0");
         }
-        else if (num == 4 && !this.IsBusy)
+        else if (num == TAP_FOUR && !this.IsBusy)
         {
             // TutorialView4を非表示にし、Tutorial終了
             await this.tutorialView4.HideTutorialViewAsync();

@@ -359,7 +359,7 @@ namespace ParentsApp.ViewModels.Home.InfoArea
 
             // A flag of "1" means the server sent everything, and paging ends regardless of the
             // 520 limit.
-            this.loadingInfo.IsAllReturnRecord = resultRes.AllRecordReturnFlag == "1";
+            this.loadingInfo.IsAllReturnRecord = resultRes.AllRecordReturnFlag == Const.RETURNED_ALL_RECORDS;
             this.loadingInfo.IsJustGotInfo = true;
             _ = Task.Run(async () => { await Task.Delay(500); this.loadingInfo.IsJustGotInfo = false; });
 
