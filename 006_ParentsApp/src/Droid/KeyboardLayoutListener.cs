@@ -47,7 +47,7 @@ namespace ParentsApp.Droid
             viewGroup.GetLocationOnScreen(rootLocation);
             var screenHeight = rootView.Height;
 
-            return screenHeight - (r.Height() + rootLocation[1]) > (double)screenHeight * THRESHOLD_HEIGHT;
+            return screenHeight - (r.Height() + rootLocation[1]) > screenHeight * THRESHOLD_HEIGHT;
         }
 
         public static Android.Views.ViewGroup GetViewGroup(MainActivity activity)

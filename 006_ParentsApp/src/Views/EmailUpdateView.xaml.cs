@@ -23,7 +23,7 @@ namespace ParentsApp.Views
             _toolbarEnabled=false;
             foreach(var item in ToolbarItems)
             {
-                ((Command)((ToolbarItem)item).Command).ChangeCanExecute();
+                ((Command)item.Command).ChangeCanExecute();
             }
             // The ToolbarItems stay disabled for a fixed ten seconds, however long the work they
             // guard takes; CanExecute is re-queried before and after so their commands see the
@@ -32,7 +32,7 @@ namespace ParentsApp.Views
             _toolbarEnabled = true;
             foreach (var item in ToolbarItems)
             {
-                ((Command)((ToolbarItem)item).Command).ChangeCanExecute();
+                ((Command)item.Command).ChangeCanExecute();
             }
         }
         private void ImageButton_Clicked(object sender, EventArgs e)

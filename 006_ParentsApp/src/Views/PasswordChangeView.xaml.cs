@@ -50,7 +50,7 @@ public partial class PasswordChangeView : ContentPage
         _toolbarEnabled = false;
         foreach (var item in this.ToolbarItems)
         {
-            ((Command)((MenuItem)item).Command).ChangeCanExecute();
+            ((Command)item.Command).ChangeCanExecute();
         }
         // The toolbar stays disabled for 10 seconds. ChangeCanExecute makes each item re-query,
         // and the cast throws if an item's Command is not a Command.
@@ -58,7 +58,7 @@ public partial class PasswordChangeView : ContentPage
         _toolbarEnabled = true;
         foreach (var item in this.ToolbarItems)
         {
-            ((Command)((MenuItem)item).Command).ChangeCanExecute();
+            ((Command)item.Command).ChangeCanExecute();
         }
     }
 

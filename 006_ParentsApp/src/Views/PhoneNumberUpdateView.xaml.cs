@@ -26,7 +26,7 @@ public partial class PhoneNumberUpdateView : ContentPage
         this._toolbarEnabled = false;
         foreach (var item in this.ToolbarItems)
         {
-            (((MenuItem)item).Command as Command).ChangeCanExecute();
+            (item.Command as Command).ChangeCanExecute();
         }
 
         // Toolbar commands stay disabled for ten seconds after a click, whether or not the action
@@ -36,7 +36,7 @@ public partial class PhoneNumberUpdateView : ContentPage
         this._toolbarEnabled = true;
         foreach (var item in this.ToolbarItems)
         {
-            (((MenuItem)item).Command as Command).ChangeCanExecute();
+            (item.Command as Command).ChangeCanExecute();
         }
     }
 

@@ -43,7 +43,7 @@ public partial class PrintItemsView : ContentPage, IPrintItemsRefreshHelper
                 PrintItemGroupKeys.FinishedProduct =>
                     finishedProductPrintItemCollectionView,
                 _ =>
-                    (CollectionView?)null
+                    null
             };
 
             if (vw != null) {

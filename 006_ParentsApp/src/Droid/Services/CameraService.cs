@@ -36,7 +36,7 @@ namespace ParentsApp.Droid.Services
         public bool IsDeniedCameraAccess()
         {
             return !IsAllowedCameraAccess()
-                && ActivityCompat.ShouldShowRequestPermissionRationale((Android.App.Activity)MainActivity.context, Android.Manifest.Permission.Camera);
+                && ActivityCompat.ShouldShowRequestPermissionRationale(MainActivity.context, Android.Manifest.Permission.Camera);
         }
 
         /// <summary>

@@ -57,7 +57,7 @@ namespace ParentsApp.Droid.Services
             {
                 // RequestPermissions returns before the user answers, so the view-model flag below
                 // is cleared without waiting for the result.
-                AndroidX.Core.App.ActivityCompat.RequestPermissions((Android.App.Activity)MainActivity.context, new string[] { Android.Manifest.Permission.PostNotifications }, ParentsApp.Common.Const.PERMISSION_REQUEST_CODE_POST_NOTIFICATIONS);
+                AndroidX.Core.App.ActivityCompat.RequestPermissions(MainActivity.context, new string[] { Android.Manifest.Permission.PostNotifications }, ParentsApp.Common.Const.PERMISSION_REQUEST_CODE_POST_NOTIFICATIONS);
                 var stackPage = Microsoft.Maui.Controls.Application.Current.MainPage.Navigation.NavigationStack;
                 if (stackPage.Count >= 1)
                 {

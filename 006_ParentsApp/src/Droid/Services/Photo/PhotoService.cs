@@ -104,7 +104,7 @@ namespace ParentsApp.Droid.Services.Photo
                         this.isRequredFilePickerForAndroid = true;
                         // Returns false at once and does not wait; the answer comes later through
                         // RequireReadExternalStoragePermissionAfterProcess.
-                        ActivityCompat.RequestPermissions((Android.App.Activity)MainActivity.context, permissions, Const.PERMISSION_REQUEST_CODE_STRAGE);
+                        ActivityCompat.RequestPermissions(MainActivity.context, permissions, Const.PERMISSION_REQUEST_CODE_STRAGE);
                         return false;
                     }
                 }
