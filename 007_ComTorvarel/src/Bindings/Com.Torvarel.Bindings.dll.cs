@@ -11,15 +11,15 @@ namespace Com.Torvarel.Bindings {
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='com.tealium.bindings']/class[@name='BuildConfig']/field[@name='BUILD_TYPE']"
 		[Register ("BUILD_TYPE")]
-		public const string BuildType = (string) "release";
+		public const string BuildType = "release";
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='com.tealium.bindings']/class[@name='BuildConfig']/field[@name='DEBUG']"
 		[Register ("DEBUG")]
-		public const bool Debug = (bool) false;
+		public const bool Debug = false;
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='com.tealium.bindings']/class[@name='BuildConfig']/field[@name='LIBRARY_PACKAGE_NAME']"
 		[Register ("LIBRARY_PACKAGE_NAME")]
-		public const string LibraryPackageName = (string) "com.tealium.bindings";
+		public const string LibraryPackageName = "com.tealium.bindings";
 
 		/// <summary>
 		/// Only ties BuildConfig to its Java class for handle lookups; the constants above need no

@@ -13,7 +13,7 @@ namespace Com.Torvarel.Core
 	{
 
 		[Register("encoding")]
-		public const string Encoding = (string)"UTF-8";
+		public const string Encoding = "UTF-8";
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='com.torvarel.core']/class[@name='TorvarelEncoder']/field[@name='Companion']"
 		[Register("Companion")]

@@ -12,7 +12,7 @@ namespace Com.Torvarel.Core.Settings
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='com.torvarel.core.settings']/class[@name='Batching']/field[@name='maxBatchSize']"
 		[Register("maxBatchSize")]
-		public const int MaxBatchSize = (int)10;
+		public const int MaxBatchSize = 10;
 
 		internal static new IntPtr class_ref {
 			get {

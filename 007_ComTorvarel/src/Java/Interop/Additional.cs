@@ -18,27 +18,27 @@ public sealed class AppCollectorConstants : global::Java.Lang.Object
     /// </summary>
     [global::Android.Runtime.Register("APP_BUILD")]
     [Obsolete("deprecated")]
-    public const string AppBuild = (string) "app_build";
+    public const string AppBuild = "app_build";
 
     [global::Android.Runtime.Register("APP_MEMORY_USAGE")]
     [Obsolete("deprecated")]
-    public const string AppMemoryUsage = (string) "app_memory_usage";
+    public const string AppMemoryUsage = "app_memory_usage";
 
     [global::Android.Runtime.Register("APP_NAME")]
     [Obsolete("deprecated")]
-    public const string AppName = (string) "app_name";
+    public const string AppName = "app_name";
 
     [global::Android.Runtime.Register("APP_RDNS")]
     [Obsolete("deprecated")]
-    public const string AppRdns = (string) "app_rdns";
+    public const string AppRdns = "app_rdns";
 
     [global::Android.Runtime.Register("APP_UUID")]
     [Obsolete("deprecated")]
-    public const string AppUuid = (string) "app_uuid";
+    public const string AppUuid = "app_uuid";
 
     [global::Android.Runtime.Register("APP_VERSION")]
     [Obsolete("deprecated")]
-    public const string AppVersion = (string) "app_version";
+    public const string AppVersion = "app_version";
 
 
     /// <summary>
@@ -109,23 +109,23 @@ public sealed class ConnectivityCollectorConstants : global::Java.Lang.Object
 {
     [global::Android.Runtime.Register("CARRIER")]
     [Obsolete("deprecated")]
-    public const string Carrier = (string) "carrier";
+    public const string Carrier = "carrier";
 
     [global::Android.Runtime.Register("CARRIER_ISO")]
     [Obsolete("deprecated")]
-    public const string CarrierIso = (string) "carrier_iso";
+    public const string CarrierIso = "carrier_iso";
 
     [global::Android.Runtime.Register("CARRIER_MCC")]
     [Obsolete("deprecated")]
-    public const string CarrierMcc = (string) "carrier_mcc";
+    public const string CarrierMcc = "carrier_mcc";
 
     [global::Android.Runtime.Register("CARRIER_MNC")]
     [Obsolete("deprecated")]
-    public const string CarrierMnc = (string) "carrier_mnc";
+    public const string CarrierMnc = "carrier_mnc";
 
     [global::Android.Runtime.Register("CONNECTION_TYPE")]
     [Obsolete("deprecated")]
-    public const string ConnectionType = (string) "connection_type";
+    public const string ConnectionType = "connection_type";
 
     /// <summary>
     /// The key string is device_connected, not is_connected. Code that compares against the raw
@@ -133,7 +133,7 @@ public sealed class ConnectivityCollectorConstants : global::Java.Lang.Object
     /// </summary>
     [global::Android.Runtime.Register("IS_CONNECTED")]
     [Obsolete("deprecated")]
-    public const string IsConnected = (string) "device_connected";
+    public const string IsConnected = "device_connected";
 
 
     /// <summary>
@@ -190,15 +190,15 @@ public sealed class CoreConstant : global::Java.Lang.Object
 {
     [global::Android.Runtime.Register("DEEP_LINK_QUERY_PREFIX")]
     [Obsolete("deprecated")]
-    public const string DeepLinkQueryPrefix = (string) "deep_link_param";
+    public const string DeepLinkQueryPrefix = "deep_link_param";
 
     [global::Android.Runtime.Register("DEEP_LINK_URL")]
     [Obsolete("deprecated")]
-    public const string DeepLinkUrl = (string) "deep_link_url";
+    public const string DeepLinkUrl = "deep_link_url";
 
     [global::Android.Runtime.Register("KILL_VISITOR_SESSION")]
     [Obsolete("deprecated")]
-    public const string KillVisitorSession = (string) "kill_visitor_session";
+    public const string KillVisitorSession = "kill_visitor_session";
 
     /// <summary>
     /// This key has the same value, "event", as DispatchType.Event, so the two cannot be told apart
@@ -206,27 +206,27 @@ public sealed class CoreConstant : global::Java.Lang.Object
     /// </summary>
     [global::Android.Runtime.Register("KILL_VISITOR_SESSION_EVENT_KEY")]
     [Obsolete("deprecated")]
-    public const string KillVisitorSessionEventKey = (string) "event";
+    public const string KillVisitorSessionEventKey = "event";
 
     [global::Android.Runtime.Register("LEAVE_TRACE_QUERY_PARAM")]
     [Obsolete("deprecated")]
-    public const string LeaveTraceQueryParam = (string) "leave_trace";
+    public const string LeaveTraceQueryParam = "leave_trace";
 
     [global::Android.Runtime.Register("LIBRARY_VERSION")]
     [Obsolete("deprecated")]
-    public const string LibraryVersion = (string) "library_version";
+    public const string LibraryVersion = "library_version";
 
     [global::Android.Runtime.Register("REQUEST_UUID")]
     [Obsolete("deprecated")]
-    public const string RequestUuid = (string) "request_uuid";
+    public const string RequestUuid = "request_uuid";
 
     [global::Android.Runtime.Register("TEALIUM_EVENT")]
     [Obsolete("deprecated")]
-    public const string TealiumEvent = (string) "tealium_event";
+    public const string TealiumEvent = "tealium_event";
 
     [global::Android.Runtime.Register("TEALIUM_EVENT_TYPE")]
     [Obsolete("deprecated")]
-    public const string TealiumEventType = (string) "tealium_event_type";
+    public const string TealiumEventType = "tealium_event_type";
 
     /// <summary>
     /// This is the only key here that contains a dot, "cp.trace_id", so anything that treats dots
@@ -234,11 +234,11 @@ public sealed class CoreConstant : global::Java.Lang.Object
     /// </summary>
     [global::Android.Runtime.Register("TRACE_ID")]
     [Obsolete("deprecated")]
-    public const string TraceId = (string) "cp.trace_id";
+    public const string TraceId = "cp.trace_id";
 
     [global::Android.Runtime.Register("TRACE_ID_QUERY_PARAM")]
     [Obsolete("deprecated")]
-    public const string TraceIdQueryParam = (string) "tealium_trace_id";
+    public const string TraceIdQueryParam = "tealium_trace_id";
 
 
     /// <summary>
@@ -295,43 +295,43 @@ public sealed class DeviceCollectorConstants : global::Java.Lang.Object
 {
     [global::Android.Runtime.Register("DEVICE")]
     [Obsolete("deprecated")]
-    public const string Device = (string) "device";
+    public const string Device = "device";
 
     [global::Android.Runtime.Register("DEVICE_ARCHITECTURE")]
     [Obsolete("deprecated")]
-    public const string DeviceArchitecture = (string) "device_architecture";
+    public const string DeviceArchitecture = "device_architecture";
 
     [global::Android.Runtime.Register("DEVICE_AVAILABLE_EXTERNAL_STORAGE")]
     [Obsolete("deprecated")]
-    public const string DeviceAvailableExternalStorage = (string) "device_free_external_storage";
+    public const string DeviceAvailableExternalStorage = "device_free_external_storage";
 
     [global::Android.Runtime.Register("DEVICE_AVAILABLE_SYSTEM_STORAGE")]
     [Obsolete("deprecated")]
-    public const string DeviceAvailableSystemStorage = (string) "device_free_system_storage";
+    public const string DeviceAvailableSystemStorage = "device_free_system_storage";
 
     [global::Android.Runtime.Register("DEVICE_CPU_TYPE")]
     [Obsolete("deprecated")]
-    public const string DeviceCpuType = (string) "device_cputype";
+    public const string DeviceCpuType = "device_cputype";
 
     [global::Android.Runtime.Register("DEVICE_LANGUAGE")]
     [Obsolete("deprecated")]
-    public const string DeviceLanguage = (string) "device_language";
+    public const string DeviceLanguage = "device_language";
 
     [global::Android.Runtime.Register("DEVICE_LOGICAL_RESOLUTION")]
     [Obsolete("deprecated")]
-    public const string DeviceLogicalResolution = (string) "device_logical_resolution";
+    public const string DeviceLogicalResolution = "device_logical_resolution";
 
     [global::Android.Runtime.Register("DEVICE_MANUFACTURER")]
     [Obsolete("deprecated")]
-    public const string DeviceManufacturer = (string) "device_manufacturer";
+    public const string DeviceManufacturer = "device_manufacturer";
 
     [global::Android.Runtime.Register("DEVICE_MODEL")]
     [Obsolete("deprecated")]
-    public const string DeviceModel = (string) "device_model";
+    public const string DeviceModel = "device_model";
 
     [global::Android.Runtime.Register("DEVICE_ORIENTATION")]
     [Obsolete("deprecated")]
-    public const string DeviceOrientation = (string) "device_orientation";
+    public const string DeviceOrientation = "device_orientation";
 
     /// <summary>
     /// The value is the bare "origin", without the device_ prefix that most keys in this class
@@ -339,34 +339,34 @@ public sealed class DeviceCollectorConstants : global::Java.Lang.Object
     /// </summary>
     [global::Android.Runtime.Register("DEVICE_ORIGIN")]
     [Obsolete("deprecated")]
-    public const string DeviceOrigin = (string) "origin";
+    public const string DeviceOrigin = "origin";
 
     [global::Android.Runtime.Register("DEVICE_OS_BUILD")]
     [Obsolete("deprecated")]
-    public const string DeviceOsBuild = (string) "device_os_build";
+    public const string DeviceOsBuild = "device_os_build";
 
     /// <summary>
     /// Like DevicePlatform, this key has no device_ prefix, unlike its neighbours.
     /// </summary>
     [global::Android.Runtime.Register("DEVICE_OS_NAME")]
     [Obsolete("deprecated")]
-    public const string DeviceOsName = (string) "os_name";
+    public const string DeviceOsName = "os_name";
 
     [global::Android.Runtime.Register("DEVICE_OS_VERSION")]
     [Obsolete("deprecated")]
-    public const string DeviceOsVersion = (string) "device_os_version";
+    public const string DeviceOsVersion = "device_os_version";
 
     [global::Android.Runtime.Register("DEVICE_PLATFORM")]
     [Obsolete("deprecated")]
-    public const string DevicePlatform = (string) "platform";
+    public const string DevicePlatform = "platform";
 
     [global::Android.Runtime.Register("DEVICE_RESOLUTION")]
     [Obsolete("deprecated")]
-    public const string DeviceResolution = (string) "device_resolution";
+    public const string DeviceResolution = "device_resolution";
 
     [global::Android.Runtime.Register("DEVICE_RUNTIME")]
     [Obsolete("deprecated")]
-    public const string DeviceRuntime = (string) "device_android_runtime";
+    public const string DeviceRuntime = "device_android_runtime";
 
 
     /// <summary>
@@ -426,15 +426,15 @@ public sealed class DispatchType : global::Java.Lang.Object
     /// </summary>
     [global::Android.Runtime.Register("EVENT")]
     [Obsolete("deprecated")]
-    public const string Event = (string) "event";
+    public const string Event = "event";
 
     [global::Android.Runtime.Register("REMOTE_API")]
     [Obsolete("deprecated")]
-    public const string RemoteApi = (string) "remote_api";
+    public const string RemoteApi = "remote_api";
 
     [global::Android.Runtime.Register("VIEW")]
     [Obsolete("deprecated")]
-    public const string View = (string) "view";
+    public const string View = "view";
 
 
     /// <summary>
@@ -490,34 +490,34 @@ public sealed class TealiumCollectorConstants : global::Java.Lang.Object
 {
     [global::Android.Runtime.Register("TEALIUM_ACCOUNT")]
     [Obsolete("deprecated")]
-    public const string TealiumAccount = (string) "tealium_account";
+    public const string TealiumAccount = "tealium_account";
 
     /// <summary>
     /// The member says DATASOURCE_ID, but the key itself is "tealium_datasource".
     /// </summary>
     [global::Android.Runtime.Register("TEALIUM_DATASOURCE_ID")]
     [Obsolete("deprecated")]
-    public const string TealiumDatasourceId = (string) "tealium_datasource";
+    public const string TealiumDatasourceId = "tealium_datasource";
 
     [global::Android.Runtime.Register("TEALIUM_ENVIRONMENT")]
     [Obsolete("deprecated")]
-    public const string TealiumEnvironment = (string) "tealium_environment";
+    public const string TealiumEnvironment = "tealium_environment";
 
     [global::Android.Runtime.Register("TEALIUM_LIBRARY_NAME")]
     [Obsolete("deprecated")]
-    public const string TealiumLibraryName = (string) "tealium_library_name";
+    public const string TealiumLibraryName = "tealium_library_name";
 
     [global::Android.Runtime.Register("TEALIUM_LIBRARY_VERSION")]
     [Obsolete("deprecated")]
-    public const string TealiumLibraryVersion = (string) "tealium_library_version";
+    public const string TealiumLibraryVersion = "tealium_library_version";
 
     [global::Android.Runtime.Register("TEALIUM_PROFILE")]
     [Obsolete("deprecated")]
-    public const string TealiumProfile = (string) "tealium_profile";
+    public const string TealiumProfile = "tealium_profile";
 
     [global::Android.Runtime.Register("TEALIUM_VISITOR_ID")]
     [Obsolete("deprecated")]
-    public const string TealiumVisitorId = (string) "tealium_visitor_id";
+    public const string TealiumVisitorId = "tealium_visitor_id";
 
 
     /// <summary>
@@ -574,19 +574,19 @@ public sealed class TimeCollectorConstants : global::Java.Lang.Object
 {
     [global::Android.Runtime.Register("TIMESTAMP")]
     [Obsolete("deprecated")]
-    public const string Timestamp = (string) "timestamp";
+    public const string Timestamp = "timestamp";
 
     [global::Android.Runtime.Register("TIMESTAMP_LOCAL")]
     [Obsolete("deprecated")]
-    public const string TimestampLocal = (string) "timestamp_local";
+    public const string TimestampLocal = "timestamp_local";
 
     [global::Android.Runtime.Register("TIMESTAMP_OFFSET")]
     [Obsolete("deprecated")]
-    public const string TimestampOffset = (string) "timestamp_offset";
+    public const string TimestampOffset = "timestamp_offset";
 
     [global::Android.Runtime.Register("TIMESTAMP_UNIX")]
     [Obsolete("deprecated")]
-    public const string TimestampUnix = (string) "timestamp_unix";
+    public const string TimestampUnix = "timestamp_unix";
 
     /// <summary>
     /// timestamp_unix_milliseconds is a separate key from timestamp_unix, so both can be present in
@@ -594,7 +594,7 @@ public sealed class TimeCollectorConstants : global::Java.Lang.Object
     /// </summary>
     [global::Android.Runtime.Register("TIMESTAMP_UNIX_MILLISECONDS")]
     [Obsolete("deprecated")]
-    public const string TimestampUnixMilliseconds = (string) "timestamp_unix_milliseconds";
+    public const string TimestampUnixMilliseconds = "timestamp_unix_milliseconds";
 
 
     /// <summary>
