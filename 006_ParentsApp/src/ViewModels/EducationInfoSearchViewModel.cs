@@ -1162,10 +1162,10 @@ namespace ParentsApp.ViewModels
                     }
                     else
                     {
-                        var requestLimit = ViewModelLocator.Resolve<IFamilyKeyService>();
+                        var familyKeyService = ViewModelLocator.Resolve<IFamilyKeyService>();
                         var settings = ViewModelLocator.Resolve<ISettingsService>();
 
-                        var account = await requestLimit.PopFamilyKeyInfoAsync();
+                        var account = await familyKeyService.PopFamilyKeyInfoAsync();
                         // Registration status "3" is treated as member-registered here. Any other
                         // status goes through the member confirmation instead of opening the
                         // article.

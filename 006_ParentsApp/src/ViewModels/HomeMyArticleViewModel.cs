@@ -989,8 +989,8 @@ namespace ParentsApp.ViewModels
                         SchoolYearMessageCode = Const.VIEW_130300;
                         break;
                 }
-                var language = new DialogMessage(Const.LOCATION_CLIANT, SchoolYearMessageCode, Const.FAILURE_EDUCATIONINFO_3001, Const.UNKNOWN_ERROR_MESSAGE);
-                await AppEssentialService.DisplayAlert(Const.URL_ERROR_POPUP_TITLE, language.Message, "OK");
+                var message = new DialogMessage(Const.LOCATION_CLIANT, SchoolYearMessageCode, Const.FAILURE_EDUCATIONINFO_3001, Const.UNKNOWN_ERROR_MESSAGE);
+                await AppEssentialService.DisplayAlert(Const.URL_ERROR_POPUP_TITLE, message.Message, "OK");
             }
         }
 

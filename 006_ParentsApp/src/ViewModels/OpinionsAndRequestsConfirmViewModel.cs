@@ -172,7 +172,7 @@ public class OpinionsAndRequestsConfirmViewModel : ViewModelBase
             // identifies the sender.
             if (!AppCacheService.IsNoAuth)
             {
-                var optionList = new OpinionsAndRequestsRequestModel
+                var request = new OpinionsAndRequestsRequestModel
                 {
                     FeedBackRequestCategoryKubun = categoryNum,
                     FeedBackRequestDetail = Contents,
@@ -180,11 +180,11 @@ public class OpinionsAndRequestsConfirmViewModel : ViewModelBase
                     ModelName = currentModel
                 };
 
-                await opinionsAndRequestsService.RegistOpinionsAndRequestsAsync(optionList, Session.Id);
+                await opinionsAndRequestsService.RegistOpinionsAndRequestsAsync(request, Session.Id);
             }
             else
             {
-                var optionList = new OpinionsAndRequestsNoAuthRequestModel
+                var request = new OpinionsAndRequestsNoAuthRequestModel
                 {
                     GuardianSeqNumber = SettingsService.NoAuthParentSerial,
                     FeedBackRequestCategoryKubun = categoryNum,
@@ -193,7 +193,7 @@ public class OpinionsAndRequestsConfirmViewModel : ViewModelBase
                     ModelName = currentModel
                 };
 
-                await opinionsAndRequestsService.RegistOpinionsAndRequestsNoAuthAsync(optionList);
+                await opinionsAndRequestsService.RegistOpinionsAndRequestsNoAuthAsync(request);
             }
 
             // 遷移元（入力画面）を戻るボタンでは戻れないようにする

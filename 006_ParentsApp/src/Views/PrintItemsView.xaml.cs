@@ -47,7 +47,7 @@ public partial class PrintItemsView : ContentPage, IPrintItemsRefreshHelper
             androidCollectionView.RemoveBinding(ItemsView.ItemsSourceProperty);
 
             this.RegisterDateLayout.Children.Remove(this.RegisterDateAndroidCollectionView);
-            var getData = new PrintItemsCollectionView
+            var newCollectionView = new PrintItemsCollectionView
             {
                 ItemTemplate = new DataTemplate(() => new Templates.PrintLayoutTemplate()),
                 ItemsLayout = layout,
@@ -58,16 +58,16 @@ public partial class PrintItemsView : ContentPage, IPrintItemsRefreshHelper
             };
 
             // scrollListenerを設定
-            getData.Scrolled += RegisterScrolled;
+            newCollectionView.Scrolled += RegisterScrolled;
 
             // The binding path is resolved against the page's BindingContext, which the new view
             // inherits once it is added to the layout.
-            getData.SetBinding(ItemsView.ItemsSourceProperty, nameof(this.viewModel.RegisterDateDisplayList));
+            newCollectionView.SetBinding(ItemsView.ItemsSourceProperty, nameof(this.viewModel.RegisterDateDisplayList));
 
-            this.RegisterDateLayout.Children.Add(getData);
+            this.RegisterDateLayout.Children.Add(newCollectionView);
             // The field must point at the new view, or the next refresh would detach and remove a
             // view that is no longer in the layout.
-            this.RegisterDateAndroidCollectionView = getData;
+            this.RegisterDateAndroidCollectionView = newCollectionView;
         }
     }
 
@@ -86,7 +86,7 @@ public partial class PrintItemsView : ContentPage, IPrintItemsRefreshHelper
             androidCollectionView.RemoveBinding(ItemsView.ItemsSourceProperty);
 
             this.ReminderDateLayout.Children.Remove(this.ReminderDateAndroidCollectionView);
-            var getData = new PrintItemsCollectionView
+            var newCollectionView = new PrintItemsCollectionView
             {
                 ItemTemplate = new DataTemplate(() => new Templates.PrintLayoutTemplate()),
                 ItemsLayout = layout,
@@ -97,12 +97,12 @@ public partial class PrintItemsView : ContentPage, IPrintItemsRefreshHelper
             };
 
             // scrollListenerを設定
-            getData.Scrolled += ReminderScrolled;
+            newCollectionView.Scrolled += ReminderScrolled;
 
-            getData.SetBinding(ItemsView.ItemsSourceProperty, nameof(this.viewModel.ReminderDateDisplayList));
+            newCollectionView.SetBinding(ItemsView.ItemsSourceProperty, nameof(this.viewModel.ReminderDateDisplayList));
 
-            this.ReminderDateLayout.Children.Add(getData);
-            this.ReminderDateAndroidCollectionView = getData;
+            this.ReminderDateLayout.Children.Add(newCollectionView);
+            this.ReminderDateAndroidCollectionView = newCollectionView;
         }
     }
 

@@ -346,8 +346,8 @@ namespace ParentsApp.ViewModels.Home.InfoArea
                 // retried on the next initialize.
                 if (!alreadySentCalmerexIdentify && parentSerial != null)
                 {
-                    var awsService = DependencyService.Get<ICalmerexService>();
-                    awsService.Identify(new Dictionary<string, object> { { "user_id", parentSerial ?? "" } });
+                    var calmerexService = DependencyService.Get<ICalmerexService>();
+                    calmerexService.Identify(new Dictionary<string, object> { { "user_id", parentSerial ?? "" } });
                     alreadySentCalmerexIdentify = true;
                 }
             }

@@ -50,14 +50,14 @@ namespace ParentsApp.Views.Home.InfoArea
             if (this.listView != null) RemoveListView();
 
             // Repeats the XAML settings so the rebuilt list matches.
-            var temp = new ParentsApp.Views.ListViews.CommunityInfoListView()
+            var newListView = new ParentsApp.Views.ListViews.CommunityInfoListView()
             {
                 AutomationId = "CommunityList",
                 Margin = new Thickness(0, 0, 0, 0),
                 ItemTemplateSelector = InfoAreaCommunityTemplate
             };
-            base.CreateListView(temp, AbsoluteLayout);
-            this.listView = temp;
+            base.CreateListView(newListView, AbsoluteLayout);
+            this.listView = newListView;
         }
 
         public override void ReloadData(InfoAreaScrollView? listView = null)
