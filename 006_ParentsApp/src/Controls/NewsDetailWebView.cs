@@ -43,7 +43,7 @@ public class NewsDetailWebView : WebView
                 WeakReferenceMessenger.Default.Send(new NewsDetailLinkTabMessage(uri.ToString()));
                 Task.Run(async () =>
                 {
-                    await Task.Delay(5000);
+                    await Task.Delay(Common.Const.DELAY_DOUBLE_TAP_MILLI_SECOND_WEB_VIEW);
                     isProcessing = false;
                 });
             }

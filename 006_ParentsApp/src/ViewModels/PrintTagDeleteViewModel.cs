@@ -126,7 +126,7 @@ namespace ParentsApp.ViewModels
 				// Not awaited; the three-second delay keeps the command busy so repeated taps do
 				// nothing while the modal closes.
 				CloseViewAsync();
-				await Task.Delay(3000);
+				await Task.Delay(Const.DELAY_DOUBLE_TAP_MILLI_SECOND);
 			});
 
 			DeleteTagCommand.Subscribe(async _ =>
@@ -139,7 +139,7 @@ namespace ParentsApp.ViewModels
 				}
 
 				await DeleteTagAsync();
-				await Task.Delay(3000);
+				await Task.Delay(Const.DELAY_DOUBLE_TAP_MILLI_SECOND);
 			});
 		}
 
