@@ -74,7 +74,7 @@ public class HybridWebView : WebView
             OpenView(e.Url, IsModal);
             Task.Run(async () =>
             {
-                await Task.Delay(5000);
+                await Task.Delay(Common.Const.DELAY_DOUBLE_TAP_MILLI_SECOND_WEB_VIEW);
                 lastAccessedUrl = null;
             });
         }

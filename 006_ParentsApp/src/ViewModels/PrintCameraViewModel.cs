@@ -318,7 +318,7 @@ namespace ParentsApp.ViewModels
             {
                 NavigateToNextViewAsync();
 
-                await Task.Delay(3000);
+                await Task.Delay(Const.DELAY_DOUBLE_TAP_MILLI_SECOND);
 
             });
 

@@ -401,7 +401,7 @@ public class PrintTagEditViewModel : ViewModelBase
             await CloseViewAsync();
             // The delay keeps the async command busy for 3 seconds after the work, which blocks
             // repeated taps during that time.
-            await Task.Delay(3000);
+            await Task.Delay(Const.DELAY_DOUBLE_TAP_MILLI_SECOND);
         });
         AddTagCommand.Subscribe(async (isEnabled) =>
         {
@@ -411,20 +411,20 @@ public class PrintTagEditViewModel : ViewModelBase
 
             if (!isEnabled || IsDragging || string.IsNullOrEmpty(TagNameToAdd?.Value)) return;
             AddTagAsync();
-            await Task.Delay(3000);
+            await Task.Delay(Const.DELAY_DOUBLE_TAP_MILLI_SECOND);
         });
         SaveTagCommand.Subscribe(async _ =>
         {
             // Saving does nothing unless an add, rename or drag has set IsChangedTags.
             if (IsDragging || !isChangedTags) return;
             await SaveTagAsync();
-            await Task.Delay(3000);
+            await Task.Delay(Const.DELAY_DOUBLE_TAP_MILLI_SECOND);
         });
         NavigateToPrintTagDeleteCommand.Subscribe(async _ =>
         {
             if (IsDragging) return;
             await NavigateToPrintTagDeleteAsync();
-            await Task.Delay(3000);
+            await Task.Delay(Const.DELAY_DOUBLE_TAP_MILLI_SECOND);
         });
     }
     #endregion
