@@ -90,8 +90,7 @@ namespace ParentsApp.Common
             // Page names other than these three are ignored without error.
             if (pageName == Const.RESPONSE_MESSAGE_FIRSTVERIFICATION_VIEW)
             {
-                var navigationModel = jSHandlerModel;
-                await NavigationService.NavigateToNavigationModalAsync<FirstVerificationViewModel>(navigationModel);
+                await NavigationService.NavigateToNavigationModalAsync<FirstVerificationViewModel>(jSHandlerModel);
             }
             else if (pageName == Const.RESPONSE_MESSAGE_PROFILE_SETTIING_VIEW)
             {

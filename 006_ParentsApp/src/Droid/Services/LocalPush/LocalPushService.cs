@@ -95,9 +95,8 @@ namespace ParentsApp.Droid.Services.LocalPush
             var result = javaList.Size();
 
             List<WorkInfo> workInfoList = new List<WorkInfo>();
-            foreach (var tmp in javaList)
+            foreach (var workInfo in javaList)
             {
-                var workInfo = tmp;
                 if (workInfo is WorkInfo)
                 {
                     workInfoList.Add(workInfo as WorkInfo);
