@@ -1,5 +1,6 @@
 using Plugin.Settings;
 using Plugin.Settings.Abstractions;
+using Xamarin.Essentials;
 
 namespace POSApp.Helpers
 {
@@ -44,10 +45,10 @@ namespace POSApp.Helpers
 
         public static string Password
         {
-            // Stored through the same plain settings store as the other values, and empty until a
-            // login has been saved.
-            get => AppSettings.GetValueOrDefault(nameof(Password), "");
-            set => AppSettings.AddOrUpdateValue(nameof(Password), value);
+            // Kept in the platform's secure storage, not in the plain settings store, and empty
+            // until a login has been saved.
+            get => SecureStorage.GetAsync(nameof(Password)).GetAwaiter().GetResult() ?? "";
+            set => SecureStorage.SetAsync(nameof(Password), value).GetAwaiter().GetResult();
         }
 
         public static int LastEventID
