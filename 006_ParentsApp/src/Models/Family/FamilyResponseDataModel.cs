@@ -1,4 +1,5 @@
 using Newtonsoft.Json;
+using System.Collections.Generic;
 
 namespace ParentsApp.Models.Family
 {
@@ -11,7 +12,7 @@ namespace ParentsApp.Models.Family
 
         // 生徒情報
         [JsonProperty("childrenList")]
-        public Children Children { get; set; }
+        public List<Children> Children { get; set; }
     }
 
     // ユーザーが世話をしている生徒に関する情報
