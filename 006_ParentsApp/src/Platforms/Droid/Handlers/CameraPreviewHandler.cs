@@ -32,11 +32,9 @@ public class CameraPreviewHandler : ViewHandler<CameraPreview, CameraPreviewRend
 
     protected override void DisconnectHandler(CameraPreviewRenderer platformView)
     {
-        // The renderer is disposed before disposeCamera runs on it, so disposeCamera works on an
-        // object that has already been disposed.
-        platformView.Dispose();
         base.DisconnectHandler(platformView);
         if (VirtualView != null)
             platformView.disposeCamera(VirtualView);
+        platformView.Dispose();
     }
 }
