@@ -67,7 +67,7 @@ namespace ParentsApp.Services.Cryption
                     using (StreamReader streamReader = new StreamReader(cryptoStream))
                     {
                         // Decrypt the cipher text
-                        plainText = streamReader.ReadLine();
+                        plainText = streamReader.ReadToEnd();
                     }
                 }
 
